@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using LMShared;
 
 using System.Windows.Forms.DataVisualization.Charting;
-using LaMarvin.Windows.Forms;
 
 namespace MiriRio
 {

@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms.DataVisualization.Charting;
-using LaMarvin.Windows.Forms.ColorPicker;
 using System.Timers;
-using LaMarvin.Windows.Forms.ColorPicker.Design;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ServiceModel;
-using MiriRio.Logica;
-using MiriRio.GameObjects;
-using MiriRio.Forms;
-using MiriRio.Panels;
 
 namespace MiriRio
 {

@@ -8,7 +8,6 @@ using System.Linq;
 using System.ServiceModel;
 using Microsoft.Win32;
 using LmChart = System.Windows.Forms.DataVisualization.Charting;
-using LaMarvin;
 using System.Windows.Forms.VisualStyles;
 
 namespace MiriRio

@@ -34,7 +34,6 @@ namespace MiriRio
         private ToolStripMenuItem last6HoursToolStripMenuItem;
         private ToolStripMenuItem wholeRaceToolStripMenuItem;
         private ToolStripMenuItem manualValuesToolStripMenuItem;
-        private int BestTimeAssoluto;
         private int[] BestSectorAssoluto;
         public bool Autoscale;
         private bool scalaAsseXTempo;

@@ -14,30 +14,18 @@ namespace MiriRio
     {
         TabPage parentPage;
         SetUp setup;
-        LapList giri;
         public bool HideOutLaps;
         public bool HideSafetyCar;
-        public short GraphYScale;
-        public short GraphXScale;
-        public double minManVal;
-        public double maxManVal;
-        public int ActiveSector;
-        public int Mode;
         public int DriversAn;
         bool SaveEnabled =false;
         
        private System.Windows.Forms.ToolStripDropDownButton menuModo;
        private System.Windows.Forms.ToolStripDropDownButton menuDriver;
        private System.Windows.Forms.ToolStripItem driversItem;
-       private System.Windows.Forms.ToolStripDropDownButton menuSettori;
        private System.Windows.Forms.ToolStripItem speedItem;
-       private System.Windows.Forms.ToolStripTextBox toolStripTextBox1;
-       private System.Windows.Forms.ToolStripTextBox toolStripTextBox2;
-        private Chart chart1;
 
 
         List<Series> plotSeries = new List<Series>();
-        private ToolStripDropDownButton toolStripDropDownButton3;
         private ToolStripMenuItem toolStripDropDownButton1;
         private ToolStripMenuItem allClassesToolStripMenuItem;
         private ToolStripMenuItem lMP1ToolStripMenuItem;
@@ -51,7 +39,6 @@ namespace MiriRio
         public string SelectedDrivers="";
         public short ClassView;
        
-        public bool Autoscale;
 
         List<string> TracciaEvidenziata = new List<string>();
         List<short> TracciaSelezionataNum = new List<short>();

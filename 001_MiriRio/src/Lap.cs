@@ -168,6 +168,14 @@ namespace MiriRio {
             return (this.LapNumber.CompareTo(b.LapNumber));
         }
 
+        /// <summary>
+        /// Bits of Flag that mark a pit: PIT on the in-lap, WAITING while the car waits in the pit.
+        /// </summary>
+        public static class LapFlag {
+            public const byte PIT = 0x01;
+            public const byte WAITING = 0x10;
+        }
+
 
 
         /// <summary>

@@ -11,12 +11,8 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Diagnostics;
 using System.ServiceModel;
-using LaMarvin.Windows.Forms.ColorPicker;
 using System.ServiceModel.Channels;
 using System.ServiceModel.PeerResolvers;
-using MiriRio.ChatService;
-using MiriRio.LedService;
-using MiriRio.ProxyService;
 using System.Resources;
 
 

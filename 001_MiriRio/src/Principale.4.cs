@@ -178,13 +178,6 @@ namespace MiriRio {
             return -1;
         }
 
-        protected override void Dispose(bool disposing) {
-            if (disposing && components != null) {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         #endregion methods
     }
 }

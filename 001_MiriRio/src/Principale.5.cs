@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Media;
 using System.Runtime.Remoting;
-using LaMarvin.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;

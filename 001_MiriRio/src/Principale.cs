@@ -1,5 +1,4 @@
 namespace MiriRio {
-    using LMClient2014;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -58,7 +57,6 @@ namespace MiriRio {
         private bool replayStarted;
         private bool replayPaused;
         private int timerElapsedTick;
-        private IContainer components;
         private MenuStrip MainMenu;
         private ToolStrip MainToolbar;
         private ToolStripMenuItem fileToolStripMenuItem;
