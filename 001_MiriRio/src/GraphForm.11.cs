@@ -100,7 +100,7 @@ namespace MiriRio
                     {
 
 
-                        int[] tempDrivTotalLapArrayCopy = l.Sectors;
+                        int[] tempDrivTotalLapArrayCopy = l.Sectors.ToArray();
 
                         int dv = tempDrivTotalLapArrayCopy.ElementAt(Settore);
 
@@ -477,7 +477,7 @@ namespace MiriRio
 
                 if (l.DriverName.Equals(drivName))
                 {
-                    int[] tempDrivTotalLapArrayCopy = l.Sectors;
+                    int[] tempDrivTotalLapArrayCopy = l.Sectors.ToArray();
 
                     // Unlike the car-wide sector view, negative times are not skipped here.
                     int dv = tempDrivTotalLapArrayCopy.ElementAt(Settore);

@@ -94,8 +94,8 @@ namespace MiriRio {
                         // Mode 0 plots laps in order, mode 1 plots them sorted, and mode 2 draws a
                         // best-lap histogram, which also needs the plot maximum recomputed.
                         if (Mode != 2) {
-                            if (Mode == 0) PlottaTraccePiloti(Num, NomePil, giri.ListaGiriMacchina(Num), setup);
-                            else PlottaTracceOrdinatePiloti(Num, NomePil, giri.ListaGiriMacchina(Num), setup);
+                            if (Mode == 0) PlottaTraccePiloti(Num, NomePil, giri.ListaGiriMacchina(Num), setup, false);
+                            else PlottaTracceOrdinatePiloti(Num, NomePil, giri.ListaGiriMacchina(Num), setup, false);
                         } else {
                             PlottaIstogrammaBestLapPiloti(Num, NomePil, giri.ListaGiriMacchina(Num), setup, false, RaceCond);
                             TrovaMassimoPlot();
@@ -114,19 +114,19 @@ namespace MiriRio {
                         } else {
                             if (Mode == 0) {
                                 if (ActiveSector < Commons.NumSectors) {
-                                    PlottaSettoriPiloti(Num, NomePil, ActiveSector, giri.ListaGiriMacchina(Num), setup);
+                                    PlottaSettoriPiloti(Num, NomePil, ActiveSector, giri.ListaGiriMacchina(Num), setup, false);
                                 } else
                                     MessageBox.Show("Speed analisys is not enabled for Drivers mode", "Warning", MessageBoxButtons.OK);
                             } else {
                                 if (ActiveSector < Commons.NumSectors) {
-                                    PlottaSettoriOrdinatiPiloti(Num, NomePil, ActiveSector, giri.ListaGiriMacchina(Num), setup);
+                                    PlottaSettoriOrdinatiPiloti(Num, NomePil, ActiveSector, giri.ListaGiriMacchina(Num), setup, false);
                                 } else
                                     MessageBox.Show("Speed analisys is not enabled for Drivers mode", "Warning", MessageBoxButtons.OK);
                             }
                         }
 
                     } else if (Name.Equals("OvertakingAnalisys")) {
-                        PlottaOvertakingPiloti(Num, NomePil, giri.ListaGiriMacchina(Num), giri, setup);
+                        PlottaOvertakingPiloti(Num, NomePil, giri.ListaGiriMacchina(Num), giri, setup, false);
                     }
                 } else {
                     // removingPlot stays true only while the traces are being removed, so handlers
@@ -157,11 +157,11 @@ namespace MiriRio {
                             PlottaIstogrammaBestLapCar(Num, giri.ListaGiriMacchina(Num), setup, false, RaceCond);
                             TrovaMassimoPlot();
                         } else if (Mode == 0) {
-                            PlottaTracce(Num, giri.ListaGiriMacchina(Num), setup);
+                            PlottaTracce(Num, giri.ListaGiriMacchina(Num), setup, false);
                             AggiornaBestLapTimeAssoluto();
                             SettaMax(GraphYScale);
                         } else {
-                            PlottaTracceOrdinate(Num, giri.ListaGiriMacchina(Num), setup);
+                            PlottaTracceOrdinate(Num, giri.ListaGiriMacchina(Num), setup, false);
                         }
                     } else if (Name.Equals("RacePrediction")) {
                         PlottaRacePrediction(Num, setup);
@@ -180,22 +180,22 @@ namespace MiriRio {
                         } else {
                             if (Mode == 0) {
                                 if (ActiveSector < Commons.NumSectors) {
-                                    PlottaSettori(Num, ActiveSector, giri.ListaGiriMacchina(Num), setup);
+                                    PlottaSettori(Num, ActiveSector, giri.ListaGiriMacchina(Num), setup, false);
                                     AggiornaBestSectorAssoluto(ActiveSector);
                                     SettaMax(GraphYScale);
                                     SettaFormatoLabel();
                                 } else {
-                                    PlottaMaxSpeed(Num, giri.ListaGiriMacchina(Num), setup);
+                                    PlottaMaxSpeed(Num, giri.ListaGiriMacchina(Num), setup, false);
                                     AggiornaBestSpeedAssoluto();
                                     SettaMax(GraphYScale);
                                 }
 
                             } else {
                                 if (ActiveSector < Commons.NumSectors) {
-                                    PlottaSettoriOrdinati(Num, ActiveSector, giri.ListaGiriMacchina(Num), setup);
+                                    PlottaSettoriOrdinati(Num, ActiveSector, giri.ListaGiriMacchina(Num), setup, false);
                                     SettaFormatoLabel();
                                 } else {
-                                    PlottaMaxSpeedOrdinate(Num, giri.ListaGiriMacchina(Num), setup);
+                                    PlottaMaxSpeedOrdinate(Num, giri.ListaGiriMacchina(Num), setup, false);
                                 }
                             }
                         }
@@ -206,7 +206,7 @@ namespace MiriRio {
                     } else if (Name.Equals("PositionAnalisys")) {
                         PlottaPositionHistory(Num);
                     } else if (Name.Equals("OvertakingAnalisys")) {
-                        PlottaOvertaking(Num, giri.ListaGiriMacchina(Num), giri, setup);
+                        PlottaOvertaking(Num, giri.ListaGiriMacchina(Num), giri, setup, false);
                     }
                     // The car number is recorded only after its trace has been plotted. On
                     // removal, the number is dropped before the traces are removed.

@@ -68,6 +68,8 @@ namespace MiriRio
                 for (int i = 0; i < Commons.MAXNUMVETT; i++)
                 {
                     int diff = 0;
+                    // Slots never named (a new setup) are written as empty names.
+                    if (Nome[i] == null) Nome[i] = "";
                     // The name is padded with zero characters to at least 21 and cut to 20, so
                     // names longer than 20 are truncated and shorter ones end with zeros.
                     if (Nome[i].Length < 20) diff = 20 - Nome[i].Length;
@@ -110,8 +112,8 @@ namespace MiriRio
                 // fields land where the reader expects them.
                 bw.Write(b);//aggiungiamo 2 byte vuoti per rispettare la struttura del tracker
                 bw.Write((float)DurataGara);
-                bw.Write((float)FlagGara);
-                bw.Write(Messaggio);
+                bw.Write(FlagGara);
+                bw.Write(Messaggio ?? new byte[100]);
                 // The message and the start mode are written back as they were read, keeping their
                 // place in the layout.
                 bw.Write(ManualeOAutomatico);
