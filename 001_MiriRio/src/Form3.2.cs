@@ -750,8 +750,8 @@ namespace MiriRio
         }
         
         /// <summary>
-        /// Each car occupies a block of 6 rows. The first row's header holds the car's name, so
-        /// every sixth row starts a block.
+        /// Each car occupies a block of numRowsStintR rows. The first row's header holds the car's
+        /// name, so every numRowsStintR-th row starts a block.
         /// </summary>
         private void RinfrescaColori()
         {
@@ -759,7 +759,7 @@ namespace MiriRio
             string name;
             foreach (DataGridViewRow r in dataGridView1.Rows)
             {
-                if (i % 6 == 0)
+                if (i % numRowsStintR == 0)
                 {
                     name = r.HeaderCell.Value.ToString();
                     RinfrescaColori(name);

@@ -367,7 +367,7 @@ namespace MiriRio
             // The ItemCheck handler is attached only now, so the checks made while building the
             // list are not taken as user actions.
             this.checkedListBox1.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.myCheckedListBox1);
-            if ((this.Name.Equals("PitStops")) || this.Name.Equals("Percent Analisys"))
+            if ((this.Name.Equals("PitStops")) || this.Name.Equals("PercentAnalisys"))
                 this.checkBox1.Visible = false;
             UpdateColors(panPrinc.invertedColors);
         }
