@@ -34,7 +34,7 @@ namespace MiriRio
         private ToolStripMenuItem last6HoursToolStripMenuItem;
         private ToolStripMenuItem wholeRaceToolStripMenuItem;
         private ToolStripMenuItem manualValuesToolStripMenuItem;
-        private int[] BestSectorAssoluto;
+        private int[] BestSectorAssoluto = new int[Commons.NumSectors + 1];
         public bool Autoscale;
         private bool scalaAsseXTempo;
         private Series interpSeries;
