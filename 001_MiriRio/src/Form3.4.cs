@@ -64,8 +64,7 @@ namespace MiriRio
             {
                 string name = SezioneImpostazioni();
                 IniFile ini = new IniFile();
-                if (File.Exists(@".\config.ini"))
-                    ini.Load(@".\config.ini");
+                ini.Load(@".\config.ini");
 
                 if (what == -1 || what == 0)
                 {
@@ -98,8 +97,7 @@ namespace MiriRio
             {
                 string name = SezioneImpostazioni();
                 IniFile ini = new IniFile();
-                if (File.Exists(@".\config.ini"))
-                    ini.Load(@".\config.ini");
+                ini.Load(@".\config.ini");
 
                 ini.AddSection(name).AddKey("Hide").Value = hiddenColumns;
                 string righe = "";

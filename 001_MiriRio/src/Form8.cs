@@ -52,8 +52,7 @@ namespace MiriRio
         private void SaveConfig()
         {
             IniFile iniFile1 = new IniFile();
-            if (File.Exists(@".\net.ini"))
-                iniFile1.Load(@".\net.ini");
+            iniFile1.Load(@".\net.ini");
             iniFile1.SetKeyValue("Race", "Tyres", (Commons.TyreChangeTime / 1000).ToString());
             iniFile1.SetKeyValue("Race", "Refuel", Commons.FuelRigPerf.ToString());
             iniFile1.SetKeyValue("Race", "Pitlane", (Commons.PitlaneDelta / 1000).ToString());

@@ -63,7 +63,7 @@ namespace MiriRio
 
 
                 IniFile ini = new IniFile();
-                if (System.IO.File.Exists(@".\config.ini")) ini.Load(@".\config.ini");
+                ini.Load(@".\config.ini");
 
                 // Codes 0 to 11 each pick a key. An empty selection is still written as an empty
                 // value, so an old list does not come back on the next load.
@@ -226,7 +226,7 @@ namespace MiriRio
     private void LoadSettings()
         {
             IniFile ini = new IniFile();
-            if (System.IO.File.Exists(".\\config.ini")) ini.Load(".\\config.ini");
+            ini.Load(".\\config.ini");
 
 
 

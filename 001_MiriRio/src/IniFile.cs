@@ -19,9 +19,12 @@ namespace MiriRio
             get { return m_sections.Values; }
         }
 
+        /// <summary>Reads the file; a missing file leaves no sections.</summary>
         public void Load(string path)
         {
             m_sections.Clear();
+            if (!File.Exists(path))
+                return;
             IniSection section = null;
             foreach (string raw in File.ReadAllLines(path))
             {
