@@ -139,6 +139,7 @@ namespace MiriRio {
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
             this.videoToolStripButton3 = new System.Windows.Forms.ToolStripButton();
             this.accelerationsButton = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton4 = new System.Windows.Forms.ToolStripButton();
             this.MessageComboBox = new System.Windows.Forms.ToolStripComboBox();
             this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
             this.toolStripTextBox1 = new System.Windows.Forms.ToolStripTextBox();
@@ -861,6 +862,7 @@ namespace MiriRio {
             this.toolStripSeparator7,
             this.videoToolStripButton3,
             this.accelerationsButton,
+            this.toolStripButton4,
             this.MessageComboBox,
             this.toolStripLabel1,
             this.toolStripTextBox1});
@@ -1127,6 +1129,16 @@ namespace MiriRio {
             this.accelerationsButton.Text = "Accelerations";
             this.accelerationsButton.Click += new System.EventHandler(this.accelerationsButton_Click);
             // 
+            // toolStripButton4
+            // 
+            this.toolStripButton4.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButton4.Image = global::MiriRio.Properties.Resources.Icons8_Android_Measurement_Units_speed1;
+            this.toolStripButton4.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButton4.Name = "toolStripButton4";
+            this.toolStripButton4.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButton4.Text = "Speed Traps";
+            this.toolStripButton4.Click += new System.EventHandler(this.toolStripButton4_Click);
+            // 
             // MessageComboBox
             // 
             this.MessageComboBox.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
@@ -1221,6 +1233,7 @@ namespace MiriRio {
             // 
             this.LedboardEnabledLabel.BackColor = System.Drawing.Color.Black;
             this.LedboardEnabledLabel.ForeColor = System.Drawing.Color.White;
+            this.LedboardEnabledLabel.DoubleClickEnabled = true;
             this.LedboardEnabledLabel.Name = "LedboardEnabledLabel";
             this.LedboardEnabledLabel.Size = new System.Drawing.Size(104, 20);
             this.LedboardEnabledLabel.Text = "Ledboard disabled";

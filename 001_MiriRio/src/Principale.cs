@@ -91,6 +91,7 @@ namespace MiriRio {
         private ToolStripButton GapAnalisysButton;
         private ToolStripButton StintsResumeButton;
         private ToolStripButton accelerationsButton;
+        private ToolStripButton toolStripButton4;
         private ToolStripButton pitStopsButton;
         private ToolStripProgressBar ProgressBar;
         private ToolStripButton pallaButton;

@@ -242,7 +242,7 @@ namespace MiriRio
                             FTPDownload("BoxDaSpedire.NS", "BoxDaSpedire.NS");
                             if (tmpLength != oldDimLapStruct || refresh)
                             {
-                                FTPDownload("Lapstruct.LMC", "Lapstruct.LMC");
+                                FTPDownload("LapStruct.LMC", "LapStruct.LMC");
                                 oldDimLapStruct = tmpLength;
                                 Thread.Sleep(200);
                                 Commons.Semaphore = true;
