@@ -282,11 +282,11 @@ namespace MiriRio
                 // UDP data builds them from scratch. The messages file is kept only if the user
                 // says Yes.
                 File.Delete(Directory.GetCurrentDirectory() + @"\Live\BoxDaSpedire.NS");
-                File.Delete(Directory.GetCurrentDirectory() + @"\Live\LapStruct.lmc");
+                File.Delete(Directory.GetCurrentDirectory() + @"\Live\LapStruct.LMC");
                 File.Delete(Directory.GetCurrentDirectory() + @"\Live\SetUp.NS");
                 DialogResult delMessages = MessageBox.Show("Keep previous messages?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (delMessages == DialogResult.No)
-                    File.Delete(Directory.GetCurrentDirectory() + @"\Live\Messages.MSG");
+                    File.Delete(Directory.GetCurrentDirectory() + @"\Live\Messages.msg");
                 else
                     LoadMessages();
                 

@@ -379,7 +379,7 @@ namespace MiriRio
                     Commons.OpenedFileName = safeFileName.Substring(0, safeFileName.Length - 4);
                     // Copy LMC file to Live directory
 
-                    File.Copy(selectedSession, ".\\Live\\LapStruct.lmc", true);
+                    File.Copy(selectedSession, ".\\Live\\LapStruct.LMC", true);
 
                     // Copy NS file to Live directory
                     setupStr = str + "_setUp.NS";

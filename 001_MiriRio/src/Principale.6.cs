@@ -243,7 +243,7 @@ namespace MiriRio
         /// </summary>
         private void saveSessionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!File.Exists(".\\Live\\LapStruct.lmc") || !File.Exists(".\\Live\\SetUp.NS") || !File.Exists(".\\Live\\BoxDaSpedire.NS"))
+            if (!File.Exists(".\\Live\\LapStruct.LMC") || !File.Exists(".\\Live\\SetUp.NS") || !File.Exists(".\\Live\\BoxDaSpedire.NS"))
             {
                 MessageBox.Show("There is no session to save.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -259,7 +259,7 @@ namespace MiriRio
                     selectedSession += ".lmc";
                 string str = selectedSession.Substring(0, selectedSession.Length - 4);
 
-                File.Copy(".\\Live\\LapStruct.lmc", selectedSession, true);
+                File.Copy(".\\Live\\LapStruct.LMC", selectedSession, true);
                 File.Copy(".\\Live\\SetUp.NS", str + "_setUp.NS", true);
                 File.Copy(".\\Live\\BoxDaSpedire.NS", str + "_BoxHistory.NS", true);
                 // The messages file is optional, as it is for Load Session.

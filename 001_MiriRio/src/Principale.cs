@@ -259,7 +259,7 @@ namespace MiriRio {
                 // missing .\Live folder or a locked file reaches the catch. That error is logged
                 // and startup carries on.
                 File.Delete(@".\Live\BoxDaSpedire.NS");
-                File.Delete(@".\Live\LapStruct.lmc");
+                File.Delete(@".\Live\LapStruct.LMC");
                 File.Delete(@".\Live\SetUp.NS");
             }
             catch (Exception exc) {

@@ -62,6 +62,40 @@ namespace MiriRio.Tests
             }
         }
 
+        /// <summary>
+        /// Six laps each of cars 7 and 12 (car 12 leads and pits on its fourth lap), with the
+        /// drivers changing at the pit.
+        /// </summary>
+        public static LapRecord[] RaceLaps()
+        {
+            return new[] {
+                new LapRecord(12, "Verdi", 33000, 33000, 33000), new LapRecord(7, "Rossi", 34000, 33000, 33000),
+                new LapRecord(12, "Verdi", 32000, 32500, 32500), new LapRecord(7, "Rossi", 32000, 33000, 33000),
+                new LapRecord(12, "Verdi", 32000, 32000, 33000), new LapRecord(7, "Rossi", 33000, 34000, 34000),
+                new LapRecord(12, "Verdi", 32000, 33000, 58000, Commons.INLAP), new LapRecord(7, "Rossi", 33500, 33000, 33000),
+                new LapRecord(12, "Bianchi", 45000, 33000, 33000), new LapRecord(7, "Rossi", 33000, 33500, 33000),
+                new LapRecord(12, "Bianchi", 32500, 32500, 33000), new LapRecord(7, "Rossi", 33000, 33000, 33000),
+            };
+        }
+
+        /// <summary>
+        /// Saved/name.lmc with its setup (a dry race) and box history, the files Load Session reads.
+        /// </summary>
+        public void WriteSession(string name, IEnumerable<LapRecord> laps)
+        {
+            SetUp s = TwoCarSetUp();
+            s.FlagGara = 0;
+            s.Save(@".\Live\SetUp.NS");
+            File.Copy(System.IO.Path.Combine(Path, "Live", "SetUp.NS"), System.IO.Path.Combine(Path, "Saved", name + "_setUp.NS"), true);
+            WriteLaps(System.IO.Path.Combine(Path, "Saved", name + ".lmc"), laps);
+            // One stop of the leader (position 1): in at 14:07, 4550 = 45.5 l, 25 s, 58 s, lap 4.
+            using (BinaryWriter w = new BinaryWriter(File.Create(System.IO.Path.Combine(Path, "Saved", name + "_BoxHistory.NS"))))
+            {
+                w.Write(50820000); w.Write(4550); w.Write(25000); w.Write(58000); w.Write(4);
+                w.Write(new byte[210000 - 20]);
+            }
+        }
+
         /// <summary>Writes 96-byte records in the order given, race times summed per car.</summary>
         public static void WriteLaps(string file, IEnumerable<LapRecord> laps)
         {

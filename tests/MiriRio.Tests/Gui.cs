@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MiriRio;
+
+namespace MiriRio.Tests
+{
+    /// <summary>
+    /// Runs the main window as Program.Main creates it, on a UI thread of its own, in a RaceFolder
+    /// with the program's runtime files. The dialogs it opens are answered: message boxes are
+    /// closed (their texts are kept in Shown), file dialogs take the next path of FileAnswers.
+    /// </summary>
+    public sealed class Gui
+    {
+        public Principale Window;
+        public RaceFolder Folder;
+        public readonly List<string> Shown = new List<string>();
+        public readonly Queue<string> FileAnswers = new Queue<string>();
+
+        public static void Run(Action<Gui> test, Action<RaceFolder> prepare = null)
+        {
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                Gui g = new Gui();
+                try
+                {
+                    using (g.Folder = new RaceFolder())
+                    {
+                        foreach (string f in new[] { "net.ini", @"Img/ns.ico" })
+                        {
+                            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(g.Folder.Path, f)));
+                            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(g.Folder.Path, f));
+                        }
+                        if (prepare != null)
+                            prepare(g.Folder);
+                        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+                        answer.Tick += (s, e) => g.AnswerDialogs();
+                        answer.Start();
+                        try
+                        {
+                            g.Window = new Principale();
+                            g.Window.Show();
+                            g.Pump(300);
+                            test(g);
+                        }
+                        finally
+                        {
+                            answer.Stop();
+                            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                                f.Dispose();
+                            Application.DoEvents();
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            if (!ui.Join(TimeSpan.FromMinutes(3)))
+                throw new TimeoutException("the window test did not end");
+            if (failure != null)
+                throw new Exception("window test failed: " + failure.Message, failure);
+        }
+
+        private void AnswerDialogs()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                string type = f.GetType().FullName;
+                if (type.Contains("MessageBox"))
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Shown.Add(f.Text + ": " + (text != null ? text.GetValue(f) : ""));
+                    f.Close();
+                }
+                else if (type.Contains("CommonDialog") && FileAnswers.Count > 0)
+                {
+                    List<Control> all = Descendants(f).ToList();
+                    all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = FileAnswers.Dequeue();
+                    all.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                }
+            }
+        }
+
+        public static IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in Descendants(x))
+                    yield return y;
+            }
+        }
+
+        /// <summary>Lets the window work for ms milliseconds.</summary>
+        public void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            } while (DateTime.Now < end);
+        }
+
+        public void WaitFor(Func<bool> done, string what, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException("waited in vain for " + what + "; dialogs: " + string.Join(" | ", Shown));
+                Pump(100);
+            }
+        }
+
+        /// <summary>A private field of the main window, such as a menu item.</summary>
+        public T Field<T>(string name)
+        {
+            return Get<T>(Window, name);
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        /// <summary>Clicks a menu item or toolbar button of the main window.</summary>
+        public void Click(string item)
+        {
+            Field<ToolStripItem>(item).PerformClick();
+            Pump(200);
+        }
+
+        /// <summary>The panel called name on the selected worksheet.</summary>
+        public T Panel<T>(string name) where T : Control
+        {
+            return Field<TabControl>("tabControl1").SelectedTab.Controls.Find(name, false).OfType<T>().FirstOrDefault();
+        }
+
+        /// <summary>Loads the session Saved\name.lmc through File > Load Session.</summary>
+        public void LoadSession(string name)
+        {
+            FileAnswers.Enqueue(Path.Combine(Folder.Path, "Saved", name + ".lmc"));
+            Click("loadSessionToolStripMenuItem");
+            WaitFor(() => Window.giri != null && Window.giri.ListaGiri.Count > 0, "the session's laps");
+        }
+    }
+}
