@@ -63,8 +63,8 @@ namespace MiriRio.Tests
         }
 
         /// <summary>
-        /// Six laps each of cars 7 and 12 (car 12 leads and pits on its fourth lap), with the
-        /// drivers changing at the pit.
+        /// Six laps each of cars 7 and 12: car 12 sets the best lap (97.000) but pits on its fourth
+        /// lap, where its drivers change, so car 7 leads.
         /// </summary>
         public static LapRecord[] RaceLaps()
         {
@@ -88,11 +88,12 @@ namespace MiriRio.Tests
             s.Save(@".\Live\SetUp.NS");
             File.Copy(System.IO.Path.Combine(Path, "Live", "SetUp.NS"), System.IO.Path.Combine(Path, "Saved", name + "_setUp.NS"), true);
             WriteLaps(System.IO.Path.Combine(Path, "Saved", name + ".lmc"), laps);
-            // One stop of the leader (position 1): in at 14:07, 4550 = 45.5 l, 25 s, 58 s, lap 4.
+            // Car 12's stop, in the block of race position 2: in at 14:07, 45.5 l, 25 s, 58 s, lap 4.
             using (BinaryWriter w = new BinaryWriter(File.Create(System.IO.Path.Combine(Path, "Saved", name + "_BoxHistory.NS"))))
             {
+                w.Write(new byte[1000]);
                 w.Write(50820000); w.Write(4550); w.Write(25000); w.Write(58000); w.Write(4);
-                w.Write(new byte[210000 - 20]);
+                w.Write(new byte[210000 - 1020]);
             }
         }
 

@@ -18,7 +18,7 @@ namespace MiriRio.Tests
                 Form2 ranking = g.Panel<Form2>("RaceRanking");
                 DataGridView grid = Gui.Get<DataGridView>(ranking, "dataGridView1");
                 g.WaitFor(() => grid.Rows.Count >= 2, "ranking rows");
-                Assert.Equal("12", grid.Rows[0].Cells["Car #"].Value.ToString());
+                Assert.Equal("7", grid.Rows[0].Cells["Car #"].Value.ToString());
             }, f => f.WriteSession("race", RaceFolder.RaceLaps()));
         }
     }
