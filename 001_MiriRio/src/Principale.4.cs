@@ -78,10 +78,9 @@ namespace MiriRio {
                     sptCtrls.Add(ctrl);
             }
             if (sptCtrls.Count() > 0) {
-                // Only the first matching control's name is used; the text after "SpeedTraps" (10
-                // characters) must parse as an integer or Convert.ToInt32 throws.
-                string preName = sptCtrls.ElementAt(0).Name.Remove(0, 10);
-                int counter = Convert.ToInt32(preName) + 1;
+                // The highest number is used; the text after "SpeedTraps" (10 characters) must parse
+                // as an integer or Convert.ToInt32 throws.
+                int counter = sptCtrls.Max(c => Convert.ToInt32(c.Name.Remove(0, 10))) + 1;
                 name = "SpeedTraps" + counter;
             }
 

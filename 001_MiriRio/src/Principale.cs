@@ -310,6 +310,10 @@ namespace MiriRio {
                 this.chainGraphsToolStripMenuItem.Checked = this.graphChained;
                 this.ResumeLayout();
                 this.Visible = true;
+                // Showing the restored panels moves each of them once, after its constructor, and
+                // that move marks its page changed; the pages are as saved, so the mark goes.
+                foreach (TabPage t in this.tabControl1.TabPages)
+                    t.Text = t.Text.TrimEnd('*');
             }
             else {
                 Application.Exit();
@@ -604,8 +608,8 @@ namespace MiriRio {
                     list.Add(control);
                 }
             }
-            // Null names sort first. After Reverse, the name that sorts highest comes first, and
-            // its number is used as the base for the new one.
+            // Null names sort first and a shorter name sorts first, so after Reverse the highest
+            // number comes first, and it is used as the base for the new one.
             list.Sort(delegate (Control x, Control y) {
                 if ((x.Name == null) && (y.Name == null)) {
                     return 0;
@@ -616,7 +620,7 @@ namespace MiriRio {
                 if (y.Name == null) {
                     return 1;
                 }
-                return x.Name.CompareTo(y.Name);
+                return x.Name.Length != y.Name.Length ? x.Name.Length.CompareTo(y.Name.Length) : x.Name.CompareTo(y.Name);
             });
             list.Reverse();
             // When a layout is being restored, the name from the file is kept as it is. Otherwise

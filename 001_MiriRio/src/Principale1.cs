@@ -83,12 +83,12 @@ namespace MiriRio
                 }
             }
 
-            // Orders LapList controls by name, with a null name sorting first. The comparison is a
-            // plain string compare, so "LapList10" sorts before "LapList9". After the reverse,
-            // element 0 is the last name in string order, which is not always the highest number.
-            foundLaps.Sort((x, y) => x.Name == null || y.Name == null ? (x.Name == null ? (y.Name == null ? 0 : -1) : 1) : x.Name.CompareTo(y.Name));
+            // Orders LapList controls by name, with a null name sorting first. A shorter name sorts
+            // first, so "LapList9" comes before "LapList10" and, after the reverse, element 0 has
+            // the highest number.
+            foundLaps.Sort((x, y) => x.Name == null || y.Name == null ? (x.Name == null ? (y.Name == null ? 0 : -1) : 1) : x.Name.Length != y.Name.Length ? x.Name.Length.CompareTo(y.Name.Length) : x.Name.CompareTo(y.Name));
 
-            // Reversing puts the last name in string order at index 0, so the new suffix is built
+            // Reversing puts the highest number at index 0, so the new suffix is built
             // from that entry plus one. With LapList0 and LapList1 open, the next name is
             // LapList2.
             foundLaps.Reverse();
@@ -262,9 +262,9 @@ namespace MiriRio
                 }
             }
 
-            // Same ordering as the LapList scan: the last name in string order comes first after
-            // the reverse, so "GapList10" sorts before "GapList9".
-            foundGaps.Sort((x, y) => x.Name == null || y.Name == null ? (x.Name == null ? (y.Name == null ? 0 : -1) : 1) : x.Name.CompareTo(y.Name));
+            // Same ordering as the LapList scan: the highest number comes first after the reverse,
+            // so "GapList10" comes before "GapList9".
+            foundGaps.Sort((x, y) => x.Name == null || y.Name == null ? (x.Name == null ? (y.Name == null ? 0 : -1) : 1) : x.Name.Length != y.Name.Length ? x.Name.Length.CompareTo(y.Name.Length) : x.Name.CompareTo(y.Name));
 
             foundGaps.Reverse();
 
@@ -628,17 +628,14 @@ namespace MiriRio
                 }
             }
 
-            // Unlike the list windows, there is no sort here. The suffix comes from whichever
-            // matching control comes first in the page's Controls order, and no check is made for
-            // openingLayout.
-            string numero;
+            // The suffix follows the highest number on the page, whatever the panels' order, and
+            // no check is made for openingLayout.
             int nomeControllo;
             if (foundAccAn.Count() > 0)
             {
                 // Removes the 21-character "AccelerationsAnalisys" prefix. With no sibling the
                 // name stays AccelerationsAnalisys0.
-                numero = foundAccAn.ElementAt(0).Name.Remove(0, 21);
-                nomeControllo = Convert.ToInt32(numero) + 1;
+                nomeControllo = foundAccAn.Max(c => Convert.ToInt32(c.Name.Remove(0, 21))) + 1;
 
                 NomeControllo = ("AccelerationsAnalisys" + nomeControllo);
             }
@@ -665,13 +662,11 @@ namespace MiriRio
                 }
             }
 
-            // Any control whose name contains "Scenario" counts here, and the first one in
-            // Controls order supplies the suffix. "Scenario" is 8 characters, which is why 8 are
-            // removed below.
+            // Any control whose name contains "Scenario" counts here, and the highest number
+            // supplies the suffix. "Scenario" is 8 characters, which is why 8 are removed below.
             if (foundLaps.Count() > 0)
             {
-                string numero = foundLaps.ElementAt(0).Name.Remove(0, 8);
-                int nomeControllo = Convert.ToInt32(numero) + 1;
+                int nomeControllo = foundLaps.Max(c => Convert.ToInt32(c.Name.Remove(0, 8))) + 1;
 
                 if (NomeControllo.Length == 0)
                     NomeControllo = ("Scenario" + nomeControllo);
@@ -859,6 +854,9 @@ namespace MiriRio
                 // the page open.
                 ini.Save(path);
 
+                // The focus leaves the page first: Mono moves a focus held inside a removed page
+                // through the tab control, which then reads the removed page's index and throws.
+                tabControl1.Select();
                 tabControl1.TabPages.Remove(tabControl1.SelectedTab);
             }
             else
