@@ -20,6 +20,8 @@ namespace MiriRio.Tests
         public RaceFolder Folder;
         public readonly List<string> Shown = new List<string>();
         public readonly Queue<string> FileAnswers = new Queue<string>();
+        /// <summary>Colours that the next colour dialogs take.</summary>
+        public readonly Queue<System.Drawing.Color> ColorAnswers = new Queue<System.Drawing.Color>();
 
         public static void Run(Action<Gui> test, Action<RaceFolder> prepare = null)
         {
@@ -63,6 +65,8 @@ namespace MiriRio.Tests
                 }
             });
             ui.SetApartmentState(ApartmentState.STA);
+            // A window test that hangs must not keep the runner from ending.
+            ui.IsBackground = true;
             ui.Start();
             if (!ui.Join(TimeSpan.FromMinutes(3)))
                 throw new TimeoutException("the window test did not end");
@@ -81,6 +85,11 @@ namespace MiriRio.Tests
                     Shown.Add(f.Text + ": " + (text != null ? text.GetValue(f) : ""));
                     f.Close();
                 }
+                else if (type.Contains("CommonDialog") && f.Text == "Color" && ColorAnswers.Count > 0)
+                {
+                    ((ColorDialog)Get<CommonDialog>(f, "owner")).Color = ColorAnswers.Dequeue();
+                    Descendants(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                }
                 else if (type.Contains("CommonDialog") && FileAnswers.Count > 0)
                 {
                     List<Control> all = Descendants(f).ToList();
@@ -97,6 +106,25 @@ namespace MiriRio.Tests
                 yield return x;
                 foreach (Control y in Descendants(x))
                     yield return y;
+            }
+        }
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts through one static control, made on the
+        /// first UI thread that used it; in a later test a BackgroundWorker's completion goes to
+        /// that ended thread and the worker stays busy, so a table's next refresh fills nothing.
+        /// This sends the posts to this test's UI thread (the control is kept, as Mono keeps its
+        /// own). It is for the tests that ask for it: done for every test before the window was
+        /// made, it made the pit board's WCF call from the UI thread time out.
+        /// </summary>
+        public void OwnPosts()
+        {
+            FieldInfo invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            if (invokeControl != null && ((Control)invokeControl.GetValue(null)).InvokeRequired)
+            {
+                Control poster = new Control();
+                poster.CreateControl();
+                invokeControl.SetValue(null, poster);
             }
         }
 
