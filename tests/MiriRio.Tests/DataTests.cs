@@ -129,8 +129,11 @@ namespace MiriRio.Tests
         {
             using (RaceFolder f = new RaceFolder())
             {
-                File.WriteAllText("config.ini", "");
                 IniFile ini = new IniFile();
+                // A first run has no config.ini yet.
+                ini.Load("config.ini");
+                Assert.Empty(ini.Sections);
+                File.WriteAllText("config.ini", "");
                 ini.Load("config.ini");
                 Assert.Empty(ini.Sections);
 
