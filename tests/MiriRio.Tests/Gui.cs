@@ -26,6 +26,12 @@ namespace MiriRio.Tests
         public static void Run(Action<Gui> test, Action<RaceFolder> prepare = null)
         {
             Exception failure = null;
+            // Mono's WindowsFormsSynchronizationContext posts through one static control, made on
+            // the first UI thread of the process: in a later test a BackgroundWorker's completion
+            // would go to an ended thread (the worker stays busy), and the continuation of the LED
+            // board client's call, made on the UI thread, to the thread that waits for it. Without
+            // it the posts run on the thread pool; the program's completion handlers are empty.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             Thread ui = new Thread(() =>
             {
                 Gui g = new Gui();
@@ -106,25 +112,6 @@ namespace MiriRio.Tests
                 yield return x;
                 foreach (Control y in Descendants(x))
                     yield return y;
-            }
-        }
-
-        /// <summary>
-        /// Mono's WindowsFormsSynchronizationContext posts through one static control, made on the
-        /// first UI thread that used it; in a later test a BackgroundWorker's completion goes to
-        /// that ended thread and the worker stays busy, so a table's next refresh fills nothing.
-        /// This sends the posts to this test's UI thread (the control is kept, as Mono keeps its
-        /// own). It is for the tests that ask for it: done for every test before the window was
-        /// made, it made the pit board's WCF call from the UI thread time out.
-        /// </summary>
-        public void OwnPosts()
-        {
-            FieldInfo invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
-            if (invokeControl != null && ((Control)invokeControl.GetValue(null)).InvokeRequired)
-            {
-                Control poster = new Control();
-                poster.CreateControl();
-                invokeControl.SetValue(null, poster);
             }
         }
 

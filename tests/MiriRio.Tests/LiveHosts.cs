@@ -132,40 +132,6 @@ namespace MiriRio.Tests
                 u.Send(data, data.Length, "127.0.0.1", 5000);
         }
 
-        private Thread poster;
-
-        /// <summary>
-        /// Mono's WindowsFormsSynchronizationContext posts through one static control, made on the
-        /// first UI thread that used it. Gui.Run makes a UI thread per test, so in a later test the
-        /// posts (a BackgroundWorker's completion, the continuation of a socket call the LED board
-        /// client makes on the UI thread) would go to a thread that has ended, or, moved to the
-        /// test's UI thread, to one blocked in that very call. Until Dispose this sends them to a
-        /// thread of their own; the program's completion handlers are empty.
-        /// </summary>
-        public void PostOnOwnThread()
-        {
-            Control c = null;
-            ManualResetEvent ready = new ManualResetEvent(false);
-            poster = new Thread(() =>
-            {
-                c = new Control();
-                c.CreateControl();
-                ready.Set();
-                while (!posterStop)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-            });
-            poster.IsBackground = true;
-            poster.SetApartmentState(ApartmentState.STA);
-            poster.Start();
-            ready.WaitOne();
-            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, c);
-        }
-
-        private volatile bool posterStop;
-
         private static string Stand(string name)
         {
             return Path.Combine(Root, "stubs", name, "bin", "Debug", "net48", name + ".exe");
@@ -229,11 +195,6 @@ namespace MiriRio.Tests
                 }
                 catch (InvalidOperationException) { }
                 p.Dispose();
-            }
-            if (poster != null)
-            {
-                posterStop = true;
-                poster.Join(5000);
             }
             try { Directory.Delete(Work, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
         }

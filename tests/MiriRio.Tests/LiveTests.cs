@@ -68,7 +68,6 @@ lap 7;1;31000;31000;32000;0
             {
                 using (LiveHosts hosts = new LiveHosts())
                 {
-                    hosts.PostOnOwnThread();
                     try
                     {
                         test(g, hosts);

@@ -22,7 +22,7 @@ namespace MiriRio.Tests
         [Fact]
         public void EveryLayoutKeyOpensItsPanelKind()
         {
-            WindowTests.Run(g =>
+            Gui.Run(g =>
             {
                 TabPage page = g.Field<TabControl>("tabControl1").TabPages[0];
                 Dictionary<string, Type> expected = new Dictionary<string, Type>
@@ -54,7 +54,7 @@ namespace MiriRio.Tests
         [Fact]
         public void PagesNumberedPastNineKeepTheirOrderAndSections()
         {
-            WindowTests.Run(g =>
+            Gui.Run(g =>
             {
                 TabControl tabs = g.Field<TabControl>("tabControl1");
                 // Page 10 comes after page 2, not after page 1.
@@ -82,7 +82,7 @@ namespace MiriRio.Tests
         [Fact]
         public void NumberedPanelsTakeTheNextFreeNumber()
         {
-            WindowTests.Run(g =>
+            Gui.Run(g =>
             {
                 TabPage page = g.Field<TabControl>("tabControl1").SelectedTab;
                 Func<string, List<string>> named = prefix => page.Controls.Cast<Control>().Select(c => c.Name).Where(n => n.StartsWith(prefix)).ToList();
@@ -113,7 +113,7 @@ namespace MiriRio.Tests
         [Fact]
         public void LapListMarksLapsByFlagAndAveragesEachStint()
         {
-            WindowTests.Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("flags");
                 g.Click("LapListButton");

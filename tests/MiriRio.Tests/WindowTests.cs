@@ -19,16 +19,6 @@ namespace MiriRio.Tests
         // The charts carry times as a time of day on 20 November 2012.
         private static readonly double Day = new DateTime(2012, 11, 20).ToOADate();
 
-        /// <summary>Gui.Run, with the posts of the process sent to the test's UI thread.</summary>
-        internal static void Run(Action<Gui> test, Action<RaceFolder> prepare = null)
-        {
-            Gui.Run(g =>
-            {
-                g.OwnPosts();
-                test(g);
-            }, prepare);
-        }
-
         internal static DataGridView Grid(Control panel)
         {
             return Gui.Get<DataGridView>(panel, "dataGridView1");
@@ -103,7 +93,7 @@ namespace MiriRio.Tests
         [Fact]
         public void StartRestoresTheSavedLayout()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 TabControl tabs = g.Field<TabControl>("tabControl1");
                 Assert.Equal(new[] { "Race", "Graphs" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
@@ -120,7 +110,7 @@ namespace MiriRio.Tests
         [Fact]
         public void ConnectionSettingsSaveIntoNetIni()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.Click("connectionSettingsToolStripMenuItem");
                 LanSettings settings = Application.OpenForms.OfType<LanSettings>().Single();
@@ -139,7 +129,7 @@ namespace MiriRio.Tests
         [Fact]
         public void RaceSettingsShowNetIniAndSaveBack()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.Click("raceSettingsToolStripMenuItem");
                 Form8 race = g.Window.Controls.OfType<Form8>().Single();
@@ -159,7 +149,7 @@ namespace MiriRio.Tests
         [Fact]
         public void LoadSessionAndSaveSessionTheFilesItReads()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 Assert.EndsWith("race.lmc", g.Window.Text);
@@ -179,7 +169,7 @@ namespace MiriRio.Tests
         [Fact]
         public void ComparisonAddsAndRemovesACarOfTheOtherSession()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("LapAnalisysButton");
@@ -208,7 +198,7 @@ namespace MiriRio.Tests
         [Fact]
         public void WorksheetsAreAddedRenamedSavedAndRemoved()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 TabControl tabs = g.Field<TabControl>("tabControl1");
                 string ini = Path.Combine(g.Folder.Path, "config.ini");
@@ -249,7 +239,7 @@ namespace MiriRio.Tests
         [Fact]
         public void TilingArrangesThePanelsAndF1CyclesThem()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 foreach (string b in new[] { "RaceRankingButton", "StatisticsButton", "bestButton" })
@@ -286,7 +276,7 @@ namespace MiriRio.Tests
         [Fact]
         public void TablesShowTheSessionComputed()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 foreach (string b in new[] { "RaceRankingButton", "toolStripButton1", "StatisticsButton", "bestButton", "FinalRankingButton" })
@@ -328,7 +318,7 @@ namespace MiriRio.Tests
         [Fact]
         public void ListsShowTheChosenCars()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 foreach (string b in new[] { "LapListButton", "GapListButton", "StintsResumeButton", "pitStopsButton", "percentAnalisysToolStripButton4" })
@@ -368,7 +358,7 @@ namespace MiriRio.Tests
         [Fact]
         public void GraphsPlotTheSessionsLaps()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 foreach (string b in new[] { "LapAnalisysButton", "GapAnalisysButton", "SectorsAnalisys", "racePredButton", "positionButton", "toolStripButton3" })
@@ -402,7 +392,7 @@ namespace MiriRio.Tests
         [Fact]
         public void GraphActionsFilterClassesAndSwitchToDrivers()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("LapAnalisysButton");
@@ -434,7 +424,7 @@ namespace MiriRio.Tests
         [Fact]
         public void FollowCarShowsCar12()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("toolStripButton2");
@@ -455,7 +445,7 @@ namespace MiriRio.Tests
         [Fact]
         public void TrackEditorSavesTheTrackTheMapShowsWithTheCars()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("trackEditorToolStripMenuItem");
@@ -499,7 +489,7 @@ namespace MiriRio.Tests
         [Fact]
         public void ScenarioWeightEffectCorrectsTheLapGraph()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("scenarioTable");
@@ -530,7 +520,7 @@ namespace MiriRio.Tests
         [Fact]
         public void AccelerationsAnalysisPlotsALoadedNsaFile()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.Click("accelerationsButton");
                 Form5 acc = g.Panel<Form5>("AccelerationsAnalisys0");
@@ -550,7 +540,7 @@ namespace MiriRio.Tests
         [Fact]
         public void SpeedTrapsPanelsOpenNumbered()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("toolStripButton4");
@@ -564,7 +554,7 @@ namespace MiriRio.Tests
         [Fact]
         public void AveragesAndQualifyModeChangeTheTables()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("StatisticsButton");
@@ -599,7 +589,7 @@ namespace MiriRio.Tests
         [Fact]
         public void ColourChangesReachTheOtherGraphsAndInvertSwapsThem()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("GapAnalisysButton");
@@ -628,7 +618,7 @@ namespace MiriRio.Tests
         [Fact]
         public void StopTimeCutsTheLapsAndReplayFeedsThePassings()
         {
-            Run(g =>
+            Gui.Run(g =>
             {
                 g.LoadSession("race");
                 g.Click("RaceRankingButton");
