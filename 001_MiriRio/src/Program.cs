@@ -13,6 +13,11 @@ namespace MiriRio
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Mono's WindowsFormsSynchronizationContext would post the continuation of the LED
+            // board client's call, made on this thread, to this very thread, which waits for it
+            // until the call times out. Without it the posts run on the thread pool; the program's
+            // BackgroundWorker completion handlers are empty.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             Application.Run(new Principale());
         }
     }

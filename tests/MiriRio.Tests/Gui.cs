@@ -26,11 +26,8 @@ namespace MiriRio.Tests
         public static void Run(Action<Gui> test, Action<RaceFolder> prepare = null)
         {
             Exception failure = null;
-            // Mono's WindowsFormsSynchronizationContext posts through one static control, made on
-            // the first UI thread of the process: in a later test a BackgroundWorker's completion
-            // would go to an ended thread (the worker stays busy), and the continuation of the LED
-            // board client's call, made on the UI thread, to the thread that waits for it. Without
-            // it the posts run on the thread pool; the program's completion handlers are empty.
+            // As Program.Main (in a later test, the one control that Mono's context posts through
+            // would also belong to the UI thread of an ended test).
             WindowsFormsSynchronizationContext.AutoInstall = false;
             Thread ui = new Thread(() =>
             {
