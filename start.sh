@@ -67,13 +67,9 @@ for pid in "${PIDS[@]}"; do
 done
 
 cd "$ROOT/001_MiriRio/bin/Debug/net48"
-mkdir -p Live Saved Accelerations
 export MONO_IOMAP=all
-set +e
 if [ -z "$DISPLAY" ]; then
     xvfb-run -a mono MiriRio.exe
 else
     mono MiriRio.exe
 fi
-rc=$?
-exit $rc

@@ -83,7 +83,6 @@ namespace MiriRio.Tests
         public void StartLedboard()
         {
             Keep("Ledboard", Run("mono", Stand("Ledboard")));
-            WaitUntil(() => Lines("Ledboard").Any(l => l.Contains("service at")), "the LED board service");
             WaitUntil(() => Answers("http://127.0.0.1:8000/LedboardControl/service"), "the LED board service to answer");
         }
 

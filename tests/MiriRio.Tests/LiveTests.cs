@@ -45,14 +45,20 @@ lap 7;1;31000;31000;32000;0
         /// </summary>
         private static void GoLive(Gui g, LiveHosts hosts)
         {
-            hosts.StartFtp();
-            g.Click("Start");
-            g.WaitFor(() => g.Window.Live, "the connection");
+            Connect(g, hosts);
             hosts.StartTimingServer(Race);
             g.WaitFor(() => g.Field<ToolStripStatusLabel>("totLapsLabel").Text == "Laps: 6", "the race's laps");
             // The panels redraw on background workers of their own; the tests look once they are done.
             g.WaitFor(() => !Busy(g.Window) && !g.Field<TabControl>("tabControl1").SelectedTab.Controls.Cast<Control>().Any(Busy), "the panels' refresh");
             g.Pump(300);
+        }
+
+        /// <summary>Start Connection with vsftpd up; returns once the window is live.</summary>
+        private static void Connect(Gui g, LiveHosts hosts)
+        {
+            hosts.StartFtp();
+            g.Click("Start");
+            g.WaitFor(() => g.Window.Live, "the connection");
         }
 
         private static bool Busy(Control c)
@@ -83,11 +89,6 @@ lap 7;1;31000;31000;32000;0
             });
         }
 
-        private static DataGridView Grid(Form f)
-        {
-            return Gui.Get<DataGridView>(f, "dataGridView1");
-        }
-
         private static DataGridViewRow Row(DataGridView grid, string car)
         {
             return grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells["Car #"].Value != null && r.Cells["Car #"].Value.ToString() == car);
@@ -109,15 +110,12 @@ lap 7;1;31000;31000;32000;0
 
                 Assert.Equal("Stop Connection", g.Field<ToolStripButton>("Start").Text);
                 Assert.EndsWith(" - Live", g.Window.Text);
-                DataGridView ranking = Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = WindowTests.Grid(g.Panel<Form2>("RaceRanking"));
                 Assert.Equal(new[] { "7", "J. Smith", "3", "1:34.000" }, Cells(ranking.Rows[0]).Skip(2).Take(4));
                 Assert.Equal(new[] { "1", "M. Conti", "3", "2:18.000" }, Cells(ranking.Rows[1]).Skip(2).Take(4));
                 Form3 lapList = g.Panel<Form3>("LapList0");
-                CheckedListBox cars = Gui.Get<CheckedListBox>(lapList, "checkedListBox1");
-                // As a click on the car does: it is selected and checked.
-                cars.SelectedIndex = cars.Items.IndexOf("7 Blu Motorsport");
-                cars.SetItemChecked(cars.SelectedIndex, true);
-                DataGridView laps = Grid(lapList);
+                WindowTests.PickCar(g, lapList, Gui.Get<CheckedListBox>(lapList, "checkedListBox1").Items.IndexOf("7 Blu Motorsport"));
+                DataGridView laps = WindowTests.Grid(lapList);
                 g.WaitFor(() => laps.Rows.Count >= 3, "car 7's laps");
                 Assert.Equal(new[] { "01:34.500", "01:34.500", "01:34.000" }, laps.Rows.Cast<DataGridViewRow>().Take(3).Select(r => r.Cells["Laptime"].Value.ToString()));
 
@@ -164,7 +162,7 @@ lap 7;1;31000;31000;32000;0
                 Assert.Equal(new[] { "YELLOW FLAG SECTOR 2" }, File.ReadAllLines(Path.Combine(g.Folder.Path, "Live", "Messages.msg")));
 
                 // Car 7 crosses sector line 2 of lap 4 in 31.234 s.
-                DataGridView ranking = Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = WindowTests.Grid(g.Panel<Form2>("RaceRanking"));
                 LiveHosts.Send(0x09, "2;7;4;314234;0;31234;0;0;LMSRV");
                 g.WaitFor(() => Row(ranking, "7") != null && "00:31.234".Equals(Row(ranking, "7").Cells["Split2"].Value), "car 7's split 2");
                 Assert.Equal("-- : --", Row(ranking, "7").Cells["Split3"].Value);
@@ -183,13 +181,13 @@ lap 7;1;31000;31000;32000;0
 
                 // The timing server's own stop of car 1: in after lap 2, out after 45 s.
                 Form7 alert = Form7.getInstance();
-                DataGridView rows = Grid(alert);
+                DataGridView rows = WindowTests.Grid(alert);
                 Assert.True(alert.Visible);
                 Assert.Equal(new[] { "1", "A. Rossi", "0:45.000" }, Cells(rows.Rows[0]));
                 Assert.Equal(new[] { "1", "A. Rossi" }, Cells(rows.Rows[1]).Take(2));
 
                 // Car 7 comes in after its 3 laps (its 4th lap of its first stint), and goes out.
-                DataGridView ranking = Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = WindowTests.Grid(g.Panel<Form2>("RaceRanking"));
                 LiveHosts.Send(0x02, "7;J. Smith;3;LMSRV");
                 g.WaitFor(() => rows.Rows.Count > 2 && "7".Equals(rows.Rows[0].Cells[0].Value), "car 7 in");
                 Assert.Equal(new[] { "7", "J. Smith", "4/4" }, Cells(rows.Rows[0]));
@@ -257,7 +255,7 @@ lap 7;1;31000;31000;32000;0
                 g.WaitFor(() => hosts.Lines("Ledboard").Any(l => l.StartsWith("Display ")), "the board's rows", 10);
                 Assert.Equal(new[] { "MoveOut", "Display Red|P2|41.5|2:18.000 1|1 00:59" }, hosts.Lines("Ledboard").Skip(2));
                 LedboardStatus status = g.Panel<LedboardStatus>("lbStatus");
-                Assert.Equal(new[] { "P2", "41.5", "2:18.000 1", "1 00:59" }, new[] { "row1Label", "row2Label", "row3Label", "row4Label" }.Select(r => Gui.Get<Label>(status, r).Text));
+                Assert.Equal(new[] { "P2", "41.5", "2:18.000 1", "1 00:59" }, BoardRows(status));
                 Assert.Equal(Color.Red, Gui.Get<Label>(status, "row1Label").ForeColor);
                 Assert.Equal("P2 | 41.5 | 2:18.000 1 | 1 00:59", g.Field<ToolStripStatusLabel>("LedBoardStatus").Text);
             });
@@ -284,7 +282,7 @@ lap 7;1;31000;31000;32000;0
                 Assert.Equal("Display: done", Gui.Get<Label>(panel, "statoLabel").Text);
                 Assert.Equal("Display Green|BOX|THIS LAP|P3|+1.2", hosts.Lines("Ledboard").Last());
                 LedboardStatus status = g.Panel<LedboardStatus>("lbStatus");
-                Assert.Equal(new[] { "BOX", "THIS LAP", "P3", "+1.2" }, new[] { "row1Label", "row2Label", "row3Label", "row4Label" }.Select(r => Gui.Get<Label>(status, r).Text));
+                Assert.Equal(new[] { "BOX", "THIS LAP", "P3", "+1.2" }, BoardRows(status));
                 Assert.Equal(Color.Lime, Gui.Get<Label>(status, "row4Label").ForeColor);
                 Assert.Equal("BOX | THIS LAP | P3 | +1.2", g.Field<ToolStripStatusLabel>("LedBoardStatus").Text);
             });
@@ -295,9 +293,7 @@ lap 7;1;31000;31000;32000;0
         {
             Live((g, hosts) =>
             {
-                hosts.StartFtp();
-                g.Click("Start");
-                g.WaitFor(() => g.Window.Live, "the connection");
+                Connect(g, hosts);
                 // net.ini has Pitlane=30, Tyres=25, Refuel=1. The admin sends pit lane 40 s, tyres
                 // 20 s, refuelling 2.5, to every client (0.0.0.0).
                 LiveHosts.Send(0x06, "40;0;20;2.5;0;0;0;0;LMSRV;0.0.0.0");
@@ -336,33 +332,10 @@ lap 7;1;31000;31000;32000;0
             });
         }
 
-        [Fact]
-        public void BuildReportWritesTheChosenCarsLapsAndChartThroughExcel()
+        /// <summary>The four rows the board status panel shows.</summary>
+        private static string[] BoardRows(LedboardStatus status)
         {
-            Gui.Run(g =>
-            {
-                g.LoadSession("race");
-                g.Click("buildReportToolStripMenuItem");
-                Report report = Application.OpenForms.OfType<Report>().Single();
-                CheckedListBox cars = Gui.Get<CheckedListBox>(report, "carsCheckedListBox");
-                Assert.Equal(new object[] { "7 Alpha Racing", "12 Beta Motorsport" }, cars.Items.Cast<object>());
-                Gui.Get<Button>(report, "allButton").PerformClick();
-                Gui.Get<Button>(report, "buildButton").PerformClick();
-
-                // The Excel stand-in saves the workbook as text: the sheet, then the chart.
-                string stato = Gui.Get<Label>(report, "statoLabel").Text;
-                Assert.StartsWith("Report saved: " + Path.Combine(g.Folder.Path, "Saved", "Report_"), stato);
-                Assert.Equal(new[] {
-                    "[Sheet Laptimes]",
-                    "Lap;7 Alpha Racing;12 Beta Motorsport",
-                    "1;100;99", "2;98;97", "3;101;97", "4;99.5;123", "5;99.5;111", "6;99;98",
-                    "[Chart 1]",
-                    "ChartType=4",
-                    "ValueAxis=97;123",
-                    "Series=7 Alpha Racing;100;98;101;99.5;99.5;99",
-                    "Series=12 Beta Motorsport;99;97;97;123;111;98",
-                }, File.ReadAllLines(stato.Substring("Report saved: ".Length)));
-            }, f => f.WriteSession("race", RaceFolder.RaceLaps()));
+            return new[] { "row1Label", "row2Label", "row3Label", "row4Label" }.Select(r => Gui.Get<Label>(status, r).Text).ToArray();
         }
 
         /// <summary>

@@ -78,6 +78,12 @@ namespace MiriRio.Tests
             };
         }
 
+        /// <summary>The program's layout file, config.ini.</summary>
+        public void WriteConfig(string text)
+        {
+            File.WriteAllText(System.IO.Path.Combine(Path, "config.ini"), text);
+        }
+
         /// <summary>
         /// Saved/name.lmc with its setup (a dry race) and box history, the files Load Session reads.
         /// </summary>

@@ -14,11 +14,6 @@ namespace MiriRio.Tests
     /// </summary>
     public class WindowRulesTests
     {
-        private static void WriteConfig(RaceFolder f, string text)
-        {
-            File.WriteAllText(Path.Combine(f.Path, "config.ini"), text.Replace("\n", "\r\n"));
-        }
-
         [Fact]
         public void EveryLayoutKeyOpensItsPanelKind()
         {
@@ -43,7 +38,7 @@ namespace MiriRio.Tests
                 }
                 Assert.Equal(expected.Count, page.Controls.Count);
                 Assert.Equal(new System.Drawing.Rectangle(40, 30, 320, 200), page.Controls["GapList1"].Bounds);
-            }, f => WriteConfig(f, "[tabPage1]\nName=All\n" +
+            }, f => f.WriteConfig("[tabPage1]\nName=All\n" +
                 "RaceStatistics=600,400,0,0,\nBestLaps=600,400,0,0,\nProjectedFinalRanking=600,400,0,0,\nPassings=600,400,0,0,\n" +
                 "WecQualy=600,400,0,0,\nStintsResume=600,400,0,0,\nPitStops=600,400,0,0,\nGapList1=320,200,30,40,\n" +
                 "PercentAnalisys=600,400,0,0,\nGapAnalisys=600,400,0,0,\nRacePrediction=600,400,0,0,\nSectorsAnalisys2=600,400,0,0,\n" +
@@ -75,7 +70,7 @@ namespace MiriRio.Tests
                 // A new page takes the number after the highest one.
                 g.Click("aToolStripMenuItem");
                 Assert.Equal("tabPage11", tabs.SelectedTab.Name);
-            }, f => WriteConfig(f, "[tabPage1]\nName=One\nRaceRanking=600,400,0,0,\n\n[tabPage10]\nName=Ten\nBestLaps=600,400,0,0,\n\n" +
+            }, f => f.WriteConfig("[tabPage1]\nName=One\nRaceRanking=600,400,0,0,\n\n[tabPage10]\nName=Ten\nBestLaps=600,400,0,0,\n\n" +
                 "[tabPage2]\nName=Two\nWecQualy=600,400,0,0,\n"));
         }
 

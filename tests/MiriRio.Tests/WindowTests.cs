@@ -102,9 +102,9 @@ namespace MiriRio.Tests
                 Assert.Null(tabs.TabPages[0].Controls["LapAnalisys"]);
                 Assert.IsType<GraphForm>(tabs.TabPages[1].Controls["LapAnalisys"]);
                 Assert.Equal(new System.Drawing.Rectangle(60, 50, 400, 250), tabs.TabPages[1].Controls["LapList2"].Bounds);
-            }, f => File.WriteAllText(Path.Combine(f.Path, "config.ini"),
-                "[tabPage1]\r\nName=Race\r\nRaceRanking=500,300,10,20,\r\n\r\n" +
-                "[tabPage3]\r\nName=Graphs\r\nLapAnalisys=600,350,30,40,\r\nLapList2=400,250,50,60,\r\n"));
+            }, f => f.WriteConfig(
+                "[tabPage1]\nName=Race\nRaceRanking=500,300,10,20,\n\n" +
+                "[tabPage3]\nName=Graphs\nLapAnalisys=600,350,30,40,\nLapList2=400,250,50,60,\n"));
         }
 
         [Fact]
@@ -648,6 +648,35 @@ namespace MiriRio.Tests
                 g.Click("stopReplayToolStripMenuItem");
                 Assert.Equal("Start Replay", g.Field<ToolStripMenuItem>("startReplayToolStripMenuItem").Text);
                 Assert.False(g.Field<Timer>("timerReplay").Enabled);
+            }, Race);
+        }
+
+        [Fact]
+        public void BuildReportWritesTheChosenCarsLapsAndChartThroughExcel()
+        {
+            Gui.Run(g =>
+            {
+                g.LoadSession("race");
+                g.Click("buildReportToolStripMenuItem");
+                Report report = Application.OpenForms.OfType<Report>().Single();
+                CheckedListBox cars = Gui.Get<CheckedListBox>(report, "carsCheckedListBox");
+                Assert.Equal(new object[] { "7 Alpha Racing", "12 Beta Motorsport" }, cars.Items.Cast<object>());
+                Gui.Get<Button>(report, "allButton").PerformClick();
+                Gui.Get<Button>(report, "buildButton").PerformClick();
+
+                // The Excel stand-in saves the workbook as text: the sheet, then the chart.
+                string stato = Gui.Get<Label>(report, "statoLabel").Text;
+                Assert.StartsWith("Report saved: " + Path.Combine(g.Folder.Path, "Saved", "Report_"), stato);
+                Assert.Equal(new[] {
+                    "[Sheet Laptimes]",
+                    "Lap;7 Alpha Racing;12 Beta Motorsport",
+                    "1;100;99", "2;98;97", "3;101;97", "4;99.5;123", "5;99.5;111", "6;99;98",
+                    "[Chart 1]",
+                    "ChartType=4",
+                    "ValueAxis=97;123",
+                    "Series=7 Alpha Racing;100;98;101;99.5;99.5;99",
+                    "Series=12 Beta Motorsport;99;97;97;123;111;98",
+                }, File.ReadAllLines(stato.Substring("Report saved: ".Length)));
             }, Race);
         }
     }
