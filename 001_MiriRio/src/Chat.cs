@@ -13,7 +13,6 @@ namespace MiriRio
     {
         private static Chat instance;
         private UDP udp;
-        private string ftpServer;
         private string nickName;
         private List<string> listaMessaggi = new List<string>();
         private List<string> listaClient = new List<string>();
@@ -51,7 +50,6 @@ namespace MiriRio
         public void updateParams(UDP udpInstance, string server, string nick)
         {
             udp = udpInstance;
-            ftpServer = server;
             nickName = nick;
             Text = "Chat - " + nickName;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 
 namespace MiriRio
@@ -53,10 +52,10 @@ namespace MiriRio
         }
 
         /// <summary>
-        /// Writes the selection keys into the panel's section. what picks the key: 0 the selected
-        /// cars (and the single car of LapList and GapList), 1 ClassView, 2 the Versus car of
-        /// GapList, 3 the safety car check; -1 writes them all. Nothing is written unless
-        /// SaveEnabled is true.
+        /// Writes the selection keys into the panel's section: the selected cars (and the single
+        /// car of LapList and GapList), ClassView, the Versus car of GapList and the safety car
+        /// check. Its one caller passes -1, all keys. Nothing is written unless SaveEnabled is
+        /// true.
         /// </summary>
         private void SaveSettings(int what)
         {
@@ -66,23 +65,11 @@ namespace MiriRio
                 IniFile ini = new IniFile();
                 ini.Load(@".\config.ini");
 
-                if (what == -1 || what == 0)
-                {
-                    ini.AddSection(name).AddKey("Selected").Value = string.Join(",", TracciaSelezionataNum);
-                    ini.AddSection(name).AddKey("SelectedCar").Value = numeroAutoSelezionata.ToString();
-                }
-                if (what == -1 || what == 1)
-                {
-                    ini.AddSection(name).AddKey("ClassView").Value = ClassView.ToString();
-                }
-                if (what == -1 || what == 2)
-                {
-                    ini.AddSection(name).AddKey("GapVersus").Value = calcGapVS.ToString();
-                }
-                if (what == -1 || what == 3)
-                {
-                    ini.AddSection(name).AddKey("IncludeSafety").Value = includeSafety.ToString();
-                }
+                ini.AddSection(name).AddKey("Selected").Value = stringaTracceSel;
+                ini.AddSection(name).AddKey("SelectedCar").Value = numeroAutoSelezionata.ToString();
+                ini.AddSection(name).AddKey("ClassView").Value = ClassView.ToString();
+                ini.AddSection(name).AddKey("GapVersus").Value = calcGapVS.ToString();
+                ini.AddSection(name).AddKey("IncludeSafety").Value = includeSafety.ToString();
                 ini.Save(@".\config.ini");
             }
         }
@@ -123,8 +110,6 @@ namespace MiriRio
         /// </summary>
         private void LoadSettings()
         {
-            if (!File.Exists(@".\config.ini"))
-                return;
             IniFile ini = new IniFile();
             ini.Load(@".\config.ini");
             string name = SezioneImpostazioni();
@@ -550,7 +535,7 @@ namespace MiriRio
 
         /// <summary>
         /// Renames a car whose name changed in the setup: its entry in the car list, its Versus
-        /// item and the rows that carry its name (block header or "Car" cell). indice is the car's
+        /// item and the rows that carry its name as block header. indice is the car's
         /// place in setupList, which gives its old name in vecchioSetup; numero is the car number.
         /// </summary>
         private void AggiornaNomeTraccia(int indice, string nuovoNome, short numero)
@@ -589,8 +574,6 @@ namespace MiriRio
             {
                 if (vecchio.Equals(r.HeaderCell.Value))
                     r.HeaderCell.Value = nuovo;
-                if (this.Name.Equals("PercentAnalisys") && vecchio.Equals(r.Cells["Car"].Value))
-                    r.Cells["Car"].Value = nuovo;
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 
 namespace MiriRio
@@ -27,8 +26,6 @@ namespace MiriRio
         /// </summary>
         public void LoadConfig()
         {
-            if (!File.Exists(@".\net.ini"))
-                return;
             IniFile iniFile1 = new IniFile();
             iniFile1.Load(@".\net.ini");
             int i;
@@ -45,7 +42,6 @@ namespace MiriRio
                 Commons.PercentualeRiduzioneConsumoBandieraGialla = f / 100;
             if (int.TryParse(iniFile1.GetKeyValue("Race", "Sectors"), out i))
                 Commons.NumSectors = i;
-            SetValues();
         }
 
         /// <summary>Writes Commons to net.ini [Race] the way UDP.saveRaceConf does.</summary>

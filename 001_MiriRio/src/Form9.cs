@@ -113,8 +113,8 @@ namespace MiriRio
             SetRow(1, pos >= 0 ? (pos + 1).ToString() : "-");
             SetRow(2, posClasse >= 0 ? (posClasse + 1).ToString() : "-");
             SetRow(3, giri.TotLaps(car).ToString());
-            SetRow(4, ultimo != null ? Commons.ToTimeStringComm(ultimo.LapTime, "m:ss.000") : "-");
-            SetRow(5, best.BestLaptime < Commons.MSPERDAY ? Commons.ToTimeStringComm(best.BestLaptime, "m:ss.000") : "-");
+            SetRow(4, ultimo != null ? Commons.ToTimeString(ultimo.LapTime) : "-");
+            SetRow(5, best.BestLaptime < Commons.MSPERDAY ? Commons.ToTimeString(best.BestLaptime) : "-");
             SetRow(6, pos > 0 ? Gap(classifica[pos - 1], classifica[pos]) : "-");
             SetRow(7, pos >= 0 && pos < classifica.Count - 1 ? Gap(classifica[pos], classifica[pos + 1]) : "-");
             SetRow(8, giri.LapsInStint(car).ToString());

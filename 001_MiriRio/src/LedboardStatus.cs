@@ -10,10 +10,7 @@ namespace MiriRio
     /// </summary>
     public partial class LedboardStatus : Form
     {
-        private TabPage parentPage;
-        private Principale panPrinc;
-
-        public LedboardStatus(string[] coords, TabPage page, Principale parent)
+        public LedboardStatus(string[] coords)
         {
             InitializeComponent();
 
@@ -24,9 +21,6 @@ namespace MiriRio
             Height = Convert.ToInt32(coords[1]);
             Top = Convert.ToInt32(coords[2]);
             Left = Convert.ToInt32(coords[3]);
-
-            parentPage = page;
-            panPrinc = parent;
         }
 
         /// <summary>

@@ -13,15 +13,13 @@ namespace MiriRio
     /// </summary>
     public partial class LiveStreaming : Form
     {
-        private TabPage parentPage;
-        private Principale panPrinc;
         private string indirizzo = "";
         /// <summary>
         /// True while a download runs, so a slow source gets no second request on top.
         /// </summary>
         private bool inCorso;
 
-        public LiveStreaming(string title, string controlName, string[] coords, TabPage page, Principale parent)
+        public LiveStreaming(string title, string controlName, string[] coords)
         {
             InitializeComponent();
 
@@ -35,17 +33,11 @@ namespace MiriRio
             Top = Convert.ToInt32(coords[2]);
             Left = Convert.ToInt32(coords[3]);
 
-            parentPage = page;
-            panPrinc = parent;
-
-            if (File.Exists(@".\net.ini"))
-            {
-                IniFile iniFile1 = new IniFile();
-                iniFile1.Load(@".\net.ini");
-                string url = iniFile1.GetKeyValue("Network", "StreamURL");
-                if (url != null)
-                    indirizzo = url.Trim();
-            }
+            IniFile iniFile1 = new IniFile();
+            iniFile1.Load(@".\net.ini");
+            string url = iniFile1.GetKeyValue("Network", "StreamURL");
+            if (url != null)
+                indirizzo = url.Trim();
             urlTextBox.Text = indirizzo;
             timer1.Enabled = true;
         }

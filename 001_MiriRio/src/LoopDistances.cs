@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
-using System.IO;
 using System.Windows.Forms;
 
 namespace MiriRio
@@ -65,8 +64,6 @@ namespace MiriRio
         /// </summary>
         private void LoadConfig()
         {
-            if (!File.Exists(FileName))
-                return;
             IniFile iniFile1 = new IniFile();
             iniFile1.Load(FileName);
             double valore;

@@ -1,5 +1,4 @@
 using System;
-using System.ServiceModel;
 using System.Windows.Forms;
 using MiriRio.LedboardControlService;
 
@@ -13,14 +12,12 @@ namespace MiriRio
     {
         private static PitBoardPanel instance;
         private Principale panPrinc;
-        private LanSettings settings;
         private string ip;
         private int port;
 
         private PitBoardPanel(LanSettings s, Principale p)
         {
             InitializeComponent();
-            settings = s;
             panPrinc = p;
             colorComboBox.SelectedIndex = (int)LedColors.Yellow;
         }
@@ -39,13 +36,7 @@ namespace MiriRio
         {
             ip = boardIP;
             port = boardPort;
-            settings = s;
             Text = "Pit Board Manual Mode - " + ip + ":" + port;
-        }
-
-        private LedboardControlClient CreaClient()
-        {
-            return new LedboardControlClient(new BasicHttpBinding(), new EndpointAddress("http://" + ip + ":" + port + "/LedboardControl/service"));
         }
 
         /// <summary>
@@ -56,7 +47,7 @@ namespace MiriRio
             LedboardControlClient client = null;
             try
             {
-                client = CreaClient();
+                client = panPrinc.GetLedboardClient("http://" + ip + ":" + port + "/LedboardControl/service");
                 bool esito = chiamata(client);
                 client.Close();
                 statoLabel.Text = nome + (esito ? ": done" : ": refused by the board");

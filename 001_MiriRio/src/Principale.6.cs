@@ -226,7 +226,7 @@ namespace MiriRio
                 NomeControllo = "LiveStreaming" + nomeControllo;
             }
 
-            LiveStreaming scheda = new LiveStreaming(NomeFinestra, NomeControllo, coords, current, this);
+            LiveStreaming scheda = new LiveStreaming(NomeFinestra, NomeControllo, coords);
             current.Controls.Add(scheda);
             scheda.Visible = true;
             scheda.BringToFront();
@@ -585,7 +585,7 @@ namespace MiriRio
 
                 // A small panel, 300 by 160, centred in the tab control.
                 string[] l = new string[4] { Convert.ToString(300), Convert.ToString(160), Convert.ToString(tabControl1.Height / 2 - 80), Convert.ToString(tabControl1.Width / 2 - 150) };
-                LedboardStatus scheda = new LedboardStatus(l, current, this);
+                LedboardStatus scheda = new LedboardStatus(l);
                 current.Controls.Add(scheda);
                 scheda.Visible = true;
                 scheda.BringToFront();
@@ -723,7 +723,7 @@ namespace MiriRio
                 case 4:
                     if (giri != null)
                     {
-                        Lap ultimo = giri.ListaGiri.FindLast(o => o.CarNumber == myCarNum && o.LapNumber > 0);
+                        Lap ultimo = giri.LastLap(myCarNum);
                         if (ultimo != null)
                             return Commons.ToTimeStringComm(ultimo.LapTime, "m:ss.000");
                     }

@@ -25,8 +25,6 @@ namespace MiriRio
         public delegate void DelegateSaveAll(bool s);
         public DelegateSaveAll saveDelegate;
 
-        protected Principale panPrinc;
-        protected TabPage parentPage;
         protected SetUp setup;
         protected List<Point> puntiTracciato = new List<Point>();
         protected List<int> lineeSettori = new List<int>();
@@ -50,8 +48,6 @@ namespace MiriRio
             Top = Convert.ToInt32(coords[2]);
             Left = Convert.ToInt32(coords[3]);
 
-            parentPage = parent;
-            panPrinc = principale;
             setup = principale.setup;
             if (setup != null)
                 flagGara = setup.FlagGara;
@@ -310,7 +306,7 @@ namespace MiriRio
                     using (SolidBrush b = new SolidBrush(colore))
                         g.FillEllipse(b, x - 8, y - 8, 16, 16);
                     g.DrawEllipse(Pens.Black, x - 8, y - 8, 16, 16);
-                    int luminosita = (int)Math.Sqrt(colore.R * colore.R * .241 + colore.G * colore.G * .691 + colore.B * colore.B * .068);
+                    int luminosita = Form3.PerceivedBrightness(colore);
                     g.DrawString(el.Numero.ToString(), f, luminosita > 130 ? Brushes.Black : Brushes.White, new RectangleF(x - 10, y - 8, 20, 16), centro);
                 }
             }
