@@ -6,12 +6,13 @@ using System.Drawing;
 namespace System.Windows.Forms.DataVisualization.Charting
 {
     /// <summary>
-    /// X, Y, Width and Height are percent of the chart. With an AnchorDataPoint the annotation
-    /// sits above that point, moved up by AnchorOffsetY and right by AnchorOffsetX (percent).
+    /// Y, Width and Height are percent of the chart, and the annotation starts at its left edge.
+    /// With an AnchorDataPoint the annotation sits above that point instead, moved up by
+    /// AnchorOffsetY and right by AnchorOffsetX (percent).
     /// </summary>
     public abstract class Annotation : ChartNamedElement
     {
-        private double x = double.NaN, y = double.NaN;
+        private double y = double.NaN;
         private bool visible = true, isSelected;
         private string text = "";
 
@@ -22,7 +23,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             SmartLabelStyle = new AnnotationSmartLabelStyle();
         }
 
-        public double X { get { return x; } set { x = value; Invalidate(); } }
         public double Y { get { return y; } set { y = value; Invalidate(); } }
         public double Width { get; set; }
         public double Height { get; set; }

@@ -279,19 +279,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Text = "";
         }
 
+        /// <summary>The label row and mark style are not kept: nothing reads them.</summary>
         public CustomLabel(double fromPosition, double toPosition, string text, int labelRow, LabelMarkStyle markStyle)
         {
             FromPosition = fromPosition;
             ToPosition = toPosition;
             Text = text;
-            RowIndex = labelRow;
-            LabelMark = markStyle;
         }
 
         public double FromPosition { get; set; }
         public double ToPosition { get; set; }
         public string Text { get; set; }
-        public int RowIndex { get; set; }
-        public LabelMarkStyle LabelMark { get; set; }
     }
 }

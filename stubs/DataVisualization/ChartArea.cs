@@ -14,8 +14,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             AxisX = new Axis(this, true);
             AxisY = new Axis(this, false);
-            CursorX = new Cursor(this, AxisX);
-            CursorY = new Cursor(this, AxisY);
+            CursorX = new Cursor(AxisX);
+            CursorY = new Cursor(AxisY);
             Position = new ElementPosition(this);
             InnerPlotPosition = new ElementPosition(this);
             AlignWithChartArea = "";
@@ -96,12 +96,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
     /// <summary>The user cursor and range selection of one axis.</summary>
     public class Cursor
     {
-        private readonly ChartArea area;
         private double position = double.NaN, selectionStart = double.NaN, selectionEnd = double.NaN;
 
-        internal Cursor(ChartArea area, Axis axis)
+        internal Cursor(Axis axis)
         {
-            this.area = area;
             Axis = axis;
         }
 
@@ -115,9 +113,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color SelectionColor { get; set; } = Color.LightGray;
         public bool AutoScroll { get; set; } = true;
 
-        public double Position { get { return position; } set { position = value; area.Invalidate(); } }
-        public double SelectionStart { get { return selectionStart; } set { selectionStart = value; area.Invalidate(); } }
-        public double SelectionEnd { get { return selectionEnd; } set { selectionEnd = value; area.Invalidate(); } }
+        // The axis belongs to the cursor's area, so it repaints the same chart.
+        public double Position { get { return position; } set { position = value; Axis.Invalidate(); } }
+        public double SelectionStart { get { return selectionStart; } set { selectionStart = value; Axis.Invalidate(); } }
+        public double SelectionEnd { get { return selectionEnd; } set { selectionEnd = value; Axis.Invalidate(); } }
 
         /// <summary>Rounds a value to the cursor interval, in axis units.</summary>
         internal double Snap(double v)

@@ -14,13 +14,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal Chart Chart
         {
-            get
-            {
-                Chart c = parent as Chart;
-                if (c != null) return c;
-                ChartElement e = parent as ChartElement;
-                return e != null ? e.Chart : null;
-            }
+            get { return ChartOf(parent); }
+        }
+
+        /// <summary>The chart an owner (a chart or a chart element) belongs to, if any.</summary>
+        internal static Chart ChartOf(object owner)
+        {
+            Chart c = owner as Chart;
+            if (c != null) return c;
+            ChartElement e = owner as ChartElement;
+            return e != null ? e.Chart : null;
         }
 
         internal void Invalidate()
@@ -53,8 +56,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal void Invalidate()
         {
-            Chart c = parent as Chart;
-            if (c == null && parent is ChartElement) c = ((ChartElement)parent).Chart;
+            Chart c = ChartElement.ChartOf(parent);
             if (c != null) c.Invalidate();
         }
 
@@ -110,11 +112,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     throw new ArgumentException("A chart element with the name '" + name + "' could not be found in the '" + GetType().Name + "'.");
                 return this[i];
             }
-            set
-            {
-                int i = IndexOf(name);
-                if (i < 0) Add(value); else this[i] = value;
-            }
         }
 
         public T FindByName(string name)
@@ -161,13 +158,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class SeriesCollection : ChartNamedElementCollection<Series>
     {
         internal SeriesCollection(Chart chart) : base(chart, "Series") { }
-
-        public Series Add(string name)
-        {
-            Series s = new Series(name);
-            Add(s);
-            return s;
-        }
     }
 
     public class LegendCollection : ChartNamedElementCollection<Legend>

@@ -58,7 +58,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string Label { get { return Get("Label", ""); } set { Set("Label", value ?? ""); } }
         public Color LabelForeColor { get { return Get("LabelForeColor", Color.Black); } set { Set("LabelForeColor", value); } }
         public Color LabelBackColor { get { return Get("LabelBackColor", Color.Empty); } set { Set("LabelBackColor", value); } }
-        public bool IsValueShownAsLabel { get { return Get("IsValueShownAsLabel", false); } set { Set("IsValueShownAsLabel", value); } }
         public string ToolTip { get { return Get("ToolTip", ""); } set { Set("ToolTip", value ?? ""); } }
         public string AxisLabel { get { return Get("AxisLabel", ""); } set { Set("AxisLabel", value ?? ""); } }
         public bool IsVisibleInLegend { get { return Get("IsVisibleInLegend", true); } set { Set("IsVisibleInLegend", value); } }

@@ -12,20 +12,10 @@ namespace Excel
     {
         internal List<ChartObject> Lista = new List<ChartObject>();
 
-        public int Count
-        {
-            get { return Lista.Count; }
-        }
-
-        /// <summary>1-based.</summary>
-        public ChartObject this[object index]
-        {
-            get { return Lista[Convert.ToInt32(index) - 1]; }
-        }
-
+        /// <summary>The place and size are not kept: SaveAs does not write them.</summary>
         public ChartObject Add(double Left, double Top, double Width, double Height)
         {
-            ChartObject co = new ChartObject(Left, Top, Width, Height);
+            ChartObject co = new ChartObject();
             Lista.Add(co);
             return co;
         }
@@ -34,19 +24,6 @@ namespace Excel
     public class ChartObject
     {
         private Chart chart = new Chart();
-
-        public ChartObject(double left, double top, double width, double height)
-        {
-            Left = left;
-            Top = top;
-            Width = width;
-            Height = height;
-        }
-
-        public double Left { get; set; }
-        public double Top { get; set; }
-        public double Width { get; set; }
-        public double Height { get; set; }
 
         public Chart Chart
         {
@@ -57,32 +34,25 @@ namespace Excel
     public class Chart : XL._Chart
     {
         private SeriesList serie = new SeriesList();
-        private ChartAxis asseCategorie = new ChartAxis();
         private ChartAxis asseValori = new ChartAxis();
-        private ChartAxis asseSerie = new ChartAxis();
 
         /// <summary>An XlChartType value; 51 (xlColumnClustered) is Excel's default.</summary>
         public int ChartType { get; set; } = 51;
 
         public bool AutoScaling { get; set; }
 
+        /// <summary>Only the value axis is kept.</summary>
         public object Axes(object Type, XL.XlAxisGroup AxisGroup = XL.XlAxisGroup.xlPrimary)
         {
-            switch (Convert.ToInt32(Type))
-            {
-                case (int)XL.XlAxisType.xlCategory: return asseCategorie;
-                case (int)XL.XlAxisType.xlValue: return asseValori;
-                case (int)XL.XlAxisType.xlSeriesAxis: return asseSerie;
-            }
+            if (Convert.ToInt32(Type) == (int)XL.XlAxisType.xlValue)
+                return asseValori;
             throw new ArgumentException("Axes: unknown axis type " + Type);
         }
 
-        /// <summary>With no index the collection, with a 1-based index one series.</summary>
+        /// <summary>The whole collection; Report asks for it with no index.</summary>
         public object SeriesCollection(object Index)
         {
-            if (Index == null || Index is System.Reflection.Missing)
-                return serie;
-            return serie.Lista[Convert.ToInt32(Index) - 1];
+            return serie;
         }
 
         internal IEnumerable<ChartSeries> Serie
@@ -99,11 +69,6 @@ namespace Excel
     public class SeriesList : XL.SeriesCollection
     {
         internal List<ChartSeries> Lista = new List<ChartSeries>();
-
-        public int Count
-        {
-            get { return Lista.Count; }
-        }
 
         public XL.Series NewSeries()
         {
@@ -123,25 +88,13 @@ namespace Excel
     {
         public string Name { get; set; }
 
-        /// <summary>A range of the sheet, or an array of values.</summary>
+        /// <summary>A range of the sheet.</summary>
         public object Values { get; set; }
 
         /// <summary>The values the series shows: the cells of its range, read now.</summary>
         internal IEnumerable<object> ValoriMostrati()
         {
-            CellRange r = Values as CellRange;
-            if (r != null)
-                return r.Valori();
-            List<object> lista = new List<object>();
-            IEnumerable e = Values as IEnumerable;
-            if (e != null && !(Values is string))
-            {
-                foreach (object v in e)
-                    lista.Add(v);
-            }
-            else if (Values != null)
-                lista.Add(Values);
-            return lista;
+            return ((CellRange)Values).Valori();
         }
     }
 

@@ -22,13 +22,6 @@ namespace Excel
             get { return worksheets; }
         }
 
-        public Worksheet ActiveSheet
-        {
-            get { return worksheets[1]; }
-        }
-
-        public string FullName { get; private set; }
-
         /// <summary>
         /// Writes the workbook as text, whatever the extension:
         ///   [Sheet name]          then one line per row, cells separated by ';' (empty for blank)
@@ -72,11 +65,6 @@ namespace Excel
                 }
             }
             File.WriteAllText(path, sb.ToString());
-            FullName = path;
-        }
-
-        public void Close()
-        {
         }
 
         internal static string Testo(object v)
@@ -92,21 +80,10 @@ namespace Excel
     {
         private List<Worksheet> lista = new List<Worksheet>();
 
-        public int Count
-        {
-            get { return lista.Count; }
-        }
-
-        /// <summary>1-based index, or a sheet name.</summary>
+        /// <summary>1-based index.</summary>
         public Worksheet this[object index]
         {
-            get
-            {
-                string nome = index as string;
-                if (nome != null)
-                    return lista.Find(o => o.Name == nome);
-                return lista[Convert.ToInt32(index) - 1];
-            }
+            get { return lista[Convert.ToInt32(index) - 1]; }
         }
 
         public Worksheet Add()

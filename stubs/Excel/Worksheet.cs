@@ -28,18 +28,12 @@ namespace Excel
             get { return new CellRange(this, 1, 1, MAXRIGHE, MAXCOLONNE); }
         }
 
-        /// <summary>
-        /// Range[Cell1, Cell2]: two corner cells (ranges), or one address such as "A1" or
-        /// "A1:C10".
-        /// </summary>
+        /// <summary>Range[Cell1, Cell2]: the block between two corner cells (ranges).</summary>
         public XL.Range this[object Cell1, object Cell2]
         {
             get
             {
-                CellRange a = ComeRange(Cell1);
-                if (Cell2 == null || Cell2 is System.Reflection.Missing)
-                    return a;
-                CellRange b = ComeRange(Cell2);
+                CellRange a = (CellRange)Cell1, b = (CellRange)Cell2;
                 return new CellRange(this, Math.Min(a.Riga1, b.Riga1), Math.Min(a.Col1, b.Col1), Math.Max(a.Riga2, b.Riga2), Math.Max(a.Col2, b.Col2));
             }
         }
@@ -52,13 +46,6 @@ namespace Excel
         public ChartObjects ChartObjects()
         {
             return grafici;
-        }
-
-        public object ChartObjects(object Index)
-        {
-            if (Index == null || Index is System.Reflection.Missing)
-                return grafici;
-            return grafici[Index];
         }
 
         internal IEnumerable<ChartObject> ListaGrafici
@@ -75,9 +62,6 @@ namespace Excel
 
         internal void SetCella(int riga, int colonna, object valore)
         {
-            CellRange r = valore as CellRange;
-            if (r != null)
-                valore = r.get_Value(null);
             if (valore == null)
                 celle.Remove(Chiave(riga, colonna));
             else
@@ -109,38 +93,6 @@ namespace Excel
         private static long Chiave(int riga, int colonna)
         {
             return (long)riga * (MAXCOLONNE + 1) + colonna;
-        }
-
-        private CellRange ComeRange(object o)
-        {
-            CellRange r = o as CellRange;
-            if (r != null)
-                return r;
-            string indirizzo = o as string;
-            if (indirizzo == null)
-                throw new ArgumentException("Range: a range or an address is needed.");
-            string[] parti = indirizzo.Replace("$", "").Split(':');
-            int r1, c1, r2, c2;
-            Indirizzo(parti[0], out r1, out c1);
-            if (parti.Length > 1)
-                Indirizzo(parti[1], out r2, out c2);
-            else
-            {
-                r2 = r1;
-                c2 = c1;
-            }
-            return new CellRange(this, Math.Min(r1, r2), Math.Min(c1, c2), Math.Max(r1, r2), Math.Max(c1, c2));
-        }
-
-        /// <summary>"B7" gives row 7, column 2.</summary>
-        private static void Indirizzo(string a1, out int riga, out int colonna)
-        {
-            string s = a1.Trim().ToUpperInvariant();
-            int i = 0;
-            colonna = 0;
-            while (i < s.Length && s[i] >= 'A' && s[i] <= 'Z')
-                colonna = colonna * 26 + (s[i++] - 'A' + 1);
-            riga = Convert.ToInt32(s.Substring(i));
         }
     }
 
@@ -177,8 +129,8 @@ namespace Excel
         }
 
         /// <summary>
-        /// [row, column] relative to the top-left cell (Cells[1, 1] is that cell); [n] alone is
-        /// the n-th cell, row by row. Reading gives the cell as a range, writing sets its value.
+        /// [row, column] relative to the top-left cell (Cells[1, 1] is that cell). Reading gives
+        /// the cell as a range, writing sets its value.
         /// </summary>
         public object this[object RowIndex, object ColumnIndex]
         {
@@ -239,17 +191,8 @@ namespace Excel
 
         private void Cella(object RowIndex, object ColumnIndex, out int r, out int c)
         {
-            if (ColumnIndex == null || ColumnIndex is System.Reflection.Missing)
-            {
-                int n = Convert.ToInt32(RowIndex) - 1;
-                r = Riga1 + n / Colonne;
-                c = Col1 + n % Colonne;
-            }
-            else
-            {
-                r = Riga1 + Convert.ToInt32(RowIndex) - 1;
-                c = Col1 + Convert.ToInt32(ColumnIndex) - 1;
-            }
+            r = Riga1 + Convert.ToInt32(RowIndex) - 1;
+            c = Col1 + Convert.ToInt32(ColumnIndex) - 1;
         }
     }
 }

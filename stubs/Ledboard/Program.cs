@@ -15,7 +15,7 @@ namespace LedboardDevice
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
     class LedboardService : ILedboardControl
     {
-        Ledboard shown = new Ledboard { Color = LedColors.Red, Row1 = "", Row2 = "", Row3 = "", Row4 = "" };
+        Ledboard shown = Empty(LedColors.Red);
         bool movedIn = true;
         float brightness = 1;
 
@@ -25,10 +25,20 @@ namespace LedboardDevice
             Console.Out.Flush();
         }
 
+        static Ledboard Empty(LedColors color)
+        {
+            return new Ledboard { Color = color, Row1 = "", Row2 = "", Row3 = "", Row4 = "" };
+        }
+
+        // "Color|Row1|Row2|Row3|Row4", as the log lines show a board.
+        static string Text(Ledboard b)
+        {
+            return b.Color + "|" + b.Row1 + "|" + b.Row2 + "|" + b.Row3 + "|" + b.Row4;
+        }
+
         public GetLedboardResponse GetLedboard(GetLedboardRequest request)
         {
-            Log("GetLedboard " + shown.Color + "|" + shown.Row1 + "|" + shown.Row2 + "|" + shown.Row3 + "|" + shown.Row4
-                + " " + (movedIn ? "in" : "out") + " brightness " + brightness);
+            Log("GetLedboard " + Text(shown) + " " + (movedIn ? "in" : "out") + " brightness " + brightness);
             return new GetLedboardResponse(new GetLedboardResponseBody(shown));
         }
 
@@ -36,7 +46,7 @@ namespace LedboardDevice
         {
             Ledboard b = request.Body.ledboard ?? new Ledboard();
             shown = new Ledboard { Color = b.Color, Row1 = b.Row1 ?? "", Row2 = b.Row2 ?? "", Row3 = b.Row3 ?? "", Row4 = b.Row4 ?? "" };
-            Log("Display " + shown.Color + "|" + shown.Row1 + "|" + shown.Row2 + "|" + shown.Row3 + "|" + shown.Row4);
+            Log("Display " + Text(shown));
             return new DisplayResponse(new DisplayResponseBody(true));
         }
 
@@ -70,7 +80,7 @@ namespace LedboardDevice
 
         public bool ClearDisplay()
         {
-            shown = new Ledboard { Color = shown.Color, Row1 = "", Row2 = "", Row3 = "", Row4 = "" };
+            shown = Empty(shown.Color);
             Log("ClearDisplay");
             return true;
         }

@@ -64,7 +64,6 @@ namespace TimingServer
     class Event
     {
         public int Time;
-        public int Order;
         public Action Play;
     }
 
@@ -220,7 +219,7 @@ namespace TimingServer
 
         static void AddEvent(int time, Action play)
         {
-            events.Add(new Event { Time = time, Order = events.Count, Play = play });
+            events.Add(new Event { Time = time, Play = play });
         }
 
         // Lap times, race times, top speeds and pit stops follow from the sector times and flags:
@@ -262,7 +261,8 @@ namespace TimingServer
                     }
                 }
             }
-            events = events.OrderBy(e => e.Time).ThenBy(e => e.Order).ToList();
+            // OrderBy is stable: events at the same time keep the order they were added in.
+            events = events.OrderBy(e => e.Time).ToList();
         }
 
         static void Sector(Lap lap, int sec, int at)
@@ -295,12 +295,19 @@ namespace TimingServer
             Send(0x01, text + ";" + lmServer);
         }
 
-        static void Send(byte kind, string text)
+        // A datagram is the kind byte followed by the text in ASCII.
+        static byte[] Frame(byte kind, string text)
         {
             byte[] body = Encoding.ASCII.GetBytes(text);
             byte[] data = new byte[body.Length + 1];
             data[0] = kind;
             body.CopyTo(data, 1);
+            return data;
+        }
+
+        static void Send(byte kind, string text)
+        {
+            byte[] data = Frame(kind, text);
             lock (udp)
                 udp.Send(data, data.Length, client);
             Console.WriteLine("0x{0:X2} {1}", kind, text);
@@ -328,13 +335,10 @@ namespace TimingServer
                 Console.WriteLine("chat from {0}: {1}", from, string.Join(";", f));
                 if (f.Length >= 3 && f[1].Trim() == nick)
                 {
-                    byte[] body = Encoding.ASCII.GetBytes(nick + ";" + f[0] + ";echo: " + string.Join(";", f.Skip(2)));
-                    byte[] reply = new byte[body.Length + 1];
-                    reply[0] = 0x07;
-                    body.CopyTo(reply, 1);
+                    byte[] reply = Frame(0x07, nick + ";" + f[0] + ";echo: " + string.Join(";", f.Skip(2)));
                     lock (udp)
                         udp.Send(reply, reply.Length, from);
-                    Console.WriteLine("0x07 to {0}: {1}", from, Encoding.ASCII.GetString(body));
+                    Console.WriteLine("0x07 to {0}: {1}", from, Encoding.ASCII.GetString(reply, 1, reply.Length - 1));
                 }
                 Console.Out.Flush();
             }
@@ -438,9 +442,9 @@ namespace TimingServer
         static byte[] BoxBytes()
         {
             byte[] data = new byte[210 * 1000];
+            // The sort is stable: cars level on both keep their order in the race file.
             List<Car> order = cars.OrderByDescending(c => c.LapsDone)
-                .ThenBy(c => c.LapsDone > 0 ? c.Laps[c.LapsDone - 1].EndRaceTime : 0)
-                .ThenBy(c => cars.IndexOf(c)).ToList();
+                .ThenBy(c => c.LapsDone > 0 ? c.Laps[c.LapsDone - 1].EndRaceTime : 0).ToList();
             for (int p = 0; p < order.Count && p < 210; p++)
             {
                 List<Stop> stops = order[p].Stops;
