@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 
 dotnet build MiriRio.sln -nologo -v q
 
-runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+runner=tests/MiriRio.Tests/bin/Debug/net48/xunit.console.exe
 tests=tests/MiriRio.Tests/bin/Debug/net48/MiriRio.Tests.dll
 classes=$(grep -l '\[Fact\]' tests/MiriRio.Tests/*.cs | xargs sed -n 's/^ *public class \([A-Za-z0-9_]*\).*/\1/p')
 out=$(mktemp)

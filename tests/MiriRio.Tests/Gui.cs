@@ -12,7 +12,8 @@ namespace MiriRio.Tests
     /// <summary>
     /// Runs the main window as Program.Main creates it, on a UI thread of its own, in a RaceFolder
     /// with the program's runtime files. The dialogs it opens are answered: message boxes are
-    /// closed (their texts are kept in Shown), file dialogs take the next path of FileAnswers.
+    /// closed (their texts are kept in Shown), file dialogs take the next path of FileAnswers, and a
+    /// file or colour dialog with no answer left is cancelled.
     /// </summary>
     public sealed class Gui
     {
@@ -97,8 +98,11 @@ namespace MiriRio.Tests
                 {
                     List<Control> all = Descendants(f).ToList();
                     all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = FileAnswers.Dequeue();
-                    all.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                    // Clicked after this tick, so that a message box that the click opens is answered too.
+                    f.BeginInvoke((Action)all.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick);
                 }
+                else if (type.Contains("CommonDialog"))
+                    f.Close(); // no answer left: cancelled, so the test fails on what it waits for, not hangs
             }
         }
 
