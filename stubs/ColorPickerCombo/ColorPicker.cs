@@ -33,6 +33,13 @@ namespace ColorPickerCombo
             return value is Color ? ((Color)value).Name : "";
         }
 
+        // The swatch that Paint draws, in the cell's coordinates: a click on it is a content click.
+        protected override Rectangle GetContentBounds(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex)
+        {
+            Size size = GetSize(rowIndex);
+            return new Rectangle(2, 2, size.Width - 5, size.Height - 5);
+        }
+
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex,
             DataGridViewElementStates cellState, object value, object formattedValue, string errorText,
             DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)

@@ -116,6 +116,16 @@ namespace MiriRio.Tests
             }
         }
 
+        /// <summary>A left click at (x, y) of a control, through its own window procedure as a real click comes.</summary>
+        public static void LeftClick(Control c, int x, int y)
+        {
+            foreach (int msg in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+            {
+                object[] m = { Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((y << 16) | x)) };
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, m);
+            }
+        }
+
         /// <summary>Lets the window work for ms milliseconds.</summary>
         public void Pump(int ms)
         {

@@ -600,7 +600,8 @@ namespace MiriRio.Tests
 
                 g.ColorAnswers.Enqueue(System.Drawing.Color.Lime);
                 DataGridViewRow row12 = Grid(lap).Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[2].Value) == "12");
-                Call(lap, "dataGridView1_CellContentClick", Grid(lap), new DataGridViewCellEventArgs(0, row12.Index));
+                System.Drawing.Rectangle swatch = Grid(lap).GetCellDisplayRectangle(0, row12.Index, false);
+                Gui.LeftClick(Grid(lap), swatch.X + swatch.Width / 2, swatch.Y + swatch.Height / 2);
                 g.Pump(200);
                 Assert.Equal(System.Drawing.Color.Lime.ToArgb(), SeriesOf(gap, "12 Beta Motorsport").Color.ToArgb());
 
