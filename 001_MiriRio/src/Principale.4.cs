@@ -99,26 +99,33 @@ namespace MiriRio {
 
         #region Arrange Tabs
 
+        private TabPage pressedTab;
+
         private void tabControl1_MouseDown(object sender, MouseEventArgs e) {
             base.OnMouseDown(e);
             // Mouse event coordinates are already relative to the sender, so no conversion is
-            // needed here.
+            // needed here. The drag starts only when the pointer leaves the pressed tab, so a
+            // double-click on a tab still reaches DoubleClick.
             Point pt = new Point(e.X, e.Y);
-            TabPage page = GetTabPageByTab(pt);
-            if (page != null)
-                DoDragDrop(page, DragDropEffects.All);
+            pressedTab = GetTabPageByTab(pt);
         }
 
-        private void tabControl1_MouseUp(object sender, MouseEventArgs e) { }
+        private void tabControl1_MouseUp(object sender, MouseEventArgs e) { pressedTab = null; }
 
-        private void tabControl1_MouseMove(object sender, MouseEventArgs e) { }
+        private void tabControl1_MouseMove(object sender, MouseEventArgs e) {
+            TabPage page = pressedTab;
+            if (page != null && e.Button == MouseButtons.Left && GetTabPageByTab(e.Location) != page) {
+                pressedTab = null;
+                DoDragDrop(page, DragDropEffects.All);
+            }
+        }
 
         private void tabControl1_DragOver(object sender, DragEventArgs e) {
             base.OnDragOver(e);
             Point pt = new Point(e.X, e.Y);
-            // Drag event coordinates are screen coordinates and must be converted before
-            // hit-testing tab rectangles.
-            pt = this.PointToClient(pt);
+            // Drag event coordinates are screen coordinates and must be converted to the tab
+            // control's own before hit-testing its tab rectangles.
+            pt = tabControl1.PointToClient(pt);
             TabPage page = GetTabPageByTab(pt);
             if (page != null) {
                 if (e.Data.GetDataPresent(typeof(TabPage))) {

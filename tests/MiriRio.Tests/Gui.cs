@@ -116,12 +116,16 @@ namespace MiriRio.Tests
             }
         }
 
-        /// <summary>A left click at (x, y) of a control, through its own window procedure as a real click comes.</summary>
-        public static void LeftClick(Control c, int x, int y)
+        /// <summary>
+        /// A left click, or double-click, at (x, y) of a control, through its own window procedure
+        /// as a real one comes.
+        /// </summary>
+        public static void LeftClick(Control c, int x, int y, bool twice = false)
         {
-            foreach (int msg in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+            // WM_LBUTTONDOWN, WM_LBUTTONUP; the second press of a double-click is WM_LBUTTONDBLCLK.
+            foreach (int msg in twice ? new[] { 0x201, 0x202, 0x203, 0x202 } : new[] { 0x201, 0x202 })
             {
-                object[] m = { Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((y << 16) | x)) };
+                object[] m = { Message.Create(c.Handle, msg, (IntPtr)(msg != 0x202 ? 1 : 0), (IntPtr)((y << 16) | x)) };
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, m);
             }
         }

@@ -206,10 +206,12 @@ namespace MiriRio.Tests
                 Assert.Equal(2, tabs.TabPages.Count);
                 Assert.Equal("tabPage2", tabs.SelectedTab.Name);
 
-                Call(g.Window, "tabControl1_DoubleClick", tabs, EventArgs.Empty);
+                System.Drawing.Rectangle tab2 = tabs.GetTabRect(1);
+                Gui.LeftClick(tabs, tab2.X + tab2.Width / 2, tab2.Y + tab2.Height / 2, true);
                 TextBox name = (TextBox)tabs.SelectedTab.Controls["tempTabName"];
                 name.Text = "Gaps";
-                Call(g.Window, "dynamictextbox_PreviewKeyDown", name, new PreviewKeyDownEventArgs(Keys.Enter));
+                Message enter = Message.Create(name.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero); // WM_KEYDOWN
+                name.PreProcessControlMessage(ref enter);
                 Assert.Equal("Gaps*", tabs.SelectedTab.Text);
                 Assert.Null(tabs.SelectedTab.Controls["tempTabName"]);
 
@@ -233,6 +235,15 @@ namespace MiriRio.Tests
                 lines = File.ReadAllLines(ini);
                 Assert.DoesNotContain("[tabPage2]", lines);
                 Assert.Contains("[tabPage1]", lines);
+
+                // Tab A dragged over tab C of A,B,C, with the screen point that drag events carry.
+                g.Click("aToolStripMenuItem");
+                g.Click("aToolStripMenuItem");
+                System.Drawing.Rectangle c = tabs.GetTabRect(2);
+                System.Drawing.Point over = tabs.PointToScreen(new System.Drawing.Point(c.X + c.Width / 2, c.Y + c.Height / 2));
+                Call(tabs, "OnDragOver", new DragEventArgs(new DataObject(tabs.TabPages[0]), 1, over.X, over.Y, DragDropEffects.All, DragDropEffects.None));
+                g.Click("saveAllWorksheetsToolStripMenuItem");
+                Assert.Equal(new[] { "[tabPage3]", "[tabPage4]", "[tabPage1]" }, File.ReadAllLines(ini).Where(l => l.StartsWith("[")));
             });
         }
 
