@@ -1611,11 +1611,12 @@ namespace MiriRio {
                        lastTime = futureLap.CarRaceTime;
 
                        // A pit that would finish after DurataGara is dropped. The lap is recorded
-                       // as an ordinary lap at the average time.
+                       // as an ordinary lap at the average time, from the race time before it.
                        if (futureLap.CarRaceTime > Commons.DurataGara) {
                            futureLap.Flag = 0;
                            futureLap.LapTime = giroMedio;
-                           futureLap.CarRaceTime = lastTime + futureLap.LapTime;
+                           futureLap.CarRaceTime = currentTime + futureLap.LapTime;
+                           lastTime = futureLap.CarRaceTime;
                            currentTime = futureLap.CarRaceTime;
                            ToD = futureLap.ToDFL;
 

@@ -89,6 +89,41 @@ namespace MiriRio.Tests
         }
 
         [Fact]
+        public void PredictedPitThatWouldEndAfterTheRaceIsAnAverageLap()
+        {
+            using (new RaceFolder())
+            {
+                // A 450 s race. Car 7 (100 s laps, 12.5 l a lap) has 12.5 l left after four laps,
+                // so its fifth lap would be a pit (100 s + 20 s in) ending at 520 s.
+                SetUp setup = RaceFolder.TwoCarSetUp();
+                setup.FlagGara = 0;
+                setup.DurataGara = 0.125f;
+                setup.LungStintAsciutto[0] = 6;
+                setup.LungStintBagnato[0] = 6;
+                setup.Save(@".\Live\SetUp.NS");
+                setup = new SetUp(@".\Live\SetUp.NS");
+                var laps = new System.Collections.Generic.List<RaceFolder.LapRecord>();
+                for (int i = 0; i < 4; i++)
+                {
+                    laps.Add(new RaceFolder.LapRecord(12, "Verdi", 28000, 28000, 29000));
+                    laps.Add(new RaceFolder.LapRecord(7, "Rossi", 33000, 33000, 34000));
+                }
+                RaceFolder.WriteLaps(@".\Live\LapStruct.LMC", laps);
+
+                LapList giri = new LapList(@".\Live\LapStruct.LMC", setup, false);
+
+                // The pit is dropped: lap 5 at the 100 s average ends at 500 s, before car 12's
+                // finish (six 85 s laps, 510 s), so car 7 gets its last lap (from 500 + 100 s).
+                Assert.Equal(new short[] { 12, 7 }, giri.ClassificaFinalePrevista.Select(l => l.CarNumber));
+                Assert.Equal(510000, giri.ClassificaFinalePrevista[0].CarRaceTime);
+                Lap last = giri.ClassificaFinalePrevista[1];
+                Assert.Equal(6, last.LapNumber);
+                Assert.Equal(600000, last.CarRaceTime);
+                Assert.Equal(0, last.numPits);
+            }
+        }
+
+        [Fact]
         public void LapsAtOrAfterTheReplayStopTimeAreNotLoaded()
         {
             using (new RaceFolder())
