@@ -705,6 +705,7 @@ namespace MiriRio
                         else if (c.Name.Contains("Follow"))             ((Form9)c).Update(giri, setup, false, qualifyMode);
                         else if (c.Name.Contains("Scenario"))           ((ScenarioTab)c).Update(giri, setup, 2);
                         else if (c.Name.Contains("OvertakingAnalisys")) ((GraphForm)c).Update(giri, setup, true);
+                        else if (c.Name.Contains("SpeedTraps"))         ((SpeedForm)c).Update(giri, setup);
                     }
                 }
             }

@@ -228,6 +228,9 @@ namespace MiriRio
                                                                                                         else
                                                                                                             if (c.Name.Contains("Acceleration"))
                                                                                                                 ((Form5)c).Update(setup);
+                                                                                                            else
+                                                                                                                if (c.Name.Contains("SpeedTraps"))
+                                                                                                                    ((SpeedForm)c).Update(giri, setup);
 
                         // The counter moves for every child, matched or not, so it stays in step
                         // with Maximum set from Controls.Count.

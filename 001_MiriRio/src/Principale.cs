@@ -521,6 +521,9 @@ namespace MiriRio {
             else if (nomePannello.Contains("AccelerationsAn")) {
                 this.ApriAccelerationsAnalisys(coordinate);
             }
+            else if (nomePannello.Contains("SpeedTraps")) {
+                this.ApriSpeedTraps(coordinate);
+            }
         }
 
         /// <summary>

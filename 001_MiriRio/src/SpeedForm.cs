@@ -49,6 +49,7 @@ namespace MiriRio
             = new bool[Commons.MAXNUMVETT * 4];
 
         private SetUp setup = null;
+        private LapList giri = null;
         private SetUp setupCompare = null;
         private SetUp vecchioSetup = null;
         private bool SaveEnabled;
@@ -134,7 +135,14 @@ namespace MiriRio
             }
             setup = setupNew;
             vecchioSetup = setup;
+            giri = record;
             LoadSettings();
+            // The car list: a tick box, the number and the name.
+            dataGridView1.Columns.Add(new DataGridViewCheckBoxColumn());
+            dataGridView1.Columns.Add(new DataGridViewTextBoxColumn());
+            dataGridView1.Columns.Add(new DataGridViewTextBoxColumn());
+            dataGridView1.CellContentClick += new DataGridViewCellEventHandler(dataGridView1_CellContentClick);
+            Update(giri, setup);
             this.SaveEnabled = true;
             this.opening=false;
             // Colors are applied last, after loading, so they cover the chart, strips and grid as
@@ -252,6 +260,70 @@ namespace MiriRio
         }
         #endregion
 		
+		#region Cars And Plot
+        /// <summary>
+        /// Called with the main window's lap list and setup whenever it refreshes its panels: the
+        /// car list and the plot are rebuilt from them.
+        /// </summary>
+        public void Update(LapList g, SetUp set)
+        {
+            giri = g;
+            setup = set;
+            dataGridView1.Rows.Clear();
+            if (setup == null)
+                return;
+            // As in GraphForm: -1 lists every class, 5 lists LMP1 and LMP2.
+            foreach (SetupElement car in setup.setupList)
+                if (car.Numero > 0 && (car.ClasseVettura == ClassView || ClassView == -1 || (ClassView == 5 && car.ClasseVettura <= 1)))
+                    dataGridView1.Rows.Add(TracciaSelezionataNum.Contains(car.Numero), car.Numero.ToString(), car.Nome);
+            Plotta();
+        }
+
+        private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.ColumnIndex != 0 || e.RowIndex < 0)
+                return;
+            DataGridViewRow row = dataGridView1.Rows[e.RowIndex];
+            Int16 num = Convert.ToInt16(row.Cells[1].Value);
+            row.Cells[0].Value = !Convert.ToBoolean(row.Cells[0].Value);
+            if (Convert.ToBoolean(row.Cells[0].Value))
+                TracciaSelezionataNum.Add(num);
+            else
+                TracciaSelezionataNum.Remove(num);
+            CreaStringaTracceSelezionate();
+            Plotta();
+        }
+
+        /// <summary>
+        /// One line a ticked car: its top speed (VFL) on each lap. As GraphForm's speed plot does,
+        /// HideOutLaps leaves out the lap after an in-lap and HideSafetyCar the safety-car laps.
+        /// </summary>
+        private void Plotta()
+        {
+            chart1.Series.Clear();
+            if (giri == null)
+                return;
+            foreach (Int16 num in TracciaSelezionataNum)
+            {
+                SetupElement car = setup.FindByNumberList(num);
+                if (car == null)
+                    continue;
+                Series plot = new Series(num + " " + car.Nome);
+                plot.ChartType = SeriesChartType.Line;
+                plot.MarkerStyle = MarkerStyle.Circle;
+                plot.Color = Color.FromArgb(255, (car.Colore & 0xff0000) >> 16, (car.Colore & 0xff00) >> 8, car.Colore & 0xff);
+                List<Lap> laps = giri.ListaGiriMacchina(num);
+                for (int i = 0; i < laps.Count; i++)
+                {
+                    bool outLap = i > 0 && (laps[i - 1].Flag & 1) == 1;
+                    if (!(HideOutLaps && outLap) && !(HideSafetyCar && (laps[i].Flag & 2) == 2))
+                        plot.Points.AddXY(laps[i].LapNumber, laps[i].VFL);
+                }
+                chart1.Series.Add(plot);
+            }
+        }
+		#endregion
+
 		#region Write And Read From Files
         private void LoadSettings()
         {

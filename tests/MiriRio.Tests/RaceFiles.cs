@@ -103,7 +103,10 @@ namespace MiriRio.Tests
             }
         }
 
-        /// <summary>Writes 96-byte records in the order given, race times summed per car.</summary>
+        /// <summary>
+        /// Writes 96-byte records in the order given, race times summed per car; lap n's top speed
+        /// is 280.5 + n.
+        /// </summary>
         public static void WriteLaps(string file, IEnumerable<LapRecord> laps)
         {
             Dictionary<short, int> raceTime = new Dictionary<short, int>();
@@ -120,7 +123,7 @@ namespace MiriRio.Tests
                     w.Write(l.Car); w.Write(lapNo[l.Car]); w.Write(name);
                     w.Write(l.S1); w.Write(0f); w.Write(l.S2); w.Write(0f); w.Write(l.S3);
                     w.Write(0); w.Write(0); w.Write(0f);
-                    w.Write(lt); w.Write(280.5f); w.Write(0); w.Write(raceTime[l.Car]);
+                    w.Write(lt); w.Write(280.5f + lapNo[l.Car]); w.Write(0); w.Write(raceTime[l.Car]);
                     w.Write(l.Flag); w.Write(new byte[3]);
                 }
             }

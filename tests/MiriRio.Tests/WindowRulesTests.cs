@@ -28,7 +28,7 @@ namespace MiriRio.Tests
                     { "GapAnalisys", typeof(GraphForm) }, { "RacePrediction", typeof(GraphForm) }, { "SectorsAnalisys2", typeof(GraphForm) },
                     { "PositionAnalisys", typeof(GraphForm) }, { "OvertakingAnalisys", typeof(GraphForm) }, { "TrackMap", typeof(TrackMap) },
                     { "BallMap", typeof(TrackMap) }, { "TrackEditor", typeof(TrackEditor) }, { "FollowCar", typeof(Form9) },
-                    { "Scenario0", typeof(ScenarioTab) }, { "AccelerationsAnalisys0", typeof(Form5) },
+                    { "Scenario0", typeof(ScenarioTab) }, { "AccelerationsAnalisys0", typeof(Form5) }, { "SpeedTraps0", typeof(SpeedForm) },
                 };
                 foreach (KeyValuePair<string, Type> panel in expected)
                 {
@@ -43,7 +43,27 @@ namespace MiriRio.Tests
                 "WecQualy=600,400,0,0,\nStintsResume=600,400,0,0,\nPitStops=600,400,0,0,\nGapList1=320,200,30,40,\n" +
                 "PercentAnalisys=600,400,0,0,\nGapAnalisys=600,400,0,0,\nRacePrediction=600,400,0,0,\nSectorsAnalisys2=600,400,0,0,\n" +
                 "PositionAnalisys=600,400,0,0,\nOvertakingAnalisys=600,400,0,0,\nTrackMap=400,400,0,0,\nBallMap=400,400,0,0,\n" +
-                "TrackEditor=400,400,0,0,\nFollowCar=600,400,0,0,\nScenario0=600,400,0,0,\nAccelerationsAnalisys0=600,400,0,0,\n"));
+                "TrackEditor=400,400,0,0,\nFollowCar=600,400,0,0,\nScenario0=600,400,0,0,\nAccelerationsAnalisys0=600,400,0,0,\n" +
+                "SpeedTraps0=600,400,0,0,\n"));
+        }
+
+        [Fact]
+        public void SpeedTrapsListTheSavedClassAndLeaveOutTheOutLap()
+        {
+            Gui.Run(g =>
+            {
+                g.LoadSession("race");
+                SpeedForm speed = g.Panel<SpeedForm>("SpeedTraps0");
+                Assert.Equal(new object[] { "12" }, WindowTests.Grid(speed).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                // Car 12 pits at the end of lap 4.
+                System.Windows.Forms.DataVisualization.Charting.Series s = Gui.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(speed, "chart1").Series.Single();
+                Assert.Equal(new double[] { 1, 2, 3, 4, 6 }, s.Points.Select(p => p.XValue));
+            }, f =>
+            {
+                WindowTests.Race(f);
+                f.WriteConfig("[tabPage1]\nName=Speed\nSpeedTraps0=600,400,0,0,\n\n" +
+                    "[tabPage1_SpeedTraps0_SetupNS]\nClassView=2\nSelected=12\nHideOutLaps=True\n");
+            });
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace MiriRio.Tests
             g.Pump(200);
         }
 
-        private static void Race(RaceFolder f)
+        internal static void Race(RaceFolder f)
         {
             f.WriteSession("race", RaceFolder.RaceLaps());
         }
@@ -549,7 +549,7 @@ namespace MiriRio.Tests
         }
 
         [Fact]
-        public void SpeedTrapsPanelsOpenNumbered()
+        public void SpeedTrapsPanelsOpenNumberedAndPlotATickedCarsTopSpeeds()
         {
             Gui.Run(g =>
             {
@@ -559,6 +559,16 @@ namespace MiriRio.Tests
                 TabPage page = g.Field<TabControl>("tabControl1").SelectedTab;
                 Assert.Equal(new[] { "SpeedTraps0", "SpeedTraps1" }, page.Controls.OfType<SpeedForm>().Select(f => f.Name).OrderBy(n => n));
                 Assert.Equal("Speed Traps", page.Controls.OfType<SpeedForm>().First().Text);
+
+                SpeedForm speed = g.Panel<SpeedForm>("SpeedTraps1");
+                DataGridView cars = Grid(speed);
+                Assert.Equal(new[] { "7 Alpha Racing", "12 Beta Motorsport" }, cars.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + " " + r.Cells[2].Value));
+                System.Drawing.Rectangle box = cars.GetCellDisplayRectangle(0, 1, false);
+                Gui.LeftClick(cars, box.X + box.Width / 2, box.Y + box.Height / 2);
+                Series s = Gui.Get<Chart>(speed, "chart1").Series.Single();
+                Assert.Equal("12 Beta Motorsport", s.Name);
+                Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6 }, s.Points.Select(p => p.XValue));
+                Assert.Equal(new double[] { 281.5, 282.5, 283.5, 284.5, 285.5, 286.5 }, s.Points.Select(p => p.YValues[0]));
             }, Race);
         }
 
