@@ -159,7 +159,9 @@ namespace MiriRio
                 this.chart1.ChartAreas[1].AlignmentStyle = AreaAlignmentStyles.All;
                 this.chart1.ChartAreas[1].AxisX.LabelStyle.ForeColor = Color.White;
                 this.chart1.ChartAreas[1].AxisY.LabelStyle.ForeColor = Color.White;
-                this.chart1.ChartAreas[0].AxisY.Minimum = 0;
+                // A gap is carried as a time on 20 November 2012 (see PlottaGap), so a gap of 0
+                // is that day's midnight, as SettaMax pins it.
+                this.chart1.ChartAreas[0].AxisY.Minimum = new DateTime(2012, 11, 20).ToOADate();
                 this.chart1.ChartAreas[1].CursorX.LineColor = Color.Transparent;
                 this.chart1.ChartAreas[1].AxisX.ScrollBar.Enabled = false;
                 this.chart1.ChartAreas[0].InnerPlotPosition.Auto = false;

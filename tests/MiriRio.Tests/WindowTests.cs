@@ -380,10 +380,21 @@ namespace MiriRio.Tests
                 Series lap12 = SeriesOf(g.Panel<GraphForm>("LapAnalisys"), "12 Beta Motorsport");
                 Assert.Equal(new[] { 99000, 97000, 97000, 123000, 111000, 98000 }, lap12.Points.Select(p => Ms(p.YValues[0])));
                 Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6 }, lap12.Points.Select(p => p.XValue));
+                // Its last lap sits on the plot's right edge: a double-click just beside it, within
+                // the point's tolerance, highlights the trace.
+                Chart lapChart = Gui.Get<Chart>(g.Panel<GraphForm>("LapAnalisys"), "chart1");
+                ChartArea lapArea = lapChart.ChartAreas[0];
+                Call(lapChart, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2,
+                    (int)lapArea.AxisX.ValueToPixelPosition(6) + 2, (int)lapArea.AxisY.ValueToPixelPosition(lap12.Points[5].YValues[0]), 0));
+                Assert.Equal(5, lap12.BorderWidth);
 
-                // Car 7 is 1, 2 and 6 s behind car 12 after laps 1 to 3, then leads.
-                Series gap7 = SeriesOf(g.Panel<GraphForm>("GapAnalisys"), "7 Alpha Racing");
+                // Car 7 is 1, 2 and 6 s behind car 12 after laps 1 to 3, then leads; the scale
+                // runs from no gap to the largest.
+                GraphForm gap = g.Panel<GraphForm>("GapAnalisys");
+                Series gap7 = SeriesOf(gap, "7 Alpha Racing");
                 Assert.Equal(new[] { 1000, 2000, 6000, 0, 0, 0 }, gap7.Points.Select(p => Ms(p.YValues[0])));
+                Axis gapY = Gui.Get<Chart>(gap, "chart1").ChartAreas[0].AxisY;
+                Assert.Equal(new[] { 0, 6000 }, new[] { Ms(gapY.Minimum), Ms(gapY.Maximum) });
 
                 Series sector1 = SeriesOf(g.Panel<GraphForm>("SectorsAnalisys0"), "12 Beta Motorsport");
                 Assert.Equal(new[] { 33000, 32000, 32000, 32000, 45000, 32500 }, sector1.Points.Select(p => Ms(p.YValues[0])));
@@ -394,9 +405,15 @@ namespace MiriRio.Tests
                 // The prediction runs to the race's end: six hours of about 100 s laps.
                 Assert.True(SeriesOf(g.Panel<GraphForm>("RacePrediction"), "7 Alpha Racing").Points.Count > 200);
 
+                // Car 7's laps 2 to 6 against its overtakes on each lap; car 12's trend, from laps
+                // that all have none, has no values and sets no scale.
                 GraphForm overtaking = g.Panel<GraphForm>("OvertakingAnalisys");
-                Assert.NotEmpty(SeriesOf(overtaking, "7 Alpha Racing").Points);
+                Series over7 = SeriesOf(overtaking, "7 Alpha Racing");
+                Assert.Equal(new[] { 98000, 101000, 99500, 99500, 99000 }, over7.Points.Select(p => Ms(p.YValues[0])));
+                Assert.Equal(new double[] { 0, 0, 1, 0, 0 }, over7.Points.Select(p => p.XValue));
                 Assert.Equal(10, SeriesOf(overtaking, "7 Alpha RacingTrend").Points.Count);
+                Axis overY = Gui.Get<Chart>(overtaking, "chart1").ChartAreas[0].AxisY;
+                Assert.Equal(new[] { 97000, 101000 }, new[] { Ms(overY.Minimum), Ms(overY.Maximum) });
             }, Race);
         }
 
