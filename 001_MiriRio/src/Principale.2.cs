@@ -134,6 +134,10 @@ namespace MiriRio
                 {
                     this.Invoke(((Form2)c).saveDelegate, new object[] { true });
                 }
+                else if (c.GetType().ToString().Equals("MiriRio.SpeedForm"))
+                {
+                    ((SpeedForm)c).SalvaPannello(true);
+                }
             }
         }
         

@@ -303,8 +303,12 @@ namespace MiriRio
             chart1.Series.Clear();
             if (giri == null)
                 return;
-            foreach (Int16 num in TracciaSelezionataNum)
+            // Only the listed cars (those of ClassView) are plotted.
+            foreach (DataGridViewRow row in dataGridView1.Rows)
             {
+                if (!Convert.ToBoolean(row.Cells[0].Value))
+                    continue;
+                Int16 num = Convert.ToInt16(row.Cells[1].Value);
                 SetupElement car = setup.FindByNumberList(num);
                 if (car == null)
                     continue;
@@ -321,6 +325,65 @@ namespace MiriRio
                 }
                 chart1.Series.Add(plot);
             }
+        }
+		#endregion
+
+		#region Menus
+        private void allClasseToolStripMenuItem_Click(object sender, EventArgs e) { SetClass(-1); }
+        private void lMP1ToolStripMenuItem_Click(object sender, EventArgs e) { SetClass(0); }
+        private void lMP2ToolStripMenuItem_Click(object sender, EventArgs e) { SetClass(1); }
+        private void gTPROToolStripMenuItem_Click(object sender, EventArgs e) { SetClass(2); }
+        private void gTAMToolStripMenuItem_Click(object sender, EventArgs e) { SetClass(3); }
+        private void gT3ToolStripMenuItem_Click(object sender, EventArgs e) { SetClass(4); }
+        private void pROTOTYPESToolStripMenuItem_Click(object sender, EventArgs e) { SetClass(5); }
+
+        /// <summary>
+        /// The View menu: the class is shown on the button, checked, stored and the car list
+        /// refilled with its cars.
+        /// </summary>
+        private void SetClass(short classe)
+        {
+            ClassView = classe;
+            toolStripDropDownButton1.Text = toolStripDropDownButton1.DropDownItems[ClassView + 1].Text;
+            CheckItem(ClassView);
+            SaveSettings(1);
+            Update(giri, setup);
+        }
+
+        private void HideSC_Click(object sender, EventArgs e)
+        {
+            HideSafetyCar = HideSC.Checked;
+            SaveSettings(3);
+            Plotta();
+        }
+
+        private void HidePitStops_Click(object sender, EventArgs e)
+        {
+            HideOutLaps = HidePitStops.Checked;
+            SaveSettings(2);
+            Plotta();
+        }
+
+        /// <summary>
+        /// Ticks every listed car that is not ticked, as a click on its tick box does.
+        /// </summary>
+        private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (DataGridViewRow row in dataGridView1.Rows)
+                if (!Convert.ToBoolean(row.Cells[0].Value))
+                    dataGridView1_CellContentClick(this, new DataGridViewCellEventArgs(0, row.Index));
+        }
+
+        private void deselectAllToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (DataGridViewRow row in dataGridView1.Rows)
+                if (Convert.ToBoolean(row.Cells[0].Value))
+                    dataGridView1_CellContentClick(this, new DataGridViewCellEventArgs(0, row.Index));
+        }
+
+        private void HideCarsList_Click(object sender, EventArgs e)
+        {
+            splitContainer1.Panel2Collapsed = !splitContainer1.Panel2Collapsed;
         }
 		#endregion
 
@@ -354,11 +417,13 @@ namespace MiriRio
                     if (s != null && s.Length > 0)
                     {
                         this.HideOutLaps = Convert.ToBoolean(s);
+                        this.HidePitStops.Checked = this.HideOutLaps;
                     }
                     s = iniFile.GetKeyValue(sec.Name, "HideSafetyCar");
                     if (s != null && s.Length > 0)
                     {
                         this.HideSafetyCar = Convert.ToBoolean(s);
+                        this.HideSC.Checked = this.HideSafetyCar;
                     }
                     s = iniFile.GetKeyValue(sec.Name, "Autoscale");
                     if (s != null && s.Length > 0)
@@ -422,7 +487,7 @@ namespace MiriRio
             }
         }
 
-        private void SalvaPannello(bool saving)
+        public void SalvaPannello(bool saving)
         {
             if (saving)
             {
@@ -617,6 +682,7 @@ namespace MiriRio
 			this.allClassesToolStripMenuItem.Name = "allClassesToolStripMenuItem";
 			this.allClassesToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
 			this.allClassesToolStripMenuItem.Text = "All Classes";
+			this.allClassesToolStripMenuItem.Click += new System.EventHandler(this.allClasseToolStripMenuItem_Click);
 			// lMP1ToolStripMenuItem
 			this.lMP1ToolStripMenuItem.BackColor = System.Drawing.Color.Black;
 			this.lMP1ToolStripMenuItem.CheckOnClick = true;
@@ -624,6 +690,7 @@ namespace MiriRio
 			this.lMP1ToolStripMenuItem.Name = "lMP1ToolStripMenuItem";
 			this.lMP1ToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
 			this.lMP1ToolStripMenuItem.Text = "LMP1";
+			this.lMP1ToolStripMenuItem.Click += new System.EventHandler(this.lMP1ToolStripMenuItem_Click);
 			// lMP2ToolStripMenuItem
 			this.lMP2ToolStripMenuItem.BackColor = System.Drawing.Color.Black;
 			this.lMP2ToolStripMenuItem.CheckOnClick = true;
@@ -631,6 +698,7 @@ namespace MiriRio
 			this.lMP2ToolStripMenuItem.Name = "lMP2ToolStripMenuItem";
 			this.lMP2ToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
 			this.lMP2ToolStripMenuItem.Text = "LMP2";
+			this.lMP2ToolStripMenuItem.Click += new System.EventHandler(this.lMP2ToolStripMenuItem_Click);
 			// gTPROToolStripMenuItem
 			this.gTPROToolStripMenuItem.BackColor = System.Drawing.Color.Black;
 			this.gTPROToolStripMenuItem.CheckOnClick = true;
@@ -638,6 +706,7 @@ namespace MiriRio
 			this.gTPROToolStripMenuItem.Name = "gTPROToolStripMenuItem";
 			this.gTPROToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
 			this.gTPROToolStripMenuItem.Text = "GT PRO";
+			this.gTPROToolStripMenuItem.Click += new System.EventHandler(this.gTPROToolStripMenuItem_Click);
 			// gTAMToolStripMenuItem
 			this.gTAMToolStripMenuItem.BackColor = System.Drawing.Color.Black;
 			this.gTAMToolStripMenuItem.CheckOnClick = true;
@@ -645,6 +714,7 @@ namespace MiriRio
 			this.gTAMToolStripMenuItem.Name = "gTAMToolStripMenuItem";
 			this.gTAMToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
 			this.gTAMToolStripMenuItem.Text = "GT AM";
+			this.gTAMToolStripMenuItem.Click += new System.EventHandler(this.gTAMToolStripMenuItem_Click);
 			// gT3ToolStripMenuItem
 			this.gT3ToolStripMenuItem.BackColor = System.Drawing.Color.Black;
 			this.gT3ToolStripMenuItem.CheckOnClick = true;
@@ -652,12 +722,14 @@ namespace MiriRio
 			this.gT3ToolStripMenuItem.Name = "gT3ToolStripMenuItem";
 			this.gT3ToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
 			this.gT3ToolStripMenuItem.Text = "GT3";
+			this.gT3ToolStripMenuItem.Click += new System.EventHandler(this.gT3ToolStripMenuItem_Click);
 			// pROTOTYPESToolStripMenuItem
 			this.pROTOTYPESToolStripMenuItem.BackColor = System.Drawing.Color.Black;
 			this.pROTOTYPESToolStripMenuItem.ForeColor = System.Drawing.Color.White;
 			this.pROTOTYPESToolStripMenuItem.Name = "pROTOTYPESToolStripMenuItem";
 			this.pROTOTYPESToolStripMenuItem.Size = new System.Drawing.Size(148, 22);
 			this.pROTOTYPESToolStripMenuItem.Text = "LMP1 + LMP2";
+			this.pROTOTYPESToolStripMenuItem.Click += new System.EventHandler(this.pROTOTYPESToolStripMenuItem_Click);
 			// statusStrip1
 			this.statusStrip1.BackColor = System.Drawing.Color.Black;
 			this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -695,6 +767,7 @@ namespace MiriRio
 			this.HideSC.Name = "HideSC";
 			this.HideSC.Size = new System.Drawing.Size(182, 22);
 			this.HideSC.Text = "Hide Safety Car Laps";
+			this.HideSC.Click += new System.EventHandler(this.HideSC_Click);
 			// HidePitStops
 			this.HidePitStops.BackColor = System.Drawing.Color.Black;
 			this.HidePitStops.CheckOnClick = true;
@@ -702,6 +775,7 @@ namespace MiriRio
 			this.HidePitStops.Name = "HidePitStops";
 			this.HidePitStops.Size = new System.Drawing.Size(182, 22);
 			this.HidePitStops.Text = "Hide In/Out Laps";
+			this.HidePitStops.Click += new System.EventHandler(this.HidePitStops_Click);
 			// toolStripDropDownButton2
 			this.toolStripDropDownButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.toolStripDropDownButton2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -834,12 +908,14 @@ namespace MiriRio
 			this.deselectAllToolStripMenuItem.Name = "deselectAllToolStripMenuItem";
 			this.deselectAllToolStripMenuItem.Size = new System.Drawing.Size(135, 22);
 			this.deselectAllToolStripMenuItem.Text = "Deselect All";
+			this.deselectAllToolStripMenuItem.Click += new System.EventHandler(this.deselectAllToolStripMenuItem_Click);
 			// selectAllToolStripMenuItem
 			this.selectAllToolStripMenuItem.BackColor = System.Drawing.Color.Black;
 			this.selectAllToolStripMenuItem.ForeColor = System.Drawing.Color.White;
 			this.selectAllToolStripMenuItem.Name = "selectAllToolStripMenuItem";
 			this.selectAllToolStripMenuItem.Size = new System.Drawing.Size(135, 22);
 			this.selectAllToolStripMenuItem.Text = "Select All";
+			this.selectAllToolStripMenuItem.Click += new System.EventHandler(this.selectAllToolStripMenuItem_Click);
 			// HideCarsList
 			this.HideCarsList.Alignment = ToolStripItemAlignment.Right;
 			this.HideCarsList.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
@@ -849,6 +925,7 @@ namespace MiriRio
 			this.HideCarsList.ShowDropDownArrow = false;
 			this.HideCarsList.Size = new System.Drawing.Size(20, 20);
 			this.HideCarsList.Text = "Hide/Show Cars List";
+			this.HideCarsList.Click += new System.EventHandler(this.HideCarsList_Click);
 			// SwapAxis
 			this.SwapAxis.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.SwapAxis.Image = global::MiriRio.Properties.Resources._1390496315_arrow_right;

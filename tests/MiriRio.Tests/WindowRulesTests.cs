@@ -58,6 +58,7 @@ namespace MiriRio.Tests
                 // Car 12 pits at the end of lap 4.
                 System.Windows.Forms.DataVisualization.Charting.Series s = Gui.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(speed, "chart1").Series.Single();
                 Assert.Equal(new double[] { 1, 2, 3, 4, 6 }, s.Points.Select(p => p.XValue));
+                Assert.True(Gui.Get<ToolStripMenuItem>(speed, "HidePitStops").Checked);
             }, f =>
             {
                 WindowTests.Race(f);

@@ -586,6 +586,22 @@ namespace MiriRio.Tests
                 Assert.Equal("12 Beta Motorsport", s.Name);
                 Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6 }, s.Points.Select(p => p.XValue));
                 Assert.Equal(new double[] { 281.5, 282.5, 283.5, 284.5, 285.5, 286.5 }, s.Points.Select(p => p.YValues[0]));
+
+                // Select All plots car 7 too; View > GT PRO then lists and plots car 12 alone, and
+                // Hide In/Out Laps leaves out lap 5, after its in-lap. Save Worksheet stores them.
+                Gui.Get<ToolStripMenuItem>(speed, "selectAllToolStripMenuItem").PerformClick();
+                Assert.Equal(2, Gui.Get<Chart>(speed, "chart1").Series.Count);
+                Gui.Get<ToolStripMenuItem>(speed, "gTPROToolStripMenuItem").PerformClick();
+                Assert.Equal(new object[] { "12" }, cars.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                Gui.Get<ToolStripMenuItem>(speed, "HidePitStops").PerformClick();
+                s = Gui.Get<Chart>(speed, "chart1").Series.Single();
+                Assert.Equal(new double[] { 1, 2, 3, 4, 6 }, s.Points.Select(p => p.XValue));
+                g.Click("saveWorksheetToolStripMenuItem");
+                List<string> section = File.ReadAllLines(Path.Combine(g.Folder.Path, "config.ini"))
+                    .SkipWhile(l => l != "[" + page.Name + "_SpeedTraps1_SetupNS]").Skip(1).TakeWhile(l => !l.StartsWith("[")).ToList();
+                Assert.Contains("Selected=12,7", section);
+                Assert.Contains("ClassView=2", section);
+                Assert.Contains("HideOutLaps=True", section);
             }, Race);
         }
 
