@@ -816,15 +816,16 @@ namespace MiriRio
                 ini.Load(path);
 
                 // The saved layout identifies a sheet by its section name ("tabPage..."), while
-                // the visible title is stored under a "Name" key. This scan maps the current title
-                // back to its section. Sections containing "SetupNS" are skipped.
+                // the visible title is stored under a "Name" key. This scan maps the current title,
+                // less the unsaved-changes "*" that Name never holds, back to its section. Sections
+                // containing "SetupNS" are skipped.
                 foreach (IniFile.IniSection lss in ini.Sections)
                 {
                     if (lss.Name.Contains("tabPage") && !lss.Name.Contains("SetupNS"))
                     {
                         foreach (IniFile.IniSection.IniKey k in lss.Keys)
                         {
-                            if (k.Name.Equals("Name") && k.Value.Equals(tabControl1.SelectedTab.Text))
+                            if (k.Name.Equals("Name") && k.Value.Equals(tabControl1.SelectedTab.Text.TrimEnd('*')))
                             {
                                 nameSection = lss.Name;
                             }

@@ -244,6 +244,12 @@ namespace MiriRio.Tests
                 Call(tabs, "OnDragOver", new DragEventArgs(new DataObject(tabs.TabPages[0]), 1, over.X, over.Y, DragDropEffects.All, DragDropEffects.None));
                 g.Click("saveAllWorksheetsToolStripMenuItem");
                 Assert.Equal(new[] { "[tabPage3]", "[tabPage4]", "[tabPage1]" }, File.ReadAllLines(ini).Where(l => l.StartsWith("[")));
+
+                // A page whose title shows unsaved changes ("*") leaves config.ini as well.
+                tabs.SelectedIndex = 0;
+                tabs.SelectedTab.Text += "*";
+                g.Click("removeWorksheetToolStripMenuItem");
+                Assert.Equal(new[] { "[tabPage4]", "[tabPage1]" }, File.ReadAllLines(ini).Where(l => l.StartsWith("[")));
             });
         }
 
