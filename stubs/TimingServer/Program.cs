@@ -2,8 +2,8 @@
 // file (the format is documented at the top of sample-race.txt): as race time passes (elapsed real
 // time x the speed factor) it writes SetUpNew.NS, LapStruct.LMC and BoxDaSpedire.NS into its FTP root
 // folder and sends the client's UDP datagrams to 127.0.0.1:<port>: 0x04 download trigger, 0x09 sector
-// crossings, 0x01 race-control messages, 0x02/0x03 pit in/out, and at the start 0x00 (its clock) and
-// 0x06 (the race parameters, when the race file gives them). As a chat peer it sends a 0x05 ping
+// crossings, 0x01 race-control messages, 0x02/0x03 pit in/out, and 0x06 race parameters, each after
+// a 0x00 with its clock, at the race times the race file gives them. As a chat peer it sends a 0x05 ping
 // every 2 s and echoes each 0x07 message addressed to its nickname.
 //
 // Usage: mono TimingServer.exe <race file> <ftp root folder>
@@ -83,7 +83,6 @@ namespace TimingServer
         static double speed = 1;
         static string nick = "server";
         static float trackLength = 5000;
-        static string raceParams;
         static List<Car> cars = new List<Car>();
         static List<Event> events = new List<Event>();
         static List<Lap> done = new List<Lap>();
@@ -120,11 +119,6 @@ namespace TimingServer
 
             WriteFiles();
             Send(0x04, "0;" + lmServer + ";1");
-            // 0x00: the time of day in ms. 0x06: pit lane s;0;tyre change s;refuelling l/s;0;0;0;0;
-            // LMServer;IP, where 0.0.0.0 is every client.
-            Send(0x00, startToD.ToString(inv));
-            if (raceParams != null)
-                Send(0x06, raceParams + ";" + lmServer + ";0.0.0.0");
 
             // Events are played as race time reaches them; after a change the files are rewritten and
             // a 0x04 sent, at most once a second of real time.
@@ -186,8 +180,16 @@ namespace TimingServer
                     case "nickname": nick = val; break;
                     case "length": trackLength = float.Parse(val, inv); break;
                     case "params":
-                        raceParams = int.Parse(f[2], inv) + ";0;" + int.Parse(f[0], inv) + ";"
-                            + float.Parse(f[1], inv).ToString(inv) + ";0;0;0;0";
+                        // 0x00: the time of day in ms. 0x06: pit lane s;0;tyre change s;refuelling
+                        // l/s;0;0;0;0;LMServer;IP, where 0.0.0.0 is every client.
+                        int when = (int)TimeSpan.Parse(f[0], inv).TotalMilliseconds;
+                        string race = int.Parse(f[3], inv) + ";0;" + int.Parse(f[1], inv) + ";"
+                            + float.Parse(f[2], inv).ToString(inv) + ";0;0;0;0";
+                        AddEvent(when, () =>
+                        {
+                            Send(0x00, ((startToD + when) % MsPerDay).ToString(inv));
+                            Send(0x06, race + ";" + lmServer + ";0.0.0.0");
+                        });
                         break;
                     case "car":
                         Car c = new Car();
