@@ -277,12 +277,17 @@ namespace MiriRio
                 if (car.Numero > 0 && (car.ClasseVettura == ClassView || ClassView == -1 || (ClassView == 5 && car.ClasseVettura <= 1)))
                     dataGridView1.Rows.Add(TracciaSelezionataNum.Contains(car.Numero), car.Numero.ToString(), car.Nome);
             Plotta();
+            // As GraphForm's Update does, a refresh turns single-key saves back on after a full save.
+            SaveEnabled = true;
         }
 
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex != 0 || e.RowIndex < 0)
                 return;
+            // As in GraphForm, a tick or untick marks the page as changed, once.
+            if (!parentPage.Text.Contains("*"))
+                parentPage.Text += "*";
             DataGridViewRow row = dataGridView1.Rows[e.RowIndex];
             Int16 num = Convert.ToInt16(row.Cells[1].Value);
             row.Cells[0].Value = !Convert.ToBoolean(row.Cells[0].Value);

@@ -603,11 +603,22 @@ namespace MiriRio.Tests
                 s = Gui.Get<Chart>(speed, "chart1").Series.Single();
                 Assert.Equal(new double[] { 1, 2, 3, 4, 6 }, s.Points.Select(p => p.XValue));
                 g.Click("saveWorksheetToolStripMenuItem");
-                List<string> section = File.ReadAllLines(Path.Combine(g.Folder.Path, "config.ini"))
+                Func<List<string>> section = () => File.ReadAllLines(Path.Combine(g.Folder.Path, "config.ini"))
                     .SkipWhile(l => l != "[" + page.Name + "_SpeedTraps1_SetupNS]").Skip(1).TakeWhile(l => !l.StartsWith("[")).ToList();
-                Assert.Contains("Selected=12,7", section);
-                Assert.Contains("ClassView=2", section);
-                Assert.Contains("HideOutLaps=True", section);
+                Assert.Contains("Selected=12,7", section());
+                Assert.Contains("ClassView=2", section());
+                Assert.Contains("HideOutLaps=True", section());
+
+                // After the save, an untick marks the page and the next save stores it; after a
+                // refresh, as the lap refresh makes, a class change is stored at once.
+                box = cars.GetCellDisplayRectangle(0, 0, false);
+                Gui.LeftClick(cars, box.X + box.Width / 2, box.Y + box.Height / 2);
+                Assert.EndsWith("*", page.Text);
+                g.Click("saveWorksheetToolStripMenuItem");
+                Assert.Contains("Selected=7", section());
+                speed.Update(g.Field<LapList>("giri"), g.Field<SetUp>("setup"));
+                Gui.Get<ToolStripMenuItem>(speed, "lMP1ToolStripMenuItem").PerformClick();
+                Assert.Contains("ClassView=0", section());
             }, Race);
         }
 
