@@ -159,7 +159,7 @@ namespace MiriRio
             {
                 foreach (Lap l in lista)
                 {
-                    if (l.Sectors.ElementAt<int>(sec - 1) < result && ((l.Sectors.ElementAt<int>(sec - 1) > 0) && ((l.Flag & 0x04) != 0x04)))
+                    if ((sec - 1 < l.Sectors.Count) && l.Sectors.ElementAt<int>(sec - 1) < result && ((l.Sectors.ElementAt<int>(sec - 1) > 0) && ((l.Flag & 0x04) != 0x04)))
                     {
                         result = l.Sectors.ElementAt<int>(sec - 1);
                     }
@@ -169,7 +169,7 @@ namespace MiriRio
             {
                 foreach (Lap l in lista)
                 {
-                    if (l.Sectors.ElementAt<int>(sec - 1) < result && (l.Sectors.ElementAt<int>(sec - 1) > 0) && ((l.Flag & 0x04) == 0x04))
+                    if ((sec - 1 < l.Sectors.Count) && l.Sectors.ElementAt<int>(sec - 1) < result && (l.Sectors.ElementAt<int>(sec - 1) > 0) && ((l.Flag & 0x04) == 0x04))
                     {
                         result = l.Sectors.ElementAt<int>(sec - 1);
                     }
