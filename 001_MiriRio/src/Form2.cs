@@ -739,6 +739,7 @@ namespace MiriRio
 				this.oldGiri = l;
 			} else if (this.Name.Equals("WecQualy")) {
 				int i=1;
+				dataGridView1.Rows.Clear();
 				foreach (SetupElement el in set.setupList) {
 					int lengthAvg = 0;
 					int index = 1;
