@@ -605,7 +605,7 @@ namespace MiriRio
                             if (!goToLastRow)
                             {
                                 if (dataGridView1.Rows.Count > 0)
-                                    dataGridView1.FirstDisplayedScrollingRowIndex = firstDVIndex;
+                                    dataGridView1.FirstDisplayedScrollingRowIndex = Math.Min(firstDVIndex, dataGridView1.Rows.Count - 1);
                             }
                             else
                             {
