@@ -192,7 +192,10 @@ namespace MiriRio
             {
                 // Menu index is ClassView + 1: All Classes at 0 through "LMP1 + LMP2" at 6.
                 DeselectMenuItems(toolStripMenuItem1.DropDownItems[this.ClassView + 1].Name);
+                // SetClass resets the Versus car, so the loaded one is put back after it.
+                short versus = this.calcGapVS;
                 SetClass(this.ClassView);
+                this.calcGapVS = versus;
             }
             if (this.Name.Contains("GapList") && this.calcGapVS + 1 < this.menuGapVersus.DropDownItems.Count)
             {

@@ -584,7 +584,8 @@ namespace MiriRio
                     }
 
                 }
-            // After a rebuild the reference goes back to Leader; calcGapVS is not reset here.
+            // After a rebuild the menu goes back to Leader; a class change (SetClass) resets
+            // calcGapVS with it, while a refresh keeps it.
             if (this.Name.Contains("GapList"))
             {
                 ToolStripItemCollection cItems = this.menuGapVersus.DropDownItems;
@@ -864,6 +865,9 @@ namespace MiriRio
             this.uncheckItems();
             this.checkedListBox1.Items.Clear();
             this.dataGridView1.Rows.Clear();
+            // The Versus menu is rebuilt for the new class and shows Leader, so the gap reference
+            // goes back to the leader as well.
+            this.calcGapVS = -1;
             this.AggiornaListaVetture(ClassView, setup);
 
         }

@@ -357,6 +357,17 @@ namespace MiriRio.Tests
                 DataGridView gaps = Grid(g.Panel<Form3>("GapList0"));
                 Assert.Equal(new[] { "-1", "-2", "-6", "0", "0", "0" }, gaps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Gap"].Value)));
                 Assert.Equal(new[] { "-1", "-1", "-4", "6", "0", "0" }, gaps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Gain/Loss"].Value)));
+                // Against car 12, then a class change: the gaps go back to the leader with the Versus menu.
+                Form3 gapList = g.Panel<Form3>("GapList0");
+                ToolStripDropDownButton versus = Gui.Get<ToolStripDropDownButton>(gapList, "menuGapVersus");
+                versus.DropDownItems["12 Beta Motorsport"].PerformClick();
+                g.Pump(200);
+                Assert.Equal(new[] { "-1", "-2", "-6", "17.5", "29", "28" }, gaps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Gap"].Value)));
+                Gui.Get<ToolStripMenuItem>(gapList, "allClassesToolStripMenuItem").PerformClick();
+                PickCar(g, gapList, 1);
+                PickCar(g, gapList, 0);
+                Assert.True(((ToolStripMenuItem)versus.DropDownItems["Leader"]).Checked);
+                Assert.Equal(new[] { "-1", "-2", "-6", "0", "0", "0" }, gaps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Gap"].Value)));
 
                 DataGridView stints = Grid(g.Panel<Form3>("StintsResume"));
                 Assert.Equal(new[] { "Verdi", "Bianchi" }, new[] { Cell(stints, 0, "Stint 1"), Cell(stints, 0, "Stint 2") });
