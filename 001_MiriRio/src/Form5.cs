@@ -190,6 +190,12 @@ namespace MiriRio
                         chart1.ChartAreas[0].AxisX.IntervalOffset = 0;
                         chart1.ChartAreas[0].AxisX.IntervalOffsetType = DateTimeIntervalType.Number;
 
+                        if (ht.ContainsKey(file))
+                        {
+                            MessageBox.Show("File already added!", "Warning",
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            return;
+                        }
                         TreeNode newTreeNode = new TreeNode(file);
                         newTreeNode.Name = path;
                         int indice = treeView1.Nodes.Add(newTreeNode);
@@ -219,6 +225,12 @@ namespace MiriRio
                         chart1.ChartAreas[0].AxisX.IntervalOffset = 0;
                         chart1.ChartAreas[0].AxisX.IntervalOffsetType = DateTimeIntervalType.Minutes;
 
+                        if (ht.ContainsKey(file))
+                        {
+                            MessageBox.Show("File already added!", "Warning",
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            return;
+                        }
                         TreeNode newTreeNode = new TreeNode(file);
                         newTreeNode.Name = path;
                         int indice = treeView1.Nodes.Add(newTreeNode);
@@ -399,6 +411,8 @@ namespace MiriRio
                         ListaAccelerazioni.RemoveAt(selectedNode.Index);
                     else if (selectedNode.Name.EndsWith(".nsv"))
                         ListaVelocita.RemoveAt(selectedNode.Index);
+                    else if (selectedNode.Name.EndsWith(".nso"))
+                        ListaVelocitaUfficiali.RemoveAt(selectedNode.Index);
 
                     ht.Remove(selectedNode.Text);
                     treeView1.Nodes.Remove(selectedNode);
@@ -415,11 +429,7 @@ namespace MiriRio
                             string[] headers = selectedNode.Text.Split('-');
                             if (selectedNode.Parent.Name.EndsWith(".nsa"))
                             {
-                                foreach (List<string> list in ListaAccelerazioni)
-                                {
-                                    index = list.FindIndex(n => n.Contains(headers[1].Trim()));
-                                    if (index >= 0) break;
-                                }
+                                index = ListaAccelerazioni.ElementAt(car).FindIndex(n => n.Contains(headers[1].Trim()));
                                 if (index >= 0)
                                 {
                                     ListaAccelerazioni.ElementAt(car).RemoveAt(index);
@@ -458,6 +468,7 @@ namespace MiriRio
                 plotSeries.Clear();
                 chart1.Series.Clear();
                 int n = 0;
+                ListaVelocitaUfficiali.Clear();
                 TreeNodeCollection nodi = treeView1.Nodes;
                 foreach (TreeNode node in nodi)
                 {

@@ -579,6 +579,12 @@ namespace MiriRio.Tests
                 g.Pump(200);
                 Series s = Gui.Get<Chart>(acc, "chart1").Series.FindByName("12@14:06:10");
                 Assert.Equal(new double[] { 252, 253, 254 }, s.Points.Select(p => p.YValues[0]));
+
+                // The same file a second time is refused.
+                g.FileAnswers.Enqueue(Path.Combine(g.Folder.Path, "Accelerations", "lemans.nsa"));
+                Gui.Get<ToolStripButton>(acc, "loadButton").PerformClick();
+                g.WaitFor(() => g.Shown.Contains("Warning: File already added!"), "the refusal");
+                Assert.Single(Gui.Get<TreeView>(acc, "treeView1").Nodes.Cast<TreeNode>());
             }, f => File.WriteAllLines(Path.Combine(f.Path, "Accelerations", "lemans.nsa"), new[] { "7;1;14:05:33;240;241;242;243", "12;2;14:06:10;250;252;253;254" }));
         }
 
