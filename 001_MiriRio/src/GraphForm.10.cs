@@ -200,7 +200,7 @@ namespace MiriRio
                     List<Lap> copiaLt = new List<Lap>();
                     copiaLt.AddRange(lt);
                     // BestSpeedAssoluto keeps the highest best speed across every car plotted so
-                    // far. It later sets the Y-axis minimum.
+                    // far. The Y axis scales automatically.
                     float best = new BestLap(CarNum, copiaLt).BestVFL;
                     if (best > BestSpeedAssoluto)
                         BestSpeedAssoluto = best;
@@ -317,7 +317,7 @@ namespace MiriRio
                     chart1.ChartAreas[0].AxisY.LabelStyle.Format = "F1";
                     float minVfl = BestSpeedAssoluto;
                     chart1.ChartAreas[0].AxisY.Maximum = Double.NaN;
-                    chart1.ChartAreas[0].AxisY.Minimum = minVfl;
+                    chart1.ChartAreas[0].AxisY.Minimum = Double.NaN;
 
 
                 }
