@@ -479,8 +479,12 @@ namespace MiriRio
                 {
                     int[] tempDrivTotalLapArrayCopy = l.Sectors.ToArray();
 
-                    // Unlike the car-wide sector view, negative times are not skipped here.
+                    // As in the car-wide sector view, negative times are skipped here.
                     int dv = tempDrivTotalLapArrayCopy.ElementAt(Settore);
+                    if (dv < 0)
+                    {
+                        continue;
+                    }
 
                     int xxx = j;
 
