@@ -79,12 +79,12 @@ namespace MiriRio
 
                     List<Lap> listaGiriAvg2;
                     // Averaging window. When lunghezzaMedie laps fit and startMedie +
-                    // lunghezzaMedie is strictly less than Count, the laps from startMedie are
+                    // lunghezzaMedie is at most Count, the laps from startMedie are
                     // taken. Otherwise every filtered lap is used. An exact fit (sum == Count)
-                    // also falls back to the whole list.
+                    // also takes the window.
                     if (lunghezzaMedie <= listaGiriAvg.Count)
                     {
-                        if (startMedie + lunghezzaMedie < listaGiriAvg.Count)
+                        if (startMedie + lunghezzaMedie <= listaGiriAvg.Count)
                         {
                             listaGiriAvg2 = listaGiriAvg.GetRange(startMedie, lunghezzaMedie);
                         }
@@ -267,7 +267,7 @@ namespace MiriRio
                         List<Lap> listaGiriAvg2;
                         if (lunghezzaMedie <= listaGiriAvg.Count)
                         {
-                            if (startMedie + lunghezzaMedie < listaGiriAvg.Count)
+                            if (startMedie + lunghezzaMedie <= listaGiriAvg.Count)
                             {
                                 listaGiriAvg2 = listaGiriAvg.GetRange(startMedie, lunghezzaMedie);
                             }
@@ -432,7 +432,7 @@ namespace MiriRio
 						List<Lap> listaGiriAvg2;
 						if (lunghezzaMedie <= listaGiriAvg.Count)
 						{
-							if (startMedie + lunghezzaMedie < listaGiriAvg.Count)
+							if (startMedie + lunghezzaMedie <= listaGiriAvg.Count)
 							{
 								listaGiriAvg2 = listaGiriAvg.GetRange(startMedie, lunghezzaMedie);
 							}
