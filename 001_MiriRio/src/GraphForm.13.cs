@@ -395,7 +395,10 @@ namespace MiriRio
                     {
                         if (Mode != 2)
                         {
-                            AggiornaBestSectorAssoluto(ActiveSector);
+                            if (ActiveSector < Commons.NumSectors)
+                                AggiornaBestSectorAssoluto(ActiveSector);
+                            else
+                                AggiornaBestSpeedAssoluto();
                             SettaControlli();
                         }
                         else
@@ -421,7 +424,7 @@ namespace MiriRio
                     }
 
                     // Removing a series shifts palette colours, so Mode 2 labels are recomputed.
-                    if (Mode == 2)
+                    if (Mode == 2 && !RaceCond.Equals("Ideal"))
                         SettaColoriLabel();
                 }
             }
