@@ -46,10 +46,10 @@ namespace MiriRio
                 }
                 // Setta il valore trovato
                 chart1.ChartAreas[0].AxisY.Maximum = max + 5;
-                // If no enabled series has points, max stays 0 and min stays 1000, so the axis
-                // becomes 995 to 5. The 5-unit margin keeps the extreme markers off the plot
-                // border.
-                chart1.ChartAreas[0].AxisY.Minimum = min - 5;
+                // If no enabled series has a usable minimum, min stays above max and the chart
+                // picks the minimum automatically. The 5-unit margin keeps the extreme markers off
+                // the plot border.
+                chart1.ChartAreas[0].AxisY.Minimum = min > max ? double.NaN : min - 5;
 
 
 
@@ -342,7 +342,9 @@ namespace MiriRio
                             string[] nomeVettura = s.Split(' ');
                             short numeroMacchina = Convert.ToInt16(nomeVettura[0]);
                             // In driver mode, the name must contain a second space-separated token
-                            // for the driver. A name without it throws IndexOutOfRangeException.
+                            // for the driver. A name without it is skipped.
+                            if (nomeVettura.Length < 2)
+                                continue;
                             string nomePilota = nomeVettura[1];
                             SetUp setupScelto;
                             if (s.Contains("*"))
@@ -431,6 +433,7 @@ namespace MiriRio
         public void Update(LapList g, SetUp set, bool refresh, bool refreshListaVetture)
         {
             setup = set;
+            LapList giriPrecedenti = giri;
             giri = g;
 
             // Trend loading and reset controls are turned off during a live session.
@@ -601,7 +604,7 @@ namespace MiriRio
                                 //è di vitale importanza il parametro refresh, se true vuol dire che la 
                                 //lista generale del piloti/macchine è variata per cui non posso effettuare 
                                 //l' update diretto perchè i dati delle serie potrebbero non corrispondere
-                                LapList newGiri = giri;
+                                LapList newGiri = giriPrecedenti;
                                 giri = g;
                                 setup = set;
                                 if (chart1.Series.Count > 0)
@@ -667,11 +670,11 @@ namespace MiriRio
                                                                 // toggle them without removing any data.
                                                                 if (HidePitStops.Checked)
                                                                 {
-                                                                    chart1.Series[name].Points[j].IsEmpty = true;
+                                                                    chart1.Series[name].Points[chart1.Series[name].Points.Count - 1].IsEmpty = true;
                                                                 }
                                                                 else
                                                                 {
-                                                                    chart1.Series[name].Points[j].IsEmpty = false;
+                                                                    chart1.Series[name].Points[chart1.Series[name].Points.Count - 1].IsEmpty = false;
                                                                 }
                                                             }
                                                             else
@@ -681,11 +684,11 @@ namespace MiriRio
                                                                     chart1.Series[name].Points.AddXY(pitTime, worstTime);
                                                                     if (HideSC.Checked)
                                                                     {
-                                                                        chart1.Series[name].Points[j].IsEmpty = true;
+                                                                        chart1.Series[name].Points[chart1.Series[name].Points.Count - 1].IsEmpty = true;
                                                                     }
                                                                     else
                                                                     {
-                                                                        chart1.Series[name].Points[j].IsEmpty = false;
+                                                                        chart1.Series[name].Points[chart1.Series[name].Points.Count - 1].IsEmpty = false;
                                                                     }
                                                                 }
                                                                 else
