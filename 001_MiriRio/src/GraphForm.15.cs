@@ -186,8 +186,8 @@ namespace MiriRio
                     }
                     else if (this.Name.Equals("LapAnalisys")) 
                     {
-                        // o and g refer to the same list, so count1 is measured on the list
-                        // received in this call, and count2 on giri, which still holds the list
+                        // o and g refer to the same list, so count2 is measured on the list
+                        // received in this call, and count1 on giri, which still holds the list
                         // from the previous call until the reassignment at the end of the branch.
                         LapList o       = g;
                         if (chart1.Series.Count > 0)
@@ -201,8 +201,8 @@ namespace MiriRio
                                     string nomePlot = num.ToString() + " " + se.Nome;
                                     if (o != null)
                                     {
-                                        int count1 = o.ListaGiriMacchina(num).Count,
-                                            count2 = giri.ListaGiriMacchina(num).Count;
+                                        int count1 = giri.ListaGiriMacchina(num).Count,
+                                            count2 = o.ListaGiriMacchina(num).Count;
                                         if (count1 < count2)
                                         {
                                             List<Lap> listaTemp = new List<Lap>();
@@ -213,7 +213,7 @@ namespace MiriRio
                                             if (count1 == 0)
                                             {
                                                 val = 0;
-                                                listaTemp.Add(giri.ListaGiriMacchina(num).ElementAt(0));
+                                                listaTemp.Add(o.ListaGiriMacchina(num).ElementAt(0));
                                             }
                                             else
                                             {
@@ -223,7 +223,7 @@ namespace MiriRio
                                                 // time.
                                                 val = count1-1;
                                                 for (int i = val; i < count2; i++)
-                                                    listaTemp.Add(giri.ListaGiriMacchina(num).ElementAt(i));;
+                                                    listaTemp.Add(o.ListaGiriMacchina(num).ElementAt(i));;
                                             }
                                             int n = 0;
                                             foreach (Lap l in listaTemp)
@@ -254,17 +254,17 @@ namespace MiriRio
                                                     {
                                                         chart1.Series[nomePlot].Points.AddXY(TrackTimeFromSession, LapTimeinDateTime);
                                                         if (HidePitStops.Checked)
-                                                            chart1.Series[nomePlot].Points[n].IsEmpty = true;
+                                                            chart1.Series[nomePlot].Points[chart1.Series[nomePlot].Points.Count - 1].IsEmpty = true;
                                                         else
-                                                            chart1.Series[nomePlot].Points[n].IsEmpty = false;
+                                                            chart1.Series[nomePlot].Points[chart1.Series[nomePlot].Points.Count - 1].IsEmpty = false;
                                                     }
                                                     else if ((listaTemp.ElementAt(n).Flag & 2) == 2)
                                                     {
                                                         chart1.Series[nomePlot].Points.AddXY(TrackTimeFromSession, LapTimeinDateTime);
                                                         if (HideSC.Checked)
-                                                            chart1.Series[nomePlot].Points[n].IsEmpty = true;
+                                                            chart1.Series[nomePlot].Points[chart1.Series[nomePlot].Points.Count - 1].IsEmpty = true;
                                                         else
-                                                            chart1.Series[nomePlot].Points[n].IsEmpty = false;
+                                                            chart1.Series[nomePlot].Points[chart1.Series[nomePlot].Points.Count - 1].IsEmpty = false;
                                                     }
                                                     else
                                                         chart1.Series[nomePlot].Points.AddXY(TrackTimeFromSession, LapTimeinDateTime);
@@ -301,7 +301,7 @@ namespace MiriRio
                                                 n++;;
                                             }
                                         }
-                                        else if (o.ListaGiriMacchina(se.Numero).Count > g.ListaGiriMacchina(num).Count && chart1.Series[nomePlot].Enabled)
+                                        else if (giri.ListaGiriMacchina(se.Numero).Count > g.ListaGiriMacchina(num).Count && chart1.Series[nomePlot].Enabled)
                                         {
                                             UpdateSeriesPoints(chart1.Series[nomePlot].Points,g.ListaGiriMacchina(num));
                                             int colo = se.Colore;
@@ -565,9 +565,9 @@ namespace MiriRio
             if (TracciaSelezionataNum.FindIndex(o => o == setup.Numero[indice]) >= 0)
             {
                 // The series is looked up under the old "number name" key and then renamed to the
-                // bare new name, so later lookups that use "number name" will not find it.
+                // new "number name" key.
                 string nomePlot =  setup.Numero[indice].ToString() + " " + vecchioNome;
-                chart1.Series[nomePlot].Name = nuovoNome;
+                chart1.Series[nomePlot].Name = setup.Numero[indice].ToString() + " " + nuovoNome;
             }
         }
         private void AggiornaBestLapTimeAssoluto()
