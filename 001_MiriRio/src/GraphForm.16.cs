@@ -595,7 +595,7 @@ namespace MiriRio
         //Funzione per aggiungere al grafico la traccia del file di compare
         private void AggiungiTracciaCompare(string label, Boolean carAnalisys)
         {
-            string[] splitted = label.Split(' ');
+            string[] splitted = label.Split(new char[] { ' ' }, 2);
             short numero = Convert.ToInt16(splitted[0]);
             //Lettura lmc della setup/pilota scelto nella finestra di compare
 
@@ -671,7 +671,7 @@ namespace MiriRio
                             SetupElement currentSetup = setupCompare.FindByNumberList(numero);
                             PlottaIstogrammaBestSector(numero, currentSetup.Nome, this.ActiveSector, compareBackup, setupCompare, true, this.RaceCond);
 
-                            this.SettaMax(this.GraphYScale);
+                            TrovaMassimoPlot();
                         }
                         else
                         {
@@ -685,8 +685,8 @@ namespace MiriRio
                 //Caricamento tracce in base alla modalità base, ordinata o istogramma
                 if (this.Name.Equals("LapAnalisys"))
                 {
-                    // In driver mode the label is "<number> <driver>". Only the second word is
-                    // passed on, so a driver name with spaces reaches the plot methods cut short.
+                    // In driver mode the label is "<number> <driver>". Everything after the first
+                    // space is passed on as the driver name, spaces included.
                     string driverName = splitted[1];
                     if (this.Mode == 0)
                     {
