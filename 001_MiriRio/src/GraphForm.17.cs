@@ -188,7 +188,7 @@ namespace MiriRio
 									indici += "," + p.ToString() ;
 								}
 							}
-			                ini.AddSection(parentPage.Name + "_" + this.Name + "_Trends").AddKey("Plot" + contaLinee.ToString()).Value = nomeSerie + "," + start.ToString() + "," + end.ToString() + "," + testo1 + indici;
+			                ini.AddSection(parentPage.Name + "_" + this.Name + "_Trends").AddKey("Plot" + contaLinee.ToString()).Value = nomeSerie + "," + start.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + end.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + testo1 + indici;
 			                contaLinee++;
 						}
 						
@@ -213,8 +213,8 @@ namespace MiriRio
 	                    {
 	                        String[] line_split = chiave.Value.Split(',');
 	                        String nomeTrend = line_split[0];
-	                        double start = Convert.ToDouble(line_split[1]);
-	                        double stop = Convert.ToDouble(line_split[2]);
+	                        double start = Convert.ToDouble(line_split[1], System.Globalization.CultureInfo.InvariantCulture);
+	                        double stop = Convert.ToDouble(line_split[2], System.Globalization.CultureInfo.InvariantCulture);
 	                        List<int> indiciEmpty = new List<int>();
 
 							String testo = line_split[3];
@@ -225,8 +225,10 @@ namespace MiriRio
 									indiciEmpty.Add(Convert.ToInt32(line_split[ii]));
 								}
 								Series sie = chart1.Series.FindByName(nomeTrend);
-								foreach (int pos in indiciEmpty) {
-									SettaEmptyPoints(sie, pos);
+								if (sie != null) {
+									foreach (int pos in indiciEmpty) {
+										SettaEmptyPoints(sie, pos);
+									}
 								}
 							}
 							
