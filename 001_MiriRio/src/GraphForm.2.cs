@@ -754,9 +754,10 @@ namespace MiriRio
 
                             #region Local elab
                             tempSetup = setupCompare;
-                            // This keeps only the first word of the name minus its last character,
-                            // on the basis that the "*" follows that word.
-                            string nometemp = splits[1].Substring(0, splits[1].Length - 1);
+                            // The name after the car number is joined again with single spaces and
+                            // its last character, the trailing "*", is dropped.
+                            string nometemp = string.Join(" ", splits, 1, splits.Length - 1);
+                            nometemp = nometemp.Substring(0, nometemp.Length - 1);
                             tempGiri = giri.Open(".\\Live\\LapStructComp.lmc", setupCompare, numeroTemp);
                             PlottaIstogrammaBestLapPiloti(numeroTemp, nometemp, tempGiri, tempSetup, true, RaceCond);
                             #endregion
