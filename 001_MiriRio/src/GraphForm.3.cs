@@ -359,8 +359,8 @@ namespace MiriRio {
                                         chart1.Series[nomePlot].Points[cnt].IsEmpty = true;
                                     }
                                 } else {
-                                    if (cnt > 0) chart1.Series[nomePlot].Points[cnt - 1].IsEmpty = false;
-                                    chart1.Series[nomePlot].Points[cnt].IsEmpty = false;
+                                    if (cnt > 0 && cnt < chart1.Series[nomePlot].Points.Count) chart1.Series[nomePlot].Points[cnt - 1].IsEmpty = false;
+                                    if (cnt < chart1.Series[nomePlot].Points.Count) chart1.Series[nomePlot].Points[cnt].IsEmpty = false;
                                 }
                                 cnt++;
                             }
@@ -408,7 +408,7 @@ namespace MiriRio {
                             foreach (Lap lp in lpList) {
                                 // Flag bit 2 marks a safety-car lap. Lap 0 is never hidden or
                                 // restored because of the cnt > 0 test.
-                                if (cnt > 0 && ((lpList.ElementAt(cnt).Flag & 2) == 2)) {
+                                if (cnt > 0 && ((lpList.ElementAt(cnt).Flag & 2) == 2) && cnt < chart1.Series[nomePlot].Points.Count) {
                                     if (HideSC.Checked == true) {
                                         chart1.Series[nomePlot].Points[cnt].IsEmpty = true;
                                     } else {
