@@ -110,7 +110,7 @@ namespace MiriRio
                     ini.AddSection(name + "_SetupNS").AddKey("Autoscale").Value = Autoscale.ToString();
                 }
                
-                if (what == -1 || what == 4)
+                if (what == -1 || what == 5)
                 {
                     // >> >> Scala del grafico << <<
                     ini.AddSection(name + "_SetupNS").AddKey("GraphYScale").Value = GraphYScale.ToString();
@@ -739,7 +739,7 @@ namespace MiriRio
 
                     // Overtakes are passed as regression x and lap times as y, so the trend gives
                     // lap time per overtake. The line is drawn at x = 0 to 9 only.
-                    LinearRegression(doubleY, doubleX, 0, index - 1, out x1, out yintercept, out slope);
+                    LinearRegression(doubleY, doubleX, 0, index, out x1, out yintercept, out slope);
                     for (int i1 = 0; i1 < 10; ++i1)
                     {
                         double curDate = slope * i1 + yintercept;
@@ -892,7 +892,7 @@ namespace MiriRio
                             double yintercept;
                             double slope;
 
-                            LinearRegression(doubleY, doubleX, 0, index - 1, out x1, out yintercept, out slope);
+                            LinearRegression(doubleY, doubleX, 0, index, out x1, out yintercept, out slope);
                             for (int i1 = 0; i1 < 10; ++i1)
                             {
                                 double curDate = slope * i1 + yintercept;
