@@ -158,13 +158,16 @@ namespace MiriRio
 					{
 						Series foundRow = plotSeries.Find(o => o.Name == nomePlot);
 						Series foundRow2 = plotSeriesGap.Find(o => o.Name == nomePlot + "Gap");
-						// The old pair is removed only when both series exist; a lone leftover
-						// series is kept while a new one with the same name is added.
-						if (foundRow != null && foundRow2 != null)
+						// Each old series is removed on its own, since series names must be
+						// unique in the chart.
+						if (foundRow != null)
 						{
 							plotSeries.Remove(foundRow);
-							plotSeriesGap.Remove(foundRow2);
 							chart1.Series.Remove(foundRow);
+						}
+						if (foundRow2 != null)
+						{
+							plotSeriesGap.Remove(foundRow2);
 							chart1.Series.Remove(foundRow2);
 						}
 
