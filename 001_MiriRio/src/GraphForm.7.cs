@@ -150,7 +150,9 @@ namespace MiriRio
                                 weightCorrection = Commons.parametriScenario[CarNum].weightEffect * l.lapInStint;
                             }
 
-                            int laptime = l.LapTime - weightCorrection;
+                            int laptime = Math.Max(0, l.LapTime - weightCorrection);
+
+                            if (weightCorrectionEnabled && l.LapTime != 0 && laptime < BestTimeAssoluto) { BestTimeAssoluto = laptime; }
                             
                             // The lap time is carried as a time of day on a fixed day so the Y
                             // axis can format it as mm:ss. Only the time part means anything.
@@ -376,7 +378,7 @@ namespace MiriRio
                 {
                     // -1 means the driver does not appear in lt, and in that case nothing is added
                     // to the chart.
-                    int driverIndex = giri.FindDriverindex(lt, drivName);
+                    int driverIndex = giri != null ? giri.FindDriverindex(lt, drivName) : -1;
 
                     /// setup del giro
 
@@ -593,7 +595,7 @@ namespace MiriRio
 
                 if (se != null)
                 {
-                    int driverIndex = giri.FindDriverindex(lt, drivName);
+                    int driverIndex = giri != null ? giri.FindDriverindex(lt, drivName) : -1;
 
                     /// setup del giro
 
