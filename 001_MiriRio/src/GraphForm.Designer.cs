@@ -832,6 +832,10 @@ namespace MiriRio
                 this.Minimum = min;
                 this.Value = Val;
                 this.Minimum = min;
+                NumericUpDown upDown = (NumericUpDown)this.Control;
+                upDown.Maximum = int.MaxValue;
+                upDown.Minimum = min;
+                upDown.Value = System.Math.Max(Val, min);
             }
         }
     
