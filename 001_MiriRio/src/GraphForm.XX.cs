@@ -14,6 +14,11 @@ namespace MiriRio
         {
             if (e.KeyCode == Keys.Return && toolStripTextBox2.Text.Length > 0 && toolStripTextBox1.Text.Length > 0)
             {
+                double minVal, maxVal;
+                if (!double.TryParse(toolStripTextBox2.Text, out minVal) || !double.TryParse(toolStripTextBox1.Text, out maxVal))
+                {
+                    return;
+                }
                 // manualValuesToolStripMenuItem is cast to a drop-down owner, so it must stay a
                 // direct child of a ToolStripDropDownButton or this cast throws.
                 ToolStripDropDownButton menuPrec = (ToolStripDropDownButton)manualValuesToolStripMenuItem.OwnerItem;
@@ -458,6 +463,11 @@ namespace MiriRio
         {
             if (numItem.Text.Length > 0 && lenItem.Text.Length > 0)
             {
+                int lenVal, startVal;
+                if (!int.TryParse(numItem.Text, out lenVal) || !int.TryParse(lenItem.Text, out startVal))
+                {
+                    return;
+                }
                 // numItem holds the averaging length and lenItem holds the start lap, even though
                 // the names suggest the reverse.
                 lunghezzaMedie = Convert.ToInt32(numItem.Text);
