@@ -437,6 +437,9 @@ namespace MiriRio
 
             if (toolStripTextBox2.Text.Length > 0 && toolStripTextBox1.Text.Length > 0)
             {
+                double valoreMin, valoreMax;
+                if (!double.TryParse(toolStripTextBox2.Text, out valoreMin) || !double.TryParse(toolStripTextBox1.Text, out valoreMax))
+                    return;
                 minManVal = Convert.ToDouble(toolStripTextBox2.Text);
                 maxManVal = Convert.ToDouble(toolStripTextBox1.Text);
                 if (minManVal > 0 && maxManVal > 0)
