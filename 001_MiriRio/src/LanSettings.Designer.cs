@@ -215,7 +215,7 @@ namespace MiriRio
             // 
             // openDistText
             // 
-            this.openDistText.Location = new System.Drawing.Point(270, 66);
+            this.openDistText.Location = new System.Drawing.Point(270, 92);
             this.openDistText.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             this.openDistText.Name = "openDistText";
             this.openDistText.Size = new System.Drawing.Size(102, 20);
@@ -364,7 +364,7 @@ namespace MiriRio
             // 
             // opInterval
             // 
-            this.opInterval.Location = new System.Drawing.Point(270, 92);
+            this.opInterval.Location = new System.Drawing.Point(270, 66);
             this.opInterval.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             this.opInterval.Name = "opInterval";
             this.opInterval.Size = new System.Drawing.Size(102, 20);
