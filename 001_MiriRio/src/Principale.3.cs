@@ -379,6 +379,12 @@ namespace MiriRio
                     // Both names drop their last four characters, the ".lmc" extension, to give
                     // the base name the companion files are built from.
                     string str = selectedSession.Substring(0, selectedSession.Length - 4);
+                    if (!File.Exists(str + "_setUp.NS") || !File.Exists(str + "_BoxHistory.NS"))
+                    {
+                        Commons.Semaphore = false;
+                        MessageBox.Show("Setup or box history file of the session not found.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
                     Commons.OpenedFileName = safeFileName.Substring(0, safeFileName.Length - 4);
                     // Copy LMC file to Live directory
 
@@ -388,7 +394,7 @@ namespace MiriRio
                     setupStr = str + "_setUp.NS";
 
                     // The setup and box-history companions must exist beside the session; a
-                    // missing one makes File.Copy throw out of this handler.
+                    // missing one stops the load before any file is copied.
                     File.Copy(setupStr, ".\\Live\\SetUp.NS", true);
 
                     string boxStr = str + "_BoxHistory.NS";

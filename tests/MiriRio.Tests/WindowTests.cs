@@ -163,6 +163,13 @@ namespace MiriRio.Tests
                 g.LoadSession("copy");
                 Assert.EndsWith("copy.lmc", g.Window.Text);
                 Assert.Equal("Laps: 12", g.Field<ToolStripStatusLabel>("totLapsLabel").Text);
+
+                // A session without its box history is refused, and the updates go on.
+                File.Delete(Path.Combine(saved, "copy_BoxHistory.NS"));
+                g.FileAnswers.Enqueue(Path.Combine(saved, "copy.lmc"));
+                g.Click("loadSessionToolStripMenuItem");
+                g.WaitFor(() => g.Shown.Any(s => s.Contains("box history file of the session not found")), "the warning");
+                Assert.False(Commons.Semaphore);
             }, Race);
         }
 
