@@ -355,18 +355,20 @@ namespace MiriRio {
                 file.Load(fileName);
                 foreach (IniFile.IniSection section in file.Sections) {
                     if (section.Name.Contains("tabPage") && !section.Name.Contains("SetupNS")) {
-                        string key = section.Name;
+                        string key = section.Name.Split(new char[] { '_' })[0];
                         // The page number is whatever follows the 'e' of "tabPage". For example,
                         // "tabPage12" splits into "tabPag" and "12", which gives 12. A remainder
                         // that is not a plain integer makes Convert.ToInt32 throw.
-                        string[] strArray = section.Name.Split(new char[] { 'e' });
+                        string[] strArray = key.Split(new char[] { 'e' });
                         int num2 = Convert.ToInt32(strArray[1]);
                         // maxNumTabpage ends up as the highest page number in the file, and never
                         // less than its starting value of 1.
                         if (num2 > this.maxNumTabpage) {
                             this.maxNumTabpage = num2;
                         }
-                        list.Add(key);
+                        if (!list.Contains(key)) {
+                            list.Add(key);
+                        }
                     }
                 }
                 StringComparer comparer = new StringComparer();
@@ -388,13 +390,13 @@ namespace MiriRio {
                                 TabControl.TabPageCollection tabPages = this.tabControl1.TabPages;
                                 // A page that already exists is only selected, so its keys add
                                 // panels to it instead of creating a duplicate tab.
-                                if (tabPages.ContainsKey(current.Name.ToString())) {
-                                    this.tabControl1.SelectTab(current.Name);
+                                if (tabPages.ContainsKey(str2)) {
+                                    this.tabControl1.SelectTab(str2);
                                 }
                                 else if (!current.Name.Contains("SetupNS")) {
-                                    tabPageName = current.Name;
+                                    tabPageName = str2;
                                     page3 = new TabPage(tabPageName);
-                                    page3.Name = current.Name;
+                                    page3.Name = str2;
                                     int result = Convert.ToInt32(page3.Name.Remove(0, 7));
                                     this.tabControl1.TabPages.Add(page3);
                                     this.tabControl1.SelectedTab = page3;
