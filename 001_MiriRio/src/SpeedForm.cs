@@ -399,9 +399,8 @@ namespace MiriRio
             iniFile.Load(".\\config.ini");
             foreach (IniFile.IniSection sec in iniFile.Sections)
             {
-                //check if the section name contains this keyword
-                if (sec.Name.Contains("SetupNS") && sec.Name.Contains(parentPage.Name)
-                    && sec.Name.Contains(this.Name))
+                // Only the section this panel saves to is read.
+                if (sec.Name == parentPage.Name + "_" + this.Name + "_SetupNS")
                 {
                     string s;
                     s = iniFile.GetKeyValue(sec.Name, "ClassView");

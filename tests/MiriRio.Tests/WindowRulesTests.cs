@@ -62,8 +62,11 @@ namespace MiriRio.Tests
             }, f =>
             {
                 WindowTests.Race(f);
+                // Page 10's panel of the same name keeps its own settings.
                 f.WriteConfig("[tabPage1]\nName=Speed\nSpeedTraps0=600,400,0,0,\n\n" +
-                    "[tabPage1_SpeedTraps0_SetupNS]\nClassView=2\nSelected=12\nHideOutLaps=True\n");
+                    "[tabPage1_SpeedTraps0_SetupNS]\nClassView=2\nSelected=12\nHideOutLaps=True\n\n" +
+                    "[tabPage10]\nName=Ten\nSpeedTraps0=600,400,0,0,\n\n" +
+                    "[tabPage10_SpeedTraps0_SetupNS]\nClassView=0\nSelected=7\nHideOutLaps=False\n");
             });
         }
 
