@@ -157,6 +157,7 @@ namespace MiriRio
 
         private void ScanReceivedData(byte[] recBuf, int length)
         {
+            if (length < 1) return;
             byte[] data = new byte[(length - 1)];
             // extract real data from buffer
             for (int i = 1; i < length; i++)

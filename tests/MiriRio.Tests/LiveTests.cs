@@ -305,9 +305,12 @@ lap 7;1;31000;31000;32000;0
                 Assert.Contains("MyCar=1", ini);
 
                 // Parameters for another client are not ours. The clock sync calls the Windows
-                // clock API, which Linux has not: the receiver must go on to the next datagram.
+                // clock API, which Linux has not, and an empty datagram holds nothing: the
+                // receiver must go on to the next datagram after each.
                 LiveHosts.Send(0x06, "50;0;30;3;0;0;0;0;LMSRV;10.1.2.3");
                 LiveHosts.Send(0x00, "43200000");
+                using (System.Net.Sockets.UdpClient u = new System.Net.Sockets.UdpClient())
+                    u.Send(new byte[0], 0, "127.0.0.1", 5000);
                 LiveHosts.Send(0x01, "CLOCK SET;LMSRV");
                 g.WaitFor(() => g.Field<ToolStripComboBox>("MessageComboBox").Items.Contains("CLOCK SET"), "the message after the clock sync");
                 Assert.Equal(40000, Commons.PitlaneDelta);
