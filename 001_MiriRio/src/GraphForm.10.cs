@@ -69,7 +69,7 @@ namespace MiriRio
                         // Otherwise every lap is used. Example: 20 laps, lunghezzaMedie 5,
                         // startMedie 3 takes sorted laps 2 to 6.
                         if (lunghezzaMedie <= tempLt.Count)
-                            if (startMedie + lunghezzaMedie < tempLt.Count)
+                            if (startMedie + lunghezzaMedie <= tempLt.Count)
                             {
                                 copiaMedie = tempLt.GetRange(startMedie - 1, lunghezzaMedie);
                             }

@@ -146,13 +146,12 @@ namespace MiriRio
                         
                         // Averaging uses a window of the sorted (fastest-first) laps. With 20
                         // laps, startMedie 2 and lunghezzaMedie 10, laps 3 to 12 by speed are
-                        // used. If the window would reach or pass the end (start + length >=
-                        // count), or there are fewer laps than lunghezzaMedie, all laps are
-                        // averaged.
+                        // used. If the window would pass the end (start + length > count), or
+                        // there are fewer laps than lunghezzaMedie, all laps are averaged.
                         List<Lap> temp2;
                         if (lunghezzaMedie <= temp.Count)
                         {
-                            if (startMedie + lunghezzaMedie < temp.Count)
+                            if (startMedie + lunghezzaMedie <= temp.Count)
                                 temp2 = temp.GetRange(startMedie, lunghezzaMedie);
                             else
                                 temp2 = temp.GetRange(0, temp.Count);
