@@ -217,11 +217,9 @@ namespace MiriRio
         }
 
     /// <summary>
-    /// Restores this view's settings from .\config.ini. A section is used when its name contains
-    /// "SetupNS", the tab name and the form name. Matching is by substring, so a section for a
-    /// longer form name that contains this one also matches, and later sections overwrite earlier
-    /// values. A missing or empty key leaves the field unchanged. A malformed value makes Convert
-    /// throw, and nothing here catches it.
+    /// Restores this view's settings from .\config.ini, from the section "&lt;tab name&gt;_&lt;form
+    /// name&gt;_SetupNS" that SaveSettings writes. A missing or empty key leaves the field
+    /// unchanged. A malformed value makes Convert throw, and nothing here catches it.
     /// </summary>
     private void LoadSettings()
         {
@@ -232,9 +230,7 @@ namespace MiriRio
 
             foreach (IniFile.IniSection S in ini.Sections)
             {
-                if (S.Name.Contains("SetupNS")
-                    && S.Name.Contains(parentPage.Name)
-                    && S.Name.Contains(this.Name))
+                if (S.Name == parentPage.Name + "_" + this.Name + "_SetupNS")
                 {
 
 
