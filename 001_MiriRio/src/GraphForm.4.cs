@@ -530,6 +530,7 @@ namespace MiriRio
             }
             else if (this.Name.Equals("LapAnalisys") || this.Name.Contains("SectorsAnalisys") || this.Name.Equals("GapAnalisys") || this.Name.Equals("OvertakingAnalisys"))
             {
+                double valoreMin, valoreMax;
                 if (GraphYScale == 2)
                 {
                     SettaMax(2);
@@ -546,10 +547,10 @@ namespace MiriRio
                 {
                     SettaMax(20);
                 }
-                else if (GraphYScale == -1 && toolStripTextBox2.Text.Length > 0 && toolStripTextBox1.Text.Length > 0)
+                else if (GraphYScale == -1 && double.TryParse(toolStripTextBox2.Text, out valoreMin) && double.TryParse(toolStripTextBox1.Text, out valoreMax))
                 {
                     // toolStripTextBox2 holds the minimum and toolStripTextBox1 holds the maximum.
-                    // Both must be filled in before the manual scale is applied again.
+                    // Both must hold numbers before the manual scale is applied again.
                     AggiornaScalaManuale(Convert.ToDouble(toolStripTextBox2.Text), Convert.ToDouble(toolStripTextBox1.Text));
                     minManVal = Convert.ToDouble(toolStripTextBox2.Text);
                     maxManVal = Convert.ToDouble(toolStripTextBox1.Text);
