@@ -6,7 +6,7 @@
 #                          stubs/TimingServer/sample-race.txt): race files + UDP to 127.0.0.1:5000
 #   stubs/Ledboard         LED pit board service, http://127.0.0.1:8000/LedboardControl/service
 #   stubs/Camera           camera frames, http://127.0.0.1:8080/frame.jpg
-# and the client, mono MiriRio.exe in 001_MiriRio/bin/Debug/net48 (under xvfb-run when $DISPLAY is
+# and the client, mono MiriRio.exe in MiriRio/bin/Debug/net48 (under xvfb-run when $DISPLAY is
 # empty). The stand-ins are stopped when the client exits. Their logs are in stubs/bin/.
 set -e
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
@@ -66,7 +66,7 @@ for pid in "${PIDS[@]}"; do
     fi
 done
 
-cd "$ROOT/001_MiriRio/bin/Debug/net48"
+cd "$ROOT/MiriRio/bin/Debug/net48"
 export MONO_IOMAP=all
 if [ -z "$DISPLAY" ]; then
     xvfb-run -a mono MiriRio.exe

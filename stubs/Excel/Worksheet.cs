@@ -1,6 +1,6 @@
 // Stands in for Microsoft Excel (a host program, not available here).
 // Worksheet and Range implement the interfaces MiriRio declares in
-// 001_MiriRio/src/Microsoft/Office/Interop/Excel/Excel.cs.
+// MiriRio/src/Microsoft/Office/Interop/Excel/Excel.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
