@@ -1,5 +1,5 @@
 // The message and data contracts of the LED board service that Reference.cs and
-// Reference.2.cs use, in the same generated style.
+// ServiceContract.cs use, in the same generated style.
 namespace MiriRio.LedboardControlService {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
