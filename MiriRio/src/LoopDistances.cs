@@ -7,7 +7,7 @@ namespace MiriRio
 {
     /// <summary>
     /// The distances in metres between the timing loops of each barrier, edited in a property
-    /// grid. Form5 reads them by name ("&lt;barrier&gt;Speed", "&lt;barrier&gt;Acc") through
+    /// grid. AccelerationsAnalysis reads them by name ("&lt;barrier&gt;Speed", "&lt;barrier&gt;Acc") through
     /// TypeDescriptor. Every new instance reads the values saved in .\LoopDistances.ini, and every
     /// edit writes them back there.
     /// </summary>
@@ -21,7 +21,7 @@ namespace MiriRio
         private static readonly Attribute[] distanze = { new CategoryAttribute(Categoria) };
 
         // Speed = loops -1 to -2; Acc = loops -2 to -3 (A barriers only). The only length the
-        // code gives is the 10 m of the speed example in Form5, so every default is 10 m.
+        // code gives is the 10 m of the speed example in AccelerationsAnalysis, so every default is 10 m.
         [Category(Categoria), Description("S6 (1° chicane): loop -1 to loop -2.")]
         public double S6Speed { get; set; } = 10;
         [Category(Categoria), Description("S7 (2° chicane): loop -1 to loop -2.")]

@@ -176,7 +176,7 @@ namespace MiriRio
         private void percentAnalisysToolStripButton4_Click(object sender, EventArgs e)
         {
             string[] l = new string[4] { Convert.ToString(600), Convert.ToString(400), Convert.ToString(tabControl1.Height / 2 - 200), Convert.ToString(tabControl1.Width / 2 - 300) };
-            // Form3 recognises the percent panel by exactly this name.
+            // CarTable recognises the percent panel by exactly this name.
             ApriPercentAnalisys(l, "PercentAnalisys");
         }
 

@@ -132,11 +132,11 @@ namespace MiriRio
             colonne.Add("Speed");
             colonne.Add("ToD");
 
-            Form3 scheda = new Form3(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
+            CarTable scheda = new CarTable(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
             current.Controls.Add(scheda);
             scheda.BringToFront();
             scheda.Visible = true;
-            // The name is set after Form3 is added and shown, and the sibling scan above matches
+            // The name is set after CarTable is added and shown, and the sibling scan above matches
             // on this Name. Each LapList therefore keeps a unique suffix only if this assignment
             // stays.
             scheda.Name = NomeControllo;
@@ -184,7 +184,7 @@ namespace MiriRio
             colonne.Add("Best Speed " + secondStep + "%");
             colonne.Add("Best Speed " + thirdStep + "%");
 
-            Form3 scheda = new Form3(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
+            CarTable scheda = new CarTable(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
             current.Controls.Add(scheda);
             scheda.BringToFront();
             scheda.Visible = true;
@@ -206,7 +206,7 @@ namespace MiriRio
                 return;
             }
 
-            Form9 scheda = new Form9(NomeControllo, NomeFinestra, coords, setup, current, openingLayout, this, giri);
+            FollowCar scheda = new FollowCar(NomeControllo, NomeFinestra, coords, setup, current, openingLayout, this, giri);
             current.Controls.Add(scheda);
             // coords holds width, height, top and left, in that order, as strings. Convert.ToInt32
             // throws if any entry is not an integer.
@@ -235,7 +235,7 @@ namespace MiriRio
                 return;
             }
 
-            Form3 scheda = new Form3(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
+            CarTable scheda = new CarTable(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
             current.Controls.Add(scheda);
             scheda.Size = new Size(Convert.ToInt32(coords[0]), Convert.ToInt32(coords[1]));
             scheda.Top = Convert.ToInt32(coords[2]);
@@ -290,14 +290,14 @@ namespace MiriRio
             colonne.Add("Driver");
             colonne.Add("Laptime");
             colonne.Add("Gap");
-            // "Gap" is added twice on purpose in this list. Form3 receives two columns with the
+            // "Gap" is added twice on purpose in this list. CarTable receives two columns with the
             // same header, so column lookups by header text would be ambiguous.
             colonne.Add("Gap");
             colonne.Add("Gain/Loss");
             colonne.Add("ToD");
             colonne.Add("Gain/Loss in Stint");
 
-            Form3 scheda = new Form3(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
+            CarTable scheda = new CarTable(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
             current.Controls.Add(scheda);
             scheda.BringToFront();
             scheda.Visible = true;
@@ -346,7 +346,7 @@ namespace MiriRio
             colonne.Add("Best");
             colonne.Add("Ideal");
 
-            Form2 scheda = new Form2(NomeFinestra, "RaceRanking", colonne, coords, current, openingLayout, this);
+            RankingTable scheda = new RankingTable(NomeFinestra, "RaceRanking", colonne, coords, current, openingLayout, this);
             current.Controls.Add(scheda);
             scheda.Visible = true;
             scheda.BringToFront();
@@ -382,7 +382,7 @@ namespace MiriRio
             colonne.Add("Driver 2 Avg");
             colonne.Add("Driver 2 Best");
 
-            Form2 scheda = new Form2(NomeFinestra, "WecQualy", colonne, coords, current, openingLayout, this);
+            RankingTable scheda = new RankingTable(NomeFinestra, "WecQualy", colonne, coords, current, openingLayout, this);
             current.Controls.Add(scheda);
             scheda.Visible = true;
             scheda.BringToFront();
@@ -410,7 +410,7 @@ namespace MiriRio
             colonne.Add("Gap");
             colonne.Add("Stint Lap/Lap");
 
-            Form2 scheda = new Form2(NomeFinestra, "Passings", colonne, coords, current, openingLayout, this);
+            RankingTable scheda = new RankingTable(NomeFinestra, "Passings", colonne, coords, current, openingLayout, this);
             current.Controls.Add(scheda);
             scheda.Visible = true;
             scheda.BringToFront();
@@ -449,7 +449,7 @@ namespace MiriRio
             colonne.Add("Next Pit (Laps)");
             colonne.Add("Next Pit (ToD)");
 
-            Form2 scheda = new Form2(NomeFinestra, "RaceStatistics", colonne, coords, current, openingLayout, this);
+            RankingTable scheda = new RankingTable(NomeFinestra, "RaceStatistics", colonne, coords, current, openingLayout, this);
             current.Controls.Add(scheda);
             scheda.BringToFront();
             scheda.Visible = true;
@@ -481,7 +481,7 @@ namespace MiriRio
             colonne.Add("Race Time");
             colonne.Add("Delta Pos.");
 
-            Form2 scheda = new Form2(NomeFinestra, "ProjectedFinalRanking", colonne, coords, current, openingLayout, this);
+            RankingTable scheda = new RankingTable(NomeFinestra, "ProjectedFinalRanking", colonne, coords, current, openingLayout, this);
             current.Controls.Add(scheda);
             scheda.BringToFront();
             scheda.Visible = true;
@@ -525,7 +525,7 @@ namespace MiriRio
             colonne.Add("Lap-Best Speed");
             colonne.Add("Speed");
 
-            Form2 scheda = new Form2(NomeFinestra, "BestLaps", colonne, coords, current, openingLayout, this);
+            RankingTable scheda = new RankingTable(NomeFinestra, "BestLaps", colonne, coords, current, openingLayout, this);
             current.Controls.Add(scheda);
             scheda.BringToFront();
             scheda.Visible = true;
@@ -548,7 +548,7 @@ namespace MiriRio
                 return;
             }
 
-            Form3 scheda = new Form3(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
+            CarTable scheda = new CarTable(NomeControllo, NomeFinestra, colonne, coords, setup, current, openingLayout, this, giri, box);
             current.Controls.Add(scheda);
             scheda.BringToFront();
             scheda.Visible = true;
@@ -640,7 +640,7 @@ namespace MiriRio
                 NomeControllo = ("AccelerationsAnalisys" + nomeControllo);
             }
 
-            Form5 scheda = new Form5(NomeFinestra, NomeControllo, coords, this, current, openingLayout, runningSettings);
+            AccelerationsAnalysis scheda = new AccelerationsAnalysis(NomeFinestra, NomeControllo, coords, this, current, openingLayout, runningSettings);
             current.Controls.Add(scheda);
             scheda.Visible = true;
             scheda.BringToFront();

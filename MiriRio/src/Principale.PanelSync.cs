@@ -122,17 +122,17 @@ namespace MiriRio
                     // argument true is passed to every form type alike.
                     this.Invoke(((GraphForm)c).saveDelegate, new object[] { true });
                 }
-                else if (c.GetType().ToString().ToString().Equals("MiriRio.Form3"))
+                else if (c.GetType().ToString().ToString().Equals("MiriRio.CarTable"))
                 {
-                    this.Invoke(((Form3)c).saveDelegate, new object[] { true });
+                    this.Invoke(((CarTable)c).saveDelegate, new object[] { true });
                 }
                 else if (c.GetType().ToString().ToString().Equals("MiriRio.TrackMap"))
                 {
                     this.Invoke(((TrackMap)c).saveDelegate, new object[] { true });
                 }
-                else if (c.GetType().ToString().ToString().Equals("MiriRio.Form2"))
+                else if (c.GetType().ToString().ToString().Equals("MiriRio.RankingTable"))
                 {
-                    this.Invoke(((Form2)c).saveDelegate, new object[] { true });
+                    this.Invoke(((RankingTable)c).saveDelegate, new object[] { true });
                 }
                 else if (c.GetType().ToString().Equals("MiriRio.SpeedForm"))
                 {
@@ -478,8 +478,8 @@ namespace MiriRio
                     {
                         if (c.Name.Contains("BestLap") || c.Name.Contains("RaceRanking") || c.Name.Contains("RaceStatistics"))
                         {
-                            ((Form2)c).dataGridView1.Rows.Clear();
-                            ((Form2)c).dataGridView1.Rows.Add(Commons.MAXNUMVETT);
+                            ((RankingTable)c).dataGridView1.Rows.Clear();
+                            ((RankingTable)c).dataGridView1.Rows.Add(Commons.MAXNUMVETT);
                         }
                     }
                 }
@@ -619,21 +619,21 @@ namespace MiriRio
                             }
                             else if (c.Name.Contains("LapList") || c.Name.Contains("GapList") || c.Name.Contains("StintsResume") || c.Name.Contains("PitStops") || c.Name.Contains("Percent"))
                             {
-                                if (s1.Name.Equals("allClassesToolStripMenuItem")) ((Form3)c).SetClass(-1);
-                                else if (s1.Name.Equals("lMP1ToolStripMenuItem")) ((Form3)c).SetClass(0);
-                                else if (s1.Name.Equals("lMP2ToolStripMenuItem")) ((Form3)c).SetClass(1);
-                                else if (s1.Name.Equals("gTPROToolStripMenuItem")) ((Form3)c).SetClass(2);
-                                else if (s1.Name.Equals("gTAMToolStripMenuItem")) ((Form3)c).SetClass(3);
-                                else if (s1.Name.Equals("gT3ToolStripMenuItem")) ((Form3)c).SetClass(4);
+                                if (s1.Name.Equals("allClassesToolStripMenuItem")) ((CarTable)c).SetClass(-1);
+                                else if (s1.Name.Equals("lMP1ToolStripMenuItem")) ((CarTable)c).SetClass(0);
+                                else if (s1.Name.Equals("lMP2ToolStripMenuItem")) ((CarTable)c).SetClass(1);
+                                else if (s1.Name.Equals("gTPROToolStripMenuItem")) ((CarTable)c).SetClass(2);
+                                else if (s1.Name.Equals("gTAMToolStripMenuItem")) ((CarTable)c).SetClass(3);
+                                else if (s1.Name.Equals("gT3ToolStripMenuItem")) ((CarTable)c).SetClass(4);
                             }
                             else if (c.Name.Contains("RaceRanking") || c.Name.Contains("RaceStatistics") || c.Name.Contains("ProjectedFinalRanking") || c.Name.Contains("WecQualy") || c.Name.Contains("Best"))
                             {
-                                if (s1.Name.Equals("allClassesToolStripMenuItem")) ((Form2)c).SetClass(-1);
-                                else if (s1.Name.Equals("lMP1ToolStripMenuItem")) ((Form2)c).SetClass(0);
-                                else if (s1.Name.Equals("lMP2ToolStripMenuItem")) ((Form2)c).SetClass(1);
-                                else if (s1.Name.Equals("gTPROToolStripMenuItem")) ((Form2)c).SetClass(2);
-                                else if (s1.Name.Equals("gTAMToolStripMenuItem")) ((Form2)c).SetClass(3);
-                                else if (s1.Name.Equals("gT3ToolStripMenuItem")) ((Form2)c).SetClass(4);
+                                if (s1.Name.Equals("allClassesToolStripMenuItem")) ((RankingTable)c).SetClass(-1);
+                                else if (s1.Name.Equals("lMP1ToolStripMenuItem")) ((RankingTable)c).SetClass(0);
+                                else if (s1.Name.Equals("lMP2ToolStripMenuItem")) ((RankingTable)c).SetClass(1);
+                                else if (s1.Name.Equals("gTPROToolStripMenuItem")) ((RankingTable)c).SetClass(2);
+                                else if (s1.Name.Equals("gTAMToolStripMenuItem")) ((RankingTable)c).SetClass(3);
+                                else if (s1.Name.Equals("gT3ToolStripMenuItem")) ((RankingTable)c).SetClass(4);
                             }
                         }
                     }
@@ -692,21 +692,21 @@ namespace MiriRio
                         else if (c.Name.Contains("SectorsAnalisys"))    ((GraphForm)c).Update(giri, setup, true, false);
                         else if (c.Name.Contains("GapAnalisys"))        ((GraphForm)c).Update(giri, setup, false);
                         else if (c.Name.Contains("RacePrediction"))     ((GraphForm)c).Update(giri, setup, false);
-                        else if (c.Name.Contains("LapList"))            ((Form3)c).Update(giri, setup, box, false);
-                        else if (c.Name.Contains("GapList"))            ((Form3)c).Update(giri, setup, box, false);
-                        else if (c.Name.Contains("BestLap"))            ((Form2)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
-                        else if (c.Name.Contains("RaceRanking"))        ((Form2)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
-                        else if (c.Name.Contains("Passings"))           ((Form2)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
-                        else if (c.Name.Contains("RaceStatistics"))     ((Form2)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
-                        else if (c.Name.Contains("WecQualy"))           ((Form2)c).Update(giri, setup, c.Name, true, Commons.AVGLaps, Commons.useAVG);
+                        else if (c.Name.Contains("LapList"))            ((CarTable)c).Update(giri, setup, box, false);
+                        else if (c.Name.Contains("GapList"))            ((CarTable)c).Update(giri, setup, box, false);
+                        else if (c.Name.Contains("BestLap"))            ((RankingTable)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
+                        else if (c.Name.Contains("RaceRanking"))        ((RankingTable)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
+                        else if (c.Name.Contains("Passings"))           ((RankingTable)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
+                        else if (c.Name.Contains("RaceStatistics"))     ((RankingTable)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
+                        else if (c.Name.Contains("WecQualy"))           ((RankingTable)c).Update(giri, setup, c.Name, true, Commons.AVGLaps, Commons.useAVG);
                         else if (c.Name.Contains("Track"))              ((TrackMap)c).Update(setup, false);
                         else if (c.Name.Contains("Ball"))              ((TrackMap)c).Update(setup, false);
-                        else if (c.Name.Contains("ProjectedFinalRanking")) ((Form2)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
-                        else if (c.Name.Contains("StintsResume"))       ((Form3)c).Update(giri, setup, box, false);
-                        else if (c.Name.Contains("PitStops"))           ((Form3)c).Update(giri, setup, box, false);
-                        else if (c.Name.Contains("Percent"))            ((Form3)c).Update(giri, setup, box, false);
+                        else if (c.Name.Contains("ProjectedFinalRanking")) ((RankingTable)c).Update(giri, setup, c.Name, false, Commons.AVGLaps, Commons.useAVG);
+                        else if (c.Name.Contains("StintsResume"))       ((CarTable)c).Update(giri, setup, box, false);
+                        else if (c.Name.Contains("PitStops"))           ((CarTable)c).Update(giri, setup, box, false);
+                        else if (c.Name.Contains("Percent"))            ((CarTable)c).Update(giri, setup, box, false);
                         else if (c.Name.Contains("PositionAnalisys"))   ((GraphForm)c).Update(giri, setup, false);
-                        else if (c.Name.Contains("Follow"))             ((Form9)c).Update(giri, setup, false, qualifyMode);
+                        else if (c.Name.Contains("Follow"))             ((FollowCar)c).Update(giri, setup, false, qualifyMode);
                         else if (c.Name.Contains("Scenario"))           ((ScenarioTab)c).Update(giri, setup, 2);
                         else if (c.Name.Contains("OvertakingAnalisys")) ((GraphForm)c).Update(giri, setup, true);
                         else if (c.Name.Contains("SpeedTraps"))         ((SpeedForm)c).Update(giri, setup);
@@ -736,20 +736,20 @@ namespace MiriRio
                         if (c.Name.Contains("LapAnalisys"))             ((GraphForm)c).UpdateColors(invertedColors);
                         else if (c.Name.Contains("SectorsAnalisys"))    ((GraphForm)c).UpdateColors(invertedColors);
                         else if (c.Name.Contains("GapAnalisys"))        ((GraphForm)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("Acceleration"))       ((Form5)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("Acceleration"))       ((AccelerationsAnalysis)c).UpdateColors(invertedColors);
                         else if (c.Name.Contains("RacePrediction"))     ((GraphForm)c).UpdateColors(invertedColors);
                         else if (c.Name.Contains("PositionAnalisys"))   ((GraphForm)c).UpdateColors(invertedColors);
                         else if (c.Name.Contains("OvertakingAnalisys")) ((GraphForm)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("LapList"))            ((Form3)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("GapList"))            ((Form3)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("BestLap"))            ((Form2)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("WecQualy"))           ((Form2)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("RaceRanking"))        ((Form2)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("RaceStatistics"))     ((Form2)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("ProjectedFinalRanking")) ((Form2)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("StintsResume"))       ((Form3)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("PitStops"))           ((Form3)c).UpdateColors(invertedColors);
-                        else if (c.Name.Contains("Percent"))            ((Form3)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("LapList"))            ((CarTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("GapList"))            ((CarTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("BestLap"))            ((RankingTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("WecQualy"))           ((RankingTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("RaceRanking"))        ((RankingTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("RaceStatistics"))     ((RankingTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("ProjectedFinalRanking")) ((RankingTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("StintsResume"))       ((CarTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("PitStops"))           ((CarTable)c).UpdateColors(invertedColors);
+                        else if (c.Name.Contains("Percent"))            ((CarTable)c).UpdateColors(invertedColors);
                         ProgressBar.Value += 1;
                     }
                 }

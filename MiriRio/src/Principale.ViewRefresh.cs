@@ -124,21 +124,21 @@ namespace MiriRio
                                             else
                                                 if (c.Name.Contains("LapList"))
                                                 {
-                                                    ((Form3)c).Update(giri, setup, box, true);
+                                                    ((CarTable)c).Update(giri, setup, box, true);
                                                     if (Commons.comparisonOpened)
-                                                        ((Form3)c).UpdateMenuStrip(comparedDone);
+                                                        ((CarTable)c).UpdateMenuStrip(comparedDone);
                                                 }
                                                 else
                                                     if (c.Name.Contains("PercentAnalisys"))
                                                     {
-                                                        ((Form3)c).Update(giri, setup, box, true);
+                                                        ((CarTable)c).Update(giri, setup, box, true);
                                                         if (Commons.comparisonOpened)
-                                                            ((Form3)c).UpdateMenuStrip(comparedDone);
+                                                            ((CarTable)c).UpdateMenuStrip(comparedDone);
                                                     }
                                                     else
                                                         if (c.Name.Contains("GapList"))
                                                         {
-                                                            ((Form3)c).Update(giri, setup, box, true);
+                                                            ((CarTable)c).Update(giri, setup, box, true);
                                                         }
                                                         else
                                                             if (c.Name.Contains("BestLap"))
@@ -164,12 +164,12 @@ namespace MiriRio
                                                                 dataAddinToMenuStrip.Add("Name Speed");
                                                                 dataAddinToMenuStrip.Add("Lap-Best Speed");
                                                                 dataAddinToMenuStrip.Add("Speed");
-                                                                ((Form2)c).updateMenuHide(dataAddinToMenuStrip);
-                                                                ((Form2)c).Update(giri, setup, c.Name, true, 5, 0);
+                                                                ((RankingTable)c).updateMenuHide(dataAddinToMenuStrip);
+                                                                ((RankingTable)c).Update(giri, setup, c.Name, true, 5, 0);
                                                             }
                                                             else
                                                                 if (c.Name.Contains("WecQualy"))
-                                                                    ((Form2)c).Update(giri, setup, c.Name, true, 5, 0);
+                                                                    ((RankingTable)c).Update(giri, setup, c.Name, true, 5, 0);
                                                                 else
                                                                     if (c.Name.Contains("RaceRanking"))
                                                                     {
@@ -191,12 +191,12 @@ namespace MiriRio
                                                                         dataAddinToMenuStrip.Add("Speed");
                                                                         dataAddinToMenuStrip.Add("Laptime");
                                                                         dataAddinToMenuStrip.Add("Best"); dataAddinToMenuStrip.Add("Ideal");
-                                                                        ((Form2)c).updateMenuHide(dataAddinToMenuStrip);
-                                                                        ((Form2)c).Update(giri, setup, c.Name, true, 5, 0);
+                                                                        ((RankingTable)c).updateMenuHide(dataAddinToMenuStrip);
+                                                                        ((RankingTable)c).Update(giri, setup, c.Name, true, 5, 0);
                                                                     }
                                                                     else
                                                                         if (c.Name.Contains("RaceStatistics"))
-                                                                            ((Form2)c).Update(giri, setup, c.Name, true, Commons.AVGLaps, Commons.useAVG);
+                                                                            ((RankingTable)c).Update(giri, setup, c.Name, true, Commons.AVGLaps, Commons.useAVG);
                                                                         else
                                                                             if (c.Name.Contains("Track"))
                                                                             {
@@ -209,25 +209,25 @@ namespace MiriRio
                                                                                 }
                                                                                 else
                                                                                     if (c.Name.Contains("ProjectedFinalRanking"))
-                                                                                        ((Form2)c).Update(giri, setup, c.Name, true, Commons.AVGLaps, Commons.useAVG);
+                                                                                        ((RankingTable)c).Update(giri, setup, c.Name, true, Commons.AVGLaps, Commons.useAVG);
                                                                                     else
                                                                                         if (c.Name.Contains("StintsResume"))
-                                                                                            ((Form3)c).Update(giri, setup, box, true);
+                                                                                            ((CarTable)c).Update(giri, setup, box, true);
                                                                                         else
                                                                                             if (c.Name.Contains("PitStops"))
-                                                                                                ((Form3)c).Update(giri, setup, box, true);
+                                                                                                ((CarTable)c).Update(giri, setup, box, true);
                                                                                             else
                                                                                                 if (c.Name.Contains("Percent"))
-                                                                                                    ((Form3)c).Update(giri, setup, box, true);
+                                                                                                    ((CarTable)c).Update(giri, setup, box, true);
                                                                                                 else
                                                                                                     if (c.Name.Contains("Follow"))
-                                                                                                        ((Form9)c).Update(giri, setup, true, qualifyMode);
+                                                                                                        ((FollowCar)c).Update(giri, setup, true, qualifyMode);
                                                                                                     else
                                                                                                         if (c.Name.Contains("Scenario"))
                                                                                                             ((ScenarioTab)c).Update(giri, setup, 1);
                                                                                                         else
                                                                                                             if (c.Name.Contains("Acceleration"))
-                                                                                                                ((Form5)c).Update(setup);
+                                                                                                                ((AccelerationsAnalysis)c).Update(setup);
                                                                                                             else
                                                                                                                 if (c.Name.Contains("SpeedTraps"))
                                                                                                                     ((SpeedForm)c).Update(giri, setup);
@@ -291,34 +291,34 @@ namespace MiriRio
                                 ((GraphForm)c).Update(ll, stp, false);
                             else
                                 if (c.Name.Contains("LapList"))
-                                    ((Form3)c).Update(ll, stp, box, false);
+                                    ((CarTable)c).Update(ll, stp, box, false);
                                 else
                                     if (c.Name.Contains("GapList"))
-                                        ((Form3)c).Update(ll, stp, box, false);
+                                        ((CarTable)c).Update(ll, stp, box, false);
                                     else
                                         if (c.Name.Contains("BestLap"))
-                                            ((Form2)c).Update(ll, stp, c.Name, false, Commons.AVGLaps, Commons.useAVG); //è qualy
+                                            ((RankingTable)c).Update(ll, stp, c.Name, false, Commons.AVGLaps, Commons.useAVG); //è qualy
                                         else
                                             if (c.Name.Contains("RaceRanking"))
-                                                ((Form2)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
+                                                ((RankingTable)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
                                             else
                                                 if (c.Name.Contains("RaceStatistics"))
-                                                    ((Form2)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
+                                                    ((RankingTable)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
                                                 else
                                                     if (c.Name.Contains("ProjectedFinalRanking"))
-                                                        ((Form2)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
+                                                        ((RankingTable)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
                                                     else
                                                         if (c.Name.Contains("StintsResume"))
-                                                            ((Form3)c).Update(giri, setup, box, false);
+                                                            ((CarTable)c).Update(giri, setup, box, false);
                                                         else
                                                             if (c.Name.Contains("PitStops"))
-                                                                ((Form3)c).Update(giri, setup, box, false);
+                                                                ((CarTable)c).Update(giri, setup, box, false);
                                                             else
                                                                 if (c.Name.Contains("Passings"))
-                                                                    ((Form2)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
+                                                                    ((RankingTable)c).Update(ll, stp, c.Name, true, Commons.AVGLaps, Commons.useAVG);
                                                                 else
                                                                     if (c.Name.Contains("Follow"))
-                                                                        ((Form9)c).Update(giri, setup, true, qualifyMode);
+                                                                        ((FollowCar)c).Update(giri, setup, true, qualifyMode);
                         }
                 }
             }
@@ -600,7 +600,7 @@ namespace MiriRio
         /// </summary>
         public void OpenPitAlert()
         {
-            Form7 pitLaneWindow = Form7.getInstance();
+            PitLaneAlert pitLaneWindow = PitLaneAlert.getInstance();
             pitLaneWindow.TopLevel = false;
             pitLaneWindow.Parent = this;
             string position = Properties.Settings.Default.PitAlertLocation;
@@ -623,7 +623,7 @@ namespace MiriRio
                     foreach (Control c in graphControllers)
                     {
                         // Track and ball maps are skipped on purpose, so a name that also contains
-                        // "Statistics" is never cast to Form2.
+                        // "Statistics" is never cast to RankingTable.
                         if (c.Name.Contains("Track") || c.Name.Contains("Ball"))
                         {
 
@@ -635,7 +635,7 @@ namespace MiriRio
                                 // or a negative one still gets a pit-lane row.
                                 if (pitCar > 0)
                                 {
-                                    ((Form2)c).UpdateStatus(pitCar, "PIT");
+                                    ((RankingTable)c).UpdateStatus(pitCar, "PIT");
                                 }
                             }
                     }
@@ -659,7 +659,7 @@ namespace MiriRio
                         {
                             if (playerCar > 0)
                             {
-                                ((Form2)c).UpdateStatus(playerCar, "RUN");
+                                ((RankingTable)c).UpdateStatus(playerCar, "RUN");
                             }
                         }
                     }
@@ -716,7 +716,7 @@ namespace MiriRio
                                 {
                                     int carNumIndex = setup.FindIndexByNumber(carNum);
                                     if (carNumIndex >= 0)
-                                        if (setup.ClasseVettura[carNumIndex] == ((Form2)c).ClassView || ((Form2)c).ClassView == -1)
+                                        if (setup.ClasseVettura[carNumIndex] == ((RankingTable)c).ClassView || ((RankingTable)c).ClassView == -1)
                                         {
                                             // When your own car crosses the trigger sector and the
                                             // pit board is enabled, the board timer is restarted
@@ -728,7 +728,7 @@ namespace MiriRio
                                                     timerTabellaOpenElapsed = 0;
                                                 }
 
-                                            ((Form2)c).UpdateSect(carNum, sec, secTime, lineaConsid, indCarra, listaRankingSettori);
+                                            ((RankingTable)c).UpdateSect(carNum, sec, secTime, lineaConsid, indCarra, listaRankingSettori);
                                         }
                                 }
                             }
@@ -809,7 +809,7 @@ namespace MiriRio
 
         private void toolStripDropDownButton1_Click(object sender, EventArgs e)
         {
-             Form7 pitLaneWindow =Form7.getInstance();
+             PitLaneAlert pitLaneWindow =PitLaneAlert.getInstance();
             pitLaneWindow.TopLevel = false;
             pitLaneWindow.Parent = this;            
             string position = Properties.Settings.Default.PitAlertLocation;
@@ -950,7 +950,7 @@ namespace MiriRio
 
         private void raceSettingsToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
-            Form8 raceSettingsWindow = new Form8(this, setup, giri);
+            RaceSettings raceSettingsWindow = new RaceSettings(this, setup, giri);
             raceSettingsWindow.TopLevel = false;
             raceSettingsWindow.Parent = this;
             raceSettingsWindow.Visible = true;

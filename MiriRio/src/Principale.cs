@@ -253,7 +253,7 @@ namespace MiriRio {
             this.updateMode = new DelegateCommonMode(this.SetCommonMode);
             // The saved configuration is loaded before the live files are cleared and before the
             // window layout is restored in Principale_Load.
-            new Form8(this, this.setup, this.giri).LoadConfig();
+            new RaceSettings(this, this.setup, this.giri).LoadConfig();
             try {
                 // File.Delete does nothing when a file is absent, so only an error such as a
                 // missing .\Live folder or a locked file reaches the catch. That error is logged

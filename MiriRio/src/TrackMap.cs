@@ -306,7 +306,7 @@ namespace MiriRio
                     using (SolidBrush b = new SolidBrush(colore))
                         g.FillEllipse(b, x - 8, y - 8, 16, 16);
                     g.DrawEllipse(Pens.Black, x - 8, y - 8, 16, 16);
-                    int luminosita = Form3.PerceivedBrightness(colore);
+                    int luminosita = CarTable.PerceivedBrightness(colore);
                     g.DrawString(el.Numero.ToString(), f, luminosita > 130 ? Brushes.Black : Brushes.White, new RectangleF(x - 10, y - 8, 20, 16), centro);
                 }
             }

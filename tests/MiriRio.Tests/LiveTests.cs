@@ -110,10 +110,10 @@ lap 7;1;31000;31000;32000;0
 
                 Assert.Equal("Stop Connection", g.Field<ToolStripButton>("Start").Text);
                 Assert.EndsWith(" - Live", g.Window.Text);
-                DataGridView ranking = WindowTests.Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = WindowTests.Grid(g.Panel<RankingTable>("RaceRanking"));
                 Assert.Equal(new[] { "7", "J. Smith", "3", "1:34.000" }, Cells(ranking.Rows[0]).Skip(2).Take(4));
                 Assert.Equal(new[] { "1", "M. Conti", "3", "2:18.000" }, Cells(ranking.Rows[1]).Skip(2).Take(4));
-                Form3 lapList = g.Panel<Form3>("LapList0");
+                CarTable lapList = g.Panel<CarTable>("LapList0");
                 WindowTests.PickCar(g, lapList, Gui.Get<CheckedListBox>(lapList, "checkedListBox1").Items.IndexOf("7 Blu Motorsport"));
                 DataGridView laps = WindowTests.Grid(lapList);
                 g.WaitFor(() => laps.Rows.Count >= 3, "car 7's laps");
@@ -162,7 +162,7 @@ lap 7;1;31000;31000;32000;0
                 Assert.Equal(new[] { "YELLOW FLAG SECTOR 2" }, File.ReadAllLines(Path.Combine(g.Folder.Path, "Live", "Messages.msg")));
 
                 // Car 7 crosses sector line 2 of lap 4 in 31.234 s.
-                DataGridView ranking = WindowTests.Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = WindowTests.Grid(g.Panel<RankingTable>("RaceRanking"));
                 LiveHosts.Send(0x09, "2;7;4;314234;0;31234;0;0;LMSRV");
                 g.WaitFor(() => Row(ranking, "7") != null && "00:31.234".Equals(Row(ranking, "7").Cells["Split2"].Value), "car 7's split 2");
                 Assert.Equal("-- : --", Row(ranking, "7").Cells["Split3"].Value);
@@ -180,14 +180,14 @@ lap 7;1;31000;31000;32000;0
                 GoLive(g, hosts);
 
                 // The timing server's own stop of car 1: in after lap 2, out after 45 s.
-                Form7 alert = Form7.getInstance();
+                PitLaneAlert alert = PitLaneAlert.getInstance();
                 DataGridView rows = WindowTests.Grid(alert);
                 Assert.True(alert.Visible);
                 Assert.Equal(new[] { "1", "A. Rossi", "0:45.000" }, Cells(rows.Rows[0]));
                 Assert.Equal(new[] { "1", "A. Rossi" }, Cells(rows.Rows[1]).Take(2));
 
                 // Car 7 comes in after its 3 laps (its 4th lap of its first stint), and goes out.
-                DataGridView ranking = WindowTests.Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = WindowTests.Grid(g.Panel<RankingTable>("RaceRanking"));
                 LiveHosts.Send(0x02, "7;J. Smith;3;LMSRV");
                 g.WaitFor(() => rows.Rows.Count > 2 && "7".Equals(rows.Rows[0].Cells[0].Value), "car 7 in");
                 Assert.Equal(new[] { "7", "J. Smith", "4/4" }, Cells(rows.Rows[0]));

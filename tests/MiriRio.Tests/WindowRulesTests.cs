@@ -22,13 +22,13 @@ namespace MiriRio.Tests
                 TabPage page = g.Field<TabControl>("tabControl1").TabPages[0];
                 Dictionary<string, Type> expected = new Dictionary<string, Type>
                 {
-                    { "RaceStatistics", typeof(Form2) }, { "BestLaps", typeof(Form2) }, { "ProjectedFinalRanking", typeof(Form2) },
-                    { "Passings", typeof(Form2) }, { "WecQualy", typeof(Form2) }, { "StintsResume", typeof(Form3) },
-                    { "PitStops", typeof(Form3) }, { "GapList1", typeof(Form3) }, { "PercentAnalisys", typeof(Form3) },
+                    { "RaceStatistics", typeof(RankingTable) }, { "BestLaps", typeof(RankingTable) }, { "ProjectedFinalRanking", typeof(RankingTable) },
+                    { "Passings", typeof(RankingTable) }, { "WecQualy", typeof(RankingTable) }, { "StintsResume", typeof(CarTable) },
+                    { "PitStops", typeof(CarTable) }, { "GapList1", typeof(CarTable) }, { "PercentAnalisys", typeof(CarTable) },
                     { "GapAnalisys", typeof(GraphForm) }, { "RacePrediction", typeof(GraphForm) }, { "SectorsAnalisys2", typeof(GraphForm) },
                     { "PositionAnalisys", typeof(GraphForm) }, { "OvertakingAnalisys", typeof(GraphForm) }, { "TrackMap", typeof(TrackMap) },
-                    { "BallMap", typeof(TrackMap) }, { "TrackEditor", typeof(TrackEditor) }, { "FollowCar", typeof(Form9) },
-                    { "Scenario0", typeof(ScenarioTab) }, { "AccelerationsAnalisys0", typeof(Form5) }, { "SpeedTraps0", typeof(SpeedForm) },
+                    { "BallMap", typeof(TrackMap) }, { "TrackEditor", typeof(TrackEditor) }, { "FollowCar", typeof(FollowCar) },
+                    { "Scenario0", typeof(ScenarioTab) }, { "AccelerationsAnalisys0", typeof(AccelerationsAnalysis) }, { "SpeedTraps0", typeof(SpeedForm) },
                 };
                 foreach (KeyValuePair<string, Type> panel in expected)
                 {
@@ -136,7 +136,7 @@ namespace MiriRio.Tests
             {
                 g.LoadSession("flags");
                 g.Click("LapListButton");
-                Form3 list = g.Panel<Form3>("LapList0");
+                CarTable list = g.Panel<CarTable>("LapList0");
                 WindowTests.PickCar(g, list, 1);
                 DataGridView laps = WindowTests.Grid(list);
                 Func<int, System.Drawing.Color> colour = r => laps.Rows[r].Cells["Laptime"].Style.BackColor;

@@ -63,7 +63,7 @@ namespace MiriRio.Tests
         }
 
         /// <summary>Ticks car n's box in a list panel as a click does: the item is selected, then checked.</summary>
-        internal static void PickCar(Gui g, Form3 list, int item)
+        internal static void PickCar(Gui g, CarTable list, int item)
         {
             CheckedListBox cars = Gui.Get<CheckedListBox>(list, "checkedListBox1");
             cars.SelectedIndex = item;
@@ -132,7 +132,7 @@ namespace MiriRio.Tests
             Gui.Run(g =>
             {
                 g.Click("raceSettingsToolStripMenuItem");
-                Form8 race = g.Window.Controls.OfType<Form8>().Single();
+                RaceSettings race = g.Window.Controls.OfType<RaceSettings>().Single();
                 Assert.Equal(40, Gui.Get<NumericUpDown>(race, "tyresVal").Value);
                 Assert.Equal(30, Gui.Get<NumericUpDown>(race, "pitlaneVal").Value);
                 Gui.Get<NumericUpDown>(race, "pitlaneVal").Value = 45;
@@ -306,7 +306,7 @@ namespace MiriRio.Tests
                 foreach (string b in new[] { "RaceRankingButton", "toolStripButton1", "StatisticsButton", "bestButton", "FinalRankingButton" })
                     g.Click(b);
                 // Car 7: 597 s in six laps; car 12: 625 s, best lap 97.000 on lap 2, ideal 32+32+32.5.
-                DataGridView ranking = Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = Grid(g.Panel<RankingTable>("RaceRanking"));
                 Shows(g, ranking, 0, "Car #", "7");
                 Shows(g, ranking, 1, "Car #", "12");
                 Shows(g, ranking, 1, "Gap To Leader", "00:28.000");
@@ -314,25 +314,25 @@ namespace MiriRio.Tests
                 Shows(g, ranking, 1, "Ideal", "1:36.500");
 
                 // WEC: car average of the drivers' averages of their two best valid laps.
-                DataGridView wec = Grid(g.Panel<Form2>("WecQualy"));
+                DataGridView wec = Grid(g.Panel<RankingTable>("WecQualy"));
                 Shows(g, wec, 0, "Car #", "12");
                 Shows(g, wec, 0, "Car Avg", "01:37.500");
                 Shows(g, wec, 1, "Car Avg", "01:38.500");
 
                 // Car 12's dry average leaves out lap 1 and the in and out laps: (97+97+98)/3.
-                DataGridView stats = Grid(g.Panel<Form2>("RaceStatistics"));
+                DataGridView stats = Grid(g.Panel<RankingTable>("RaceStatistics"));
                 Shows(g, stats, 1, "Car #", "12");
                 Shows(g, stats, 1, "Dry Avg", "1:37.333");
                 Shows(g, stats, 1, "Pits", "1");
                 Shows(g, stats, 1, "Laps", "6");
 
-                DataGridView bests = Grid(g.Panel<Form2>("BestLaps"));
+                DataGridView bests = Grid(g.Panel<RankingTable>("BestLaps"));
                 Shows(g, bests, 0, "Car #", "12");
                 Shows(g, bests, 0, "Laptime", "01:37.000");
                 Shows(g, bests, 0, "Lap-BestLT", "2");
                 Shows(g, bests, 0, "Split3", "00:32.500");
 
-                DataGridView final = Grid(g.Panel<Form2>("ProjectedFinalRanking"));
+                DataGridView final = Grid(g.Panel<RankingTable>("ProjectedFinalRanking"));
                 Shows(g, final, 0, "Car #", "12");
                 Shows(g, final, 1, "Car #", "7");
                 Shows(g, final, 1, "Delta Pos.", "-1");
@@ -348,10 +348,10 @@ namespace MiriRio.Tests
                 foreach (string b in new[] { "LapListButton", "GapListButton", "StintsResumeButton", "pitStopsButton", "percentAnalisysToolStripButton4" })
                     g.Click(b);
                 TabPage page = g.Field<TabControl>("tabControl1").SelectedTab;
-                foreach (Form3 list in page.Controls.OfType<Form3>())
+                foreach (CarTable list in page.Controls.OfType<CarTable>())
                     PickCar(g, list, 1);
 
-                DataGridView laps = Grid(g.Panel<Form3>("LapList0"));
+                DataGridView laps = Grid(g.Panel<CarTable>("LapList0"));
                 Assert.Equal(6, laps.Rows.Count);
                 Assert.Equal(new[] { "01:39.000", "01:37.000", "01:37.000", "02:03.000", "01:51.000", "01:38.000" },
                     laps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Laptime"].Value)));
@@ -360,12 +360,12 @@ namespace MiriRio.Tests
                 Assert.Equal("00:58.000", Cell(laps, 3, "Split3"));
 
                 // Car 7 against the leader: 1, 2 and 6 s behind car 12, then ahead.
-                PickCar(g, g.Panel<Form3>("GapList0"), 0);
-                DataGridView gaps = Grid(g.Panel<Form3>("GapList0"));
+                PickCar(g, g.Panel<CarTable>("GapList0"), 0);
+                DataGridView gaps = Grid(g.Panel<CarTable>("GapList0"));
                 Assert.Equal(new[] { "-1", "-2", "-6", "0", "0", "0" }, gaps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Gap"].Value)));
                 Assert.Equal(new[] { "-1", "-1", "-4", "6", "0", "0" }, gaps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Gain/Loss"].Value)));
                 // Against car 12, then a class change: the gaps go back to the leader with the Versus menu.
-                Form3 gapList = g.Panel<Form3>("GapList0");
+                CarTable gapList = g.Panel<CarTable>("GapList0");
                 ToolStripDropDownButton versus = Gui.Get<ToolStripDropDownButton>(gapList, "menuGapVersus");
                 versus.DropDownItems["12 Beta Motorsport"].PerformClick();
                 g.Pump(200);
@@ -376,15 +376,15 @@ namespace MiriRio.Tests
                 Assert.True(((ToolStripMenuItem)versus.DropDownItems["Leader"]).Checked);
                 Assert.Equal(new[] { "-1", "-2", "-6", "0", "0", "0" }, gaps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Gap"].Value)));
 
-                DataGridView stints = Grid(g.Panel<Form3>("StintsResume"));
+                DataGridView stints = Grid(g.Panel<CarTable>("StintsResume"));
                 Assert.Equal(new[] { "Verdi", "Bianchi" }, new[] { Cell(stints, 0, "Stint 1"), Cell(stints, 0, "Stint 2") });
                 Assert.Equal("4/00:06:56", Cell(stints, 1, "Stint 1"));
 
-                DataGridView pits = Grid(g.Panel<Form3>("PitStops"));
+                DataGridView pits = Grid(g.Panel<CarTable>("PitStops"));
                 Assert.Equal(new[] { "Verdi", "4", "14:07:00", "00:25.000", "00:58.000", "45.50" },
                     pits.Rows.Cast<DataGridViewRow>().Take(6).Select(r => Convert.ToString(r.Cells["Pit 1"].Value)));
 
-                DataGridView percent = Grid(g.Panel<Form3>("PercentAnalisys"));
+                DataGridView percent = Grid(g.Panel<CarTable>("PercentAnalisys"));
                 Assert.Equal("12 Beta Motorsport", Cell(percent, 0, "Car"));
                 Assert.Equal("1:37.000", Cell(percent, 0, "Best"));
             }, Race);
@@ -480,7 +480,7 @@ namespace MiriRio.Tests
             {
                 g.LoadSession("race");
                 g.Click("toolStripButton2");
-                Form9 follow = g.Panel<Form9>("FollowCar");
+                FollowCar follow = g.Panel<FollowCar>("FollowCar");
                 Gui.Get<ComboBox>(follow, "comboBox1").SelectedItem = "12 - Beta Motorsport";
                 g.Pump(200);
                 DataGridView grid = Grid(follow);
@@ -575,7 +575,7 @@ namespace MiriRio.Tests
             Gui.Run(g =>
             {
                 g.Click("accelerationsButton");
-                Form5 acc = g.Panel<Form5>("AccelerationsAnalisys0");
+                AccelerationsAnalysis acc = g.Panel<AccelerationsAnalysis>("AccelerationsAnalisys0");
                 g.FileAnswers.Enqueue(Path.Combine(g.Folder.Path, "Accelerations", "lemans.nsa"));
                 Gui.Get<ToolStripButton>(acc, "loadButton").PerformClick();
                 g.WaitFor(() => Gui.Get<TreeView>(acc, "treeView1").Nodes.Count > 0, "the file in the tree");
@@ -654,8 +654,8 @@ namespace MiriRio.Tests
                 g.LoadSession("race");
                 g.Click("StatisticsButton");
                 g.Click("RaceRankingButton");
-                DataGridView stats = Grid(g.Panel<Form2>("RaceStatistics"));
-                DataGridView ranking = Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView stats = Grid(g.Panel<RankingTable>("RaceStatistics"));
+                DataGridView ranking = Grid(g.Panel<RankingTable>("RaceRanking"));
                 try
                 {
                     // Car 7's race average leaves out lap 1: (98+101+99.5+99.5+99)/5.
@@ -701,7 +701,7 @@ namespace MiriRio.Tests
                 Assert.Equal(System.Drawing.Color.Lime.ToArgb(), SeriesOf(gap, "12 Beta Motorsport").Color.ToArgb());
 
                 g.Click("RaceRankingButton");
-                DataGridView ranking = Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = Grid(g.Panel<RankingTable>("RaceRanking"));
                 Assert.Equal(System.Drawing.Color.Black, ranking.BackgroundColor);
                 g.Click("changeColorsToolStripMenuItem");
                 Assert.Equal(System.Drawing.Color.White, ranking.BackgroundColor);
@@ -718,7 +718,7 @@ namespace MiriRio.Tests
             {
                 g.LoadSession("race");
                 g.Click("RaceRankingButton");
-                DataGridView ranking = Grid(g.Panel<Form2>("RaceRanking"));
+                DataGridView ranking = Grid(g.Panel<RankingTable>("RaceRanking"));
                 // Five minutes of race: three laps each (car 12's fourth ends at 416 s).
                 StopTime(g, "00:05");
                 Assert.Equal("Laps: 6", g.Field<ToolStripStatusLabel>("totLapsLabel").Text);
@@ -730,7 +730,7 @@ namespace MiriRio.Tests
                 Assert.Equal("Laps: 12", g.Field<ToolStripStatusLabel>("totLapsLabel").Text);
 
                 g.Click("passingsToolStripButton1");
-                DataGridView passings = Grid(g.Panel<Form2>("Passings"));
+                DataGridView passings = Grid(g.Panel<RankingTable>("Passings"));
                 for (int i = 0; i < 5; i++)
                     g.Click("fForwardToolStripMenuItem");
                 Assert.Equal("F.Forward (x32)", g.Field<ToolStripMenuItem>("fForwardToolStripMenuItem").Text);

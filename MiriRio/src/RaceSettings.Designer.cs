@@ -1,6 +1,6 @@
 namespace MiriRio
 {
-    partial class Form8
+    partial class RaceSettings
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -205,7 +205,7 @@ namespace MiriRio
             this.cancelButton.UseVisualStyleBackColor = true;
             this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
             // 
-            // Form8
+            // RaceSettings
             // 
             this.ClientSize = new System.Drawing.Size(292, 221);
             this.Controls.Add(this.cancelButton);

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace MiriRio
 {
-    public partial class Form3 : Form
+    public partial class CarTable : Form
     {
         /// <summary>
         /// Row offsets inside a car's block of the stints resume grid (numRowsStintR rows). The

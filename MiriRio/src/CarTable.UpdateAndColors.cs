@@ -10,7 +10,7 @@ using System.ServiceModel;
 
 namespace MiriRio
 {
-    public partial class Form3 : Form
+    public partial class CarTable : Form
     {
         /// <summary>
         /// Stores the new lap, setup and pit data and brings the sector columns in line with
@@ -320,7 +320,7 @@ namespace MiriRio
                     this.menuCompare = new ToolStripDropDownButton("Compare");
                     this.menuCompare.BackColor = Color.Transparent;
                     this.menuCompare.ForeColor = Color.White;
-                    int temp = Form3.PerceivedBrightness(this.menuStrip1.BackColor);
+                    int temp = CarTable.PerceivedBrightness(this.menuStrip1.BackColor);
                     // Below 130 the strip counts as dark, so the text is white; otherwise it is
                     // black.
                     if (temp < 130)

@@ -10,7 +10,7 @@ namespace MiriRio
     /// programma windows form associato alle la finestre di lap list e gap list 
     /// consente di visualizzare e confrontare i risultati di piu macchine in una tabella
     /// </summary>
-    public partial class Form3 : Form
+    public partial class CarTable : Form
     {
         /// <summary>
         /// delegato per salvataggio file, puntato al metodo omonimo
@@ -122,7 +122,7 @@ namespace MiriRio
         /// </summary>
         /// <param name="Title">Titolo da assegnare</param>
         /// <param name="Colonne">colonne da popolare</param>
-        public Form3(string Title, List<string> Colonne)
+        public CarTable(string Title, List<string> Colonne)
         {
             InitializeComponent();
             this.Text = Title;
@@ -163,7 +163,7 @@ namespace MiriRio
         /// <param name="parent">padre della pagina ( tab page)</param>
         /// <param name="openLyt">caricato da layout?</param>
         /// <param name="principale">form principale del programma</param>
-        public Form3(string Name, string Title, List<string> Colonne, String[] coords, SetUp parentSetup, TabPage parent, bool openLyt, Principale principale, LapList record, Box box)
+        public CarTable(string Name, string Title, List<string> Colonne, String[] coords, SetUp parentSetup, TabPage parent, bool openLyt, Principale principale, LapList record, Box box)
         {
             saveDelegate = SalvaPannello;
             SaveEnabled = false;

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace MiriRio
 {
-	public class Form2 : System.Windows.Forms.Form
+	public class RankingTable : System.Windows.Forms.Form
 	{
 		#region Windows Forms Designer generated code
 
@@ -290,7 +290,7 @@ namespace MiriRio
 			this.DecreaseFontSize.Text = "Decrease";
 			this.DecreaseFontSize.Click += new System.EventHandler(this.DecreaseFontSize_Click);
 			// 
-			// Form2
+			// RankingTable
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.ClientSize = new System.Drawing.Size(509, 313);
@@ -369,7 +369,7 @@ namespace MiriRio
 		private int indiceFontSize = 2;
 
 		
-		public Form2(string Title, List<string> Colonne)
+		public RankingTable(string Title, List<string> Colonne)
 		{
 			
 			InitializeComponent();
@@ -382,7 +382,7 @@ namespace MiriRio
 			TopLevel = false;
 		}
 
-		public Form2(string Title, string nome, List<string> Colonne, string[] coords, TabPage parentTabPage, bool openLyt, Principale p)
+		public RankingTable(string Title, string nome, List<string> Colonne, string[] coords, TabPage parentTabPage, bool openLyt, Principale p)
 		{
 			// The delegate is created before the form is built, so it is ready before any other
 			// setup runs.

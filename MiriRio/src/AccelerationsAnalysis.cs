@@ -13,7 +13,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace MiriRio
 {
-    public partial class Form5 : Form
+    public partial class AccelerationsAnalysis : Form
     {
         private TabPage parentPage;
         private Principale panPrinc;
@@ -57,7 +57,7 @@ namespace MiriRio
         int deltaWidth;
         int deltaHeight;
 
-        public Form5(String Title, String controlName, String[] coords, Principale principale, TabPage parent, bool openLyt, LanSettings settings)
+        public AccelerationsAnalysis(String Title, String controlName, String[] coords, Principale principale, TabPage parent, bool openLyt, LanSettings settings)
         {
 
             InitializeComponent();

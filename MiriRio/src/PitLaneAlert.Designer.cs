@@ -1,6 +1,6 @@
 namespace MiriRio
 {
-    partial class Form7
+    partial class PitLaneAlert
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -81,7 +81,7 @@ namespace MiriRio
             this.statusColumn.Name = "statusColumn";
             this.statusColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
-            // Form7
+            // PitLaneAlert
             // 
             this.ClientSize = new System.Drawing.Size(304, 201);
             this.Controls.Add(this.dataGridView1);

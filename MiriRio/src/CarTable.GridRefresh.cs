@@ -8,7 +8,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace MiriRio
 {
-    public partial class Form3 : Form
+    public partial class CarTable : Form
     {
         /// <summary>
         /// Rebuilds the LapList grid for one car from the given lap list, or adds that car to the

@@ -10,7 +10,7 @@ namespace MiriRio
     /// position overall and in class, laps, last and best lap, gaps to the cars ahead and behind,
     /// laps in the stint and pit stops.
     /// </summary>
-    public partial class Form9 : Form
+    public partial class FollowCar : Form
     {
         private TabPage parentPage;
         private SetUp setup;
@@ -20,7 +20,7 @@ namespace MiriRio
         private List<short> numeriVetture = new List<short>();
         private bool opening = true;
 
-        public Form9(string controlName, string title, string[] coords, SetUp setupNew, TabPage parent, bool openLyt, Principale principale, LapList record)
+        public FollowCar(string controlName, string title, string[] coords, SetUp setupNew, TabPage parent, bool openLyt, Principale principale, LapList record)
         {
             InitializeComponent();
 

@@ -9,20 +9,20 @@ namespace MiriRio
     /// the pit lane, newest first. IN rows are red, OUT rows green. Principale places it at
     /// Settings.PitAlertLocation and shows it.
     /// </summary>
-    public partial class Form7 : Form
+    public partial class PitLaneAlert : Form
     {
-        private static Form7 instance;
+        private static PitLaneAlert instance;
 
-        private Form7()
+        private PitLaneAlert()
         {
             InitializeComponent();
         }
 
         /// <summary>The one window; a new one only if there is none yet or it was disposed.</summary>
-        public static Form7 getInstance()
+        public static PitLaneAlert getInstance()
         {
             if (instance == null || instance.IsDisposed)
-                instance = new Form7();
+                instance = new PitLaneAlert();
             return instance;
         }
 

@@ -7,12 +7,12 @@ namespace MiriRio
     /// Race settings: the race parameters of net.ini [Race] (the keys UDP.saveRaceConf writes,
     /// in its units), shown from Commons and saved back to net.ini and Commons.
     /// </summary>
-    public partial class Form8 : Form
+    public partial class RaceSettings : Form
     {
         /// <summary>
         /// The values shown are the ones in Commons. The setup and lap list are not needed here.
         /// </summary>
-        public Form8(Principale p, SetUp s, LapList l)
+        public RaceSettings(Principale p, SetUp s, LapList l)
         {
             InitializeComponent();
             SetValues();
