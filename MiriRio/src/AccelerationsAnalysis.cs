@@ -871,8 +871,8 @@ namespace MiriRio
                             {
                                 DateTime h0Sp = Commons.FromTimeStringComm(h0Speed, "hh:mm:ss.000");
                                 DateTime h1Sp = Commons.FromTimeStringComm(h1Speed, "hh:mm:ss.000");
-                                TimeSpan er0 = ts1Speed - ts0Speed;
-                                double time = er0.TotalMilliseconds;
+                                TimeSpan elapsed = ts1Speed - ts0Speed;
+                                double time = elapsed.TotalMilliseconds;
                                 if (time < 2000)
                                 {
                                     // With the loop length in metres, 3.6 turns metres per second
@@ -903,8 +903,8 @@ namespace MiriRio
                                 // h1Speed is never reset, so each -3 reading is measured from the
                                 // most recent -2 reading. The value stored is the gap in
                                 // milliseconds, which is later divided by 1000 to give seconds.
-                                TimeSpan er0 = ts1Acc - ts1Speed;
-                                double time = er0.TotalMilliseconds;
+                                TimeSpan elapsed = ts1Acc - ts1Speed;
+                                double time = elapsed.TotalMilliseconds;
                                 double a2 = 2.0 * (lengthAcc - ((lettura / 3.6) * time)) / (time * time);
 
                                 if (enableOfficialAcceleration == true)
@@ -929,8 +929,8 @@ namespace MiriRio
                             {
                                 DateTime h0Sp = Commons.FromTimeStringComm(h0Speed, "hh:mm:ss.000");
                                 DateTime h1Sp = Commons.FromTimeStringComm(h1Speed, "hh:mm:ss.000");
-                                TimeSpan er0 = ts1Speed - ts0Speed;
-                                double time = er0.TotalMilliseconds;
+                                TimeSpan elapsed = ts1Speed - ts0Speed;
+                                double time = elapsed.TotalMilliseconds;
                                 if (time < 20000)
                                 {
                                     accelerazioni.Add(dtx.ToString() + ";" + time.ToString("#.###"));

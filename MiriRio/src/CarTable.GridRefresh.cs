@@ -854,20 +854,20 @@ namespace MiriRio
                 }
                 // Colours are applied only after all columns have been scanned, since a later
                 // column can still displace earlier winners.
-                foreach (int iii in l1)
+                foreach (int col in l1)
                 {
-                    dataGridView1.Rows[rowSoqr].Cells[iii].Style.BackColor = Color.DarkGreen;
-                    dataGridView1.Rows[rowSoqr].Cells[iii].Style.ForeColor = Color.White;
+                    dataGridView1.Rows[rowSoqr].Cells[col].Style.BackColor = Color.DarkGreen;
+                    dataGridView1.Rows[rowSoqr].Cells[col].Style.ForeColor = Color.White;
                 }
-                foreach (int iii in l2)
+                foreach (int col in l2)
                 {
-                    dataGridView1.Rows[rowTot].Cells[iii].Style.BackColor = Color.DarkRed;
-                    dataGridView1.Rows[rowTot].Cells[iii].Style.ForeColor = Color.White;
+                    dataGridView1.Rows[rowTot].Cells[col].Style.BackColor = Color.DarkRed;
+                    dataGridView1.Rows[rowTot].Cells[col].Style.ForeColor = Color.White;
                 }
-                foreach (int iii in l3)
+                foreach (int col in l3)
                 {
-                    dataGridView1.Rows[rowSo].Cells[iii].Style.BackColor = Color.DarkBlue;
-                    dataGridView1.Rows[rowSo].Cells[iii].Style.ForeColor = Color.White;
+                    dataGridView1.Rows[rowSo].Cells[col].Style.BackColor = Color.DarkBlue;
+                    dataGridView1.Rows[rowSo].Cells[col].Style.ForeColor = Color.White;
                 }
 
             }

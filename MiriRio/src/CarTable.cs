@@ -558,8 +558,8 @@ namespace MiriRio
                                         // Restores a check for cars that were selected before the
                                         // list was rebuilt, such as after a class change or
                                         // loading settings.
-                                        Predicate<short> dynM1 = delegate (short o) { return o == s.Numero; };
-                                        controllo = TracciaSelezionataNum.Exists(dynM1);
+                                        Predicate<short> isThisCar = delegate (short o) { return o == s.Numero; };
+                                        controllo = TracciaSelezionataNum.Exists(isThisCar);
                                         if (controllo)
                                             checkedListBox1.SetItemChecked(indx, true);
                                     }

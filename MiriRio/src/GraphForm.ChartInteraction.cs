@@ -364,10 +364,10 @@ namespace MiriRio
                                     // 255, so the tooltip background is always opaque. For
                                     // example, 0x80FF8800 becomes A=255, R=255, G=136, B=0.
                                     tooltip.BackColor = Color.FromArgb(255, (x & 0x00FF0000) >> 16, (x & 0x0000FF00) >> 8, (x & 0x000000FF));
-                                    int prcveptbrght = this.PerceivedBrightness(result.Series.Color);
+                                    int brightness = this.PerceivedBrightness(result.Series.Color);
                                     // A brightness below 130 counts as a dark background and gets
                                     // white text; anything else gets black text.
-                                    if (prcveptbrght < 130)
+                                    if (brightness < 130)
                                     {
                                         tooltip.ForeColor = Color.White;
                                     }
@@ -481,8 +481,8 @@ namespace MiriRio
                                 string nomePilota = giri.GiriMacchina[numero].ElementAt(result.PointIndex).DriverName;
                                 tooltip.OwnerDraw = true;
                                 tooltip.BackColor = result.Series.Color;
-                                int prcv = this.PerceivedBrightness(result.Series.Color);
-                                if (prcv < 130)
+                                int brightness = this.PerceivedBrightness(result.Series.Color);
+                                if (brightness < 130)
                                 {
                                     tooltip.ForeColor = Color.White;
                                 }
@@ -497,8 +497,8 @@ namespace MiriRio
                             {
                                 tooltip.OwnerDraw = true;
                                 tooltip.BackColor = result.Series.Color;
-                                int prcv = this.PerceivedBrightness(result.Series.Color);
-                                if (prcv < 130)
+                                int brightness = this.PerceivedBrightness(result.Series.Color);
+                                if (brightness < 130)
                                 {
                                     tooltip.ForeColor = Color.White;
                                 }
@@ -930,9 +930,9 @@ namespace MiriRio
             SSxx = sumXSq - (sumX * sumX / count);
             //yybar = sumYsq - sum(y)^2/n
             SSyy = sumYSq - sumY * sumY / count;
-            double stigmaC = count * num - (sumX * sumY);
+            double rNumerator = count * num - (sumX * sumY);
 
-            double stigmaA = ((count * sumXSq - sumX * sumX) * (count * sumYSq - sumY * sumY));
+            double rDenominator = ((count * sumXSq - sumX * sumX) * (count * sumYSq - sumY * sumY));
             //xybar = sumXY - sum(x)*sum(y)/n
             SSxy = num - sumX * sumY / count;
             //media x
@@ -946,7 +946,7 @@ namespace MiriRio
             // r² = (nΣxy − ΣxΣy)² / ((nΣx² − (Σx)²)(nΣy² − (Σy)²)). In the example this is (84 −
             // 72)² / (6 × 24) = 1. If all X or all Y values are equal, the division gives NaN or
             // infinity.
-            SSrgp = (stigmaC / (Math.Sqrt(stigmaA))) * (stigmaC / (Math.Sqrt(stigmaA)));
+            SSrgp = (rNumerator / (Math.Sqrt(rDenominator))) * (rNumerator / (Math.Sqrt(rDenominator)));
             // The intercept is meanY − slope × meanX. In the example, SSxx = 14 − 12 = 2 and SSxy
             // = 28 − 24 = 4, so the slope is 2 and the intercept is 4 − 2 × 2 = 0.
             b = xmediay - (SSxy / SSxx) * xmediax;

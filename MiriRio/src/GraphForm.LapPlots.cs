@@ -652,20 +652,20 @@ namespace MiriRio
                             // Valid laps leave out laps whose Flag has bit 1 set and out-laps. The
                             // count is needed before plotting, because the percentage scale
                             // divides by it.
-                            int sumNubberOfClassifications_validLaps = 0;
+                            int validLapCount = 0;
 
                             foreach(Lap l in bufferplot)
                             {
                                 if (l.DriverName.Equals(drivName) && ((l.Flag & 1) != 1) && (!l.giroDiOut))
                                 {
-                                    sumNubberOfClassifications_validLaps++;
+                                    validLapCount++;
 
                                 }
                             }
 
                             foreach (Lap l in bufferplot)
                             {
-                                if (l.DriverName.Equals(drivName) && ((l.Flag & 1) != 1) && (!l.giroDiOut) &&  sumNubberOfClassifications_validLaps > 0)
+                                if (l.DriverName.Equals(drivName) && ((l.Flag & 1) != 1) && (!l.giroDiOut) &&  validLapCount > 0)
                                 {
                                     double XpointClassification;
 
@@ -675,7 +675,7 @@ namespace MiriRio
                                     {
                                         // Example: with 40 valid laps, the 10th fastest lands at
                                         // 25.0 and the slowest at 100.0.
-                                        XpointClassification = (double)((Double)Lapcount / ((double)sumNubberOfClassifications_validLaps) * 100.0);
+                                        XpointClassification = (double)((Double)Lapcount / ((double)validLapCount) * 100.0);
                                     }
                                     else
                                     {

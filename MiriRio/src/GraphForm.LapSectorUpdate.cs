@@ -468,10 +468,10 @@ namespace MiriRio
                     chart1.Series.Clear();
                 // Cambiato LMS 2010, istanzio la lista all'atto del refresh, così ho la certezza di non aver file aperti
                     VecchiaListaTemp = new List<Lap>[Commons.MAXCARNUM];
-                    foreach (List<RectangleAnnotation> pltA in plotAnnotations)
+                    foreach (List<RectangleAnnotation> annotations in plotAnnotations)
                     {
-                        if (pltA != null)
-                            pltA.Clear();
+                        if (annotations != null)
+                            annotations.Clear();
                     }
                     // A full day in milliseconds is the starting value, so the first real lap time
                     // always becomes the best.

@@ -208,7 +208,6 @@ namespace MiriRio
                             // Laps in the predicted list that were not in the snapshot taken on
                             // the previous redraw; any such lap marks this car as changed, and
                             // only then are its points and pit annotations rebuilt.
-                            var lol = lap2plot.Where(item => VecchiaListaTemp[plotElem.Numero].Select(item2 => item2).Contains(item));
                             var diff = lap2plot.Except(VecchiaListaTemp[plotElem.Numero]);
                             sameLaps = true;
                             foreach (Lap m in diff)
@@ -454,11 +453,11 @@ namespace MiriRio
                             statusAnnotation.BackColor = Color.Transparent;
                             statusAnnotation.ForeColor = chart1.Series[nomePlot].Color;
                             statusAnnotation.LineColor = Color.Transparent;
-                            int pinn = chart1.Series[nomePlot].Points.Count;
+                            int pointCount = chart1.Series[nomePlot].Points.Count;
                             // Anchored to the last plotted point; with no points the annotation
                             // has no anchor.
-                            if (pinn > 0)
-                                statusAnnotation.AnchorDataPoint = chart1.Series[nomePlot].Points[pinn - 1];
+                            if (pointCount > 0)
+                                statusAnnotation.AnchorDataPoint = chart1.Series[nomePlot].Points[pointCount - 1];
                             
                             statusAnnotation.AnchorOffsetY = -1;
                             statusAnnotation.AnchorOffsetX = 2;

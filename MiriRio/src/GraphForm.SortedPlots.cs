@@ -33,7 +33,6 @@ namespace MiriRio
 
                 if (sp != null)
                 {
-                    int zz = tempSet.FindIndexByNumber(CarNum);
 
                     // The series name is the car number and name, with "*" added for comparison
                     // data. Since names act as keys into chart1.Series, a car and its comparison
@@ -100,11 +99,10 @@ namespace MiriRio
                     {
 
 
-                        int[] tempDrivTotalLapArrayCopy = l.Sectors.ToArray();
+                        int[] sectorTimes = l.Sectors.ToArray();
 
-                        int dv = tempDrivTotalLapArrayCopy.ElementAt(Settore);
+                        int dv = sectorTimes.ElementAt(Settore);
 
-                        int xxx = j;
 
                         // Negative sector times are skipped and j is not advanced, so the X
                         // positions stay contiguous with no gaps.
@@ -119,16 +117,15 @@ namespace MiriRio
                             // stay far below that.
                             dt2 = new DateTime(2012, 11, 20, TimeSpan.FromMilliseconds(dv).Hours, TimeSpan.FromMilliseconds(dv).Minutes, TimeSpan.FromMilliseconds(dv).Seconds, TimeSpan.FromMilliseconds(dv).Milliseconds);
 
-                            i = chart1.Series[nomePlot].Points.AddXY(xxx, dt2);
+                            i = chart1.Series[nomePlot].Points.AddXY(j, dt2);
                             // The axis label is the 1-based rank in the sorted order, not the lap
                             // number.
                             chart1.Series[nomePlot].Points[i].AxisLabel = (i + 1).ToString();
 
-                            string targBst = l.DriverName;
 
                             // The driver name is kept in the point's Tag so it can be read back
                             // from the point itself.
-                            chart1.Series[nomePlot].Points[i].Tag = targBst;
+                            chart1.Series[nomePlot].Points[i].Tag = l.DriverName;
 
                             j++;
                         }
@@ -169,8 +166,8 @@ namespace MiriRio
                     // A series whose name is in TracciaEvidenziata is drawn five pixels wide.
                     // Because the match is on the exact name, the trailing "*" keeps a comparison
                     // series distinct.
-                    int BarOmol = TracciaEvidenziata.FindIndex(o => o.Equals(nomePlot));
-                    if (BarOmol >= 0)
+                    int highlightIndex = TracciaEvidenziata.FindIndex(o => o.Equals(nomePlot));
+                    if (highlightIndex >= 0)
                     {
                         plot.BorderWidth = 5;
                     }
@@ -247,7 +244,6 @@ namespace MiriRio
             if (setup != null)
             {
                 SetupElement sp = tempSet.FindByNumberList(CarNum);
-                int zz = tempSet.FindIndexByNumber(CarNum);
 
 
                 if (sp != null)
@@ -295,7 +291,6 @@ namespace MiriRio
 
                         float dv = (l.VFL);
 
-                        int xxx = j;
 
                         float dv2 = (float)dv;
 
@@ -306,7 +301,7 @@ namespace MiriRio
                         if (j > 0 && ((ent.ElementAt(j - 1).Flag & 0x00000001) == 1))
                         {
 
-                            i = chart1.Series[nomePlot].Points.AddXY(xxx, dv2);
+                            i = chart1.Series[nomePlot].Points.AddXY(j, dv2);
 
                             if (HidePitStops.Checked)
                             {
@@ -324,7 +319,7 @@ namespace MiriRio
                         else if ((ent.ElementAt(j).Flag & 0x00000002) == 2)
                         {
 
-                            i = chart1.Series[nomePlot].Points.AddXY(xxx, dv2);
+                            i = chart1.Series[nomePlot].Points.AddXY(j, dv2);
 
                             if (HideSC.Checked)
                             {
@@ -341,16 +336,15 @@ namespace MiriRio
                         {
 
 
-                            i = chart1.Series[nomePlot].Points.AddXY(xxx, dv2);
+                            i = chart1.Series[nomePlot].Points.AddXY(j, dv2);
 
 
                         }
 
                         chart1.Series[nomePlot].Points[i].AxisLabel = (i + 1).ToString();
 
-                        string targBst = l.DriverName;
 
-                        chart1.Series[nomePlot].Points[i].Tag = targBst;
+                        chart1.Series[nomePlot].Points[i].Tag = l.DriverName;
 
                         j++;
 
@@ -360,8 +354,8 @@ namespace MiriRio
                     chart1.Series[nomePlot].MarkerStyle = MarkerStyle.Circle;
                     chart1.Series[nomePlot].MarkerSize = 5;
                     chart1.Series[nomePlot].MarkerBorderWidth = 1;
-                    int BarOmol = TracciaEvidenziata.FindIndex(o => o.Equals(nomePlot));
-                    if (BarOmol >= 0)
+                    int highlightIndex = TracciaEvidenziata.FindIndex(o => o.Equals(nomePlot));
+                    if (highlightIndex >= 0)
                     {
                         plot.BorderWidth = 5;
                     }
@@ -477,27 +471,25 @@ namespace MiriRio
 
                 if (l.DriverName.Equals(drivName))
                 {
-                    int[] tempDrivTotalLapArrayCopy = l.Sectors.ToArray();
+                    int[] sectorTimes = l.Sectors.ToArray();
 
                     // As in the car-wide sector view, negative times are skipped here.
-                    int dv = tempDrivTotalLapArrayCopy.ElementAt(Settore);
+                    int dv = sectorTimes.ElementAt(Settore);
                     if (dv < 0)
                     {
                         continue;
                     }
 
-                    int xxx = j;
 
                     
                     DateTime dt = new DateTime(2012, 11, 20, 0, 0, 0, 0);
 
                     dt = new DateTime(2012, 11, 20, TimeSpan.FromMilliseconds(dv).Hours, TimeSpan.FromMilliseconds(dv).Minutes, TimeSpan.FromMilliseconds(dv).Seconds, TimeSpan.FromMilliseconds(dv).Milliseconds);
-                    i = chart1.Series[nomePlot].Points.AddXY(xxx , dt);
+                    i = chart1.Series[nomePlot].Points.AddXY(j , dt);
                     chart1.Series[nomePlot].Points[i].AxisLabel = (i + 1).ToString();
 
-                    string targBst = l.DriverName;
 
-                    chart1.Series[nomePlot].Points[i].Tag = targBst;
+                    chart1.Series[nomePlot].Points[i].Tag = l.DriverName;
 
                     j++;
 
@@ -513,8 +505,8 @@ namespace MiriRio
             chart1.Series[nomePlot].MarkerColor = chart1.Series[nomePlot].Color;
             chart1.Series[nomePlot].MarkerBorderColor = Color.Black;
 
-            int BarOmol = TracciaEvidenziata.FindIndex(o => o.Equals(nomePlot));
-            if (BarOmol >= 0)
+            int highlightIndex = TracciaEvidenziata.FindIndex(o => o.Equals(nomePlot));
+            if (highlightIndex >= 0)
             {
                 plot.BorderWidth = 5;
             }

@@ -224,27 +224,27 @@ namespace MiriRio
 								for (int ii = 4; ii < line_split.Length; ii++) {
 									indiciEmpty.Add(Convert.ToInt32(line_split[ii]));
 								}
-								Series sie = chart1.Series.FindByName(nomeTrend);
-								if (sie != null) {
+								Series trendSeries = chart1.Series.FindByName(nomeTrend);
+								if (trendSeries != null) {
 									foreach (int pos in indiciEmpty) {
-										SettaEmptyPoints(sie, pos);
+										SettaEmptyPoints(trendSeries, pos);
 									}
 								}
 							}
 							
 							// A trend is plotted only if no annotation already shows the same
 							// text, so loading the same file twice does not add duplicate lines.
-							bool koTrend = true;
+							bool isNewTrend = true;
 							foreach (RectangleAnnotation ann in chart1.Annotations) {
 								if (ann.Text.Equals(testo1)) {
-									koTrend = false;
+									isNewTrend = false;
 									break;
 								}
 							}
 							
 							Series serie = chart1.Series.FindByName(nomeTrend);
 							if (serie != null) {
-								if (koTrend) {
+								if (isNewTrend) {
 		                            interpSeries = serie;
 		                            PlotLinearRegression(start, stop, testo1);	
 								}

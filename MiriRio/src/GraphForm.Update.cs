@@ -722,11 +722,11 @@ namespace MiriRio
             // as changed.
             if (!opening)
             {
-                string abc = parentPage.Text;
+                string oldText = parentPage.Text;
                 // The "*" is added only once, however many moves follow.
                 if (!parentPage.Text.Contains("*"))
                 {
-                    parentPage.Text = abc + "*";
+                    parentPage.Text = oldText + "*";
                 }
             }
         }
@@ -738,10 +738,10 @@ namespace MiriRio
         {
             if (!opening)
             {
-                string abc = parentPage.Text;
+                string oldText = parentPage.Text;
                 if (!parentPage.Text.Contains("*"))
                 {
-                    parentPage.Text = abc + "*";
+                    parentPage.Text = oldText + "*";
                 }
             }
         }

@@ -1854,10 +1854,10 @@ namespace MiriRio {
                    futureLap.FuelInNow = (float)System.Math.Round((float)(fuelAttuale - vecchioFuel), 2);
                    fuelAttuale = futureLap.FuelInNow;
                    if (flagged == 1) {
-                       int nao = vincente.CarRaceTime - currentTime;
+                       int timeToLeaderFinish = vincente.CarRaceTime - currentTime;
                        int th = giroMedio + deltaOut + Commons.TimeLostComingIn + DegradoGomme(s.Numero) +
                                WeightEffect(s.Numero) + Traffico(s.ClasseVettura);
-                       if (nao < th) {
+                       if (timeToLeaderFinish < th) {
                            futureLap.LapTime = giroMedio + deltaOut + Commons.TimeLostComingIn + DegradoGomme(s.Numero) +
                                WeightEffect(s.Numero) + Traffico(s.ClasseVettura);
                        } else
@@ -1874,10 +1874,10 @@ namespace MiriRio {
                        fuelAttuale = nuovoSerbatoio;
                        flagged = 0;
                    } else {
-                       int nao = vincente.CarRaceTime - currentTime;
+                       int timeToLeaderFinish = vincente.CarRaceTime - currentTime;
                        int th = giroMedio + deltaOut + DegradoGomme(s.Numero) +
                                WeightEffect(s.Numero) + Traffico(s.ClasseVettura);
-                       if (nao < th) {
+                       if (timeToLeaderFinish < th) {
                            futureLap.LapTime = giroMedio + deltaOut + DegradoGomme(s.Numero) + WeightEffect(s.Numero) + Traffico(s.ClasseVettura);
                        } else
                            futureLap.LapTime = vincente.CarRaceTime - currentTime;
@@ -1938,9 +1938,9 @@ namespace MiriRio {
                    int delta = lt.CarRaceTime - leaders.ElementAt(i).CarRaceTime;
                    if (delta >= 0) {
                        deltaLaps = 0;
-                       Lap plg = leaders.FindLast(o => o.CarRaceTime <= lt.CarRaceTime);
-                       int plIndex = leaders.IndexOf(plg);
-                       int plTime = plg.LapTime;
+                       Lap leaderLap = leaders.FindLast(o => o.CarRaceTime <= lt.CarRaceTime);
+                       int plIndex = leaders.IndexOf(leaderLap);
+                       int plTime = leaderLap.LapTime;
                        // The lap difference grows while the gap exceeds the leader's lap times
                        // added up going back. Example: a 250000 ms gap with 100000 ms laps gives
                        // 2.
@@ -1948,13 +1948,13 @@ namespace MiriRio {
                            plTime += leaders.ElementAt(plIndex - deltaLaps).LapTime;
                            deltaLaps++;
                        }
-                       delta = lt.CarRaceTime - plg.CarRaceTime;
+                       delta = lt.CarRaceTime - leaderLap.CarRaceTime;
                    } else {
                        deltaLaps = 0;
                        int count = 0;
-                       Lap plg = leaders.Find(o => o.CarRaceTime >= lt.CarRaceTime);
-                       int plIndex = leaders.IndexOf(plg);
-                       int plTime = plg.LapTime;
+                       Lap leaderLap = leaders.Find(o => o.CarRaceTime >= lt.CarRaceTime);
+                       int plIndex = leaders.IndexOf(leaderLap);
+                       int plTime = leaderLap.LapTime;
                        while ((delta + plTime) < 0) {
                            plTime += leaders.ElementAt(plIndex + count).LapTime;
                            count++;

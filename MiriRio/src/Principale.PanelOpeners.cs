@@ -819,15 +819,15 @@ namespace MiriRio
                 // the visible title is stored under a "Name" key. This scan maps the current title,
                 // less the unsaved-changes "*" that Name never holds, back to its section. Sections
                 // containing "SetupNS" are skipped.
-                foreach (IniFile.IniSection lss in ini.Sections)
+                foreach (IniFile.IniSection section in ini.Sections)
                 {
-                    if (lss.Name.Contains("tabPage") && !lss.Name.Contains("SetupNS"))
+                    if (section.Name.Contains("tabPage") && !section.Name.Contains("SetupNS"))
                     {
-                        foreach (IniFile.IniSection.IniKey k in lss.Keys)
+                        foreach (IniFile.IniSection.IniKey k in section.Keys)
                         {
                             if (k.Name.Equals("Name") && k.Value.Equals(tabControl1.SelectedTab.Text.TrimEnd('*')))
                             {
-                                nameSection = lss.Name;
+                                nameSection = section.Name;
                             }
                         }
                     }

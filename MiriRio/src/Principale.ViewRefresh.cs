@@ -614,8 +614,8 @@ namespace MiriRio
                 if (giri != null)
                     status = (giri.LapsInStint(pitCar) + 1) + "/" + (giri.TotLaps(pitCar) + 1);
                 pitLaneWindow.AddInRow(paths[0], paths[1], status);
-                TabControl.TabPageCollection dgdgg = tabControl1.TabPages;
-                foreach (TabPage temp in dgdgg)
+                TabControl.TabPageCollection pages = tabControl1.TabPages;
+                foreach (TabPage temp in pages)
                 {
                     TabPage page = (TabPage)temp;
 
@@ -647,8 +647,8 @@ namespace MiriRio
             {
                 short playerCar = Convert.ToInt16(paths[0]);
                 pitLaneWindow.AddOutRow(paths[0], paths[3], paths[1]);
-                TabControl.TabPageCollection dgdgg = tabControl1.TabPages;
-                foreach (TabPage temp in dgdgg)
+                TabControl.TabPageCollection pages = tabControl1.TabPages;
+                foreach (TabPage temp in pages)
                 {
                     TabPage page = (TabPage)temp;
 
@@ -696,8 +696,8 @@ namespace MiriRio
 
         public void UpdateSectors(short carNum, short sec, short lapNow, int secTime, int secHour, int inPit)
         {
-            TabControl.TabPageCollection dgdgg = tabControl1.TabPages;
-            foreach (TabPage temp in dgdgg)
+            TabControl.TabPageCollection pages = tabControl1.TabPages;
+            foreach (TabPage temp in pages)
             {
                 TabPage page = (TabPage)temp;
 
@@ -739,17 +739,17 @@ namespace MiriRio
                             {
                                 if (carNum > 0)
                                 {
-                                    int fgr = 0;
+                                    int raceFlag = 0;
                                     if (setup != null)
-                                        fgr = setup.FlagGara;
+                                        raceFlag = setup.FlagGara;
                                     // Track maps get only sectors 1 to 3; a car in the pit is sent
                                     // with zero sector data and the in-pit flag set.
                                     if (sec <= 3)
                                     {
                                         if (inPit == 0)
-                                            ((TrackMap)c).UpdateSect(carNum, sec, secTime, secHour, 0, false, 0, fgr);
+                                            ((TrackMap)c).UpdateSect(carNum, sec, secTime, secHour, 0, false, 0, raceFlag);
                                         else
-                                            ((TrackMap)c).UpdateSect(carNum, 0, 0, 0, 0, true, 1, fgr);
+                                            ((TrackMap)c).UpdateSect(carNum, 0, 0, 0, 0, true, 1, raceFlag);
                                     }
                                 }
                             }
@@ -894,10 +894,10 @@ namespace MiriRio
                 // The ledboard service is reached over HTTP on port 8000 at the pit-board address.
                 // If the endpoint is missing it is only logged, and the label keeps its previous
                 // text.
-                string tryiplEdboard = "http://" + runningSettings.pitBoardIP.ToString() + ":8000/LedboardControl/service";
+                string ledboardUrl = "http://" + runningSettings.pitBoardIP.ToString() + ":8000/LedboardControl/service";
                 try
                 {
-                    ledboardClient = GetLedboardClient(tryiplEdboard);
+                    ledboardClient = GetLedboardClient(ledboardUrl);
                     ledboard = ledboardClient.GetLedboard();
                     LedboardEnabledLabel.Text = "Ledboard AUTO mode";
                 }

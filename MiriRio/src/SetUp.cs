@@ -154,11 +154,11 @@ namespace MiriRio
             int i = 0;
             //versione file di setup 
             Int16 ver = 2;
-            FileInfo sorawframe = new FileInfo(fileName);
+            FileInfo setupFile = new FileInfo(fileName);
             
-            if (sorawframe.Exists)
+            if (setupFile.Exists)
             {
-                        long length = sorawframe.Length;
+                        long length = setupFile.Length;
                         
                         // The size picks the layout. Each slot takes 20+2+1+1+4+4+1 = 33 bytes,
                         // and 122 bytes of race fields follow, so 70 slots give 2310 + 122 = 2432.

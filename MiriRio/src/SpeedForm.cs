@@ -189,10 +189,10 @@ namespace MiriRio
             // Only rows that already exist are recolored. Rows added later take
             // RowsDefaultCellStyle, which the designer sets to black on white, whatever scheme is
             // active.
-            foreach (DataGridViewRow dggvr in this.dataGridView1.Rows)
+            foreach (DataGridViewRow row in this.dataGridView1.Rows)
             {
-                dggvr.DefaultCellStyle.BackColor = this.coloreSfondo;
-                dggvr.DefaultCellStyle.ForeColor = this.coloreTesto;
+                row.DefaultCellStyle.BackColor = this.coloreSfondo;
+                row.DefaultCellStyle.ForeColor = this.coloreTesto;
             }
             this.dataGridView1.ForeColor = this.coloreTesto;
             this.dataGridView1.BackColor = this.coloreSfondo;

@@ -547,12 +547,12 @@ namespace MiriRio
             String time = String.Format("{0:D2}:{1:D2}:{2:D2}", actualTime.Hour, actualTime.Minute, actualTime.Second);
 
             String recSET;
-            bool qaz;
+            bool lockFileExists;
             long tmpLength;
             if (remoteFtpCounter >= 15)
             {
-                qaz = CheckExists("locker.lck");
-                if (!qaz)
+                lockFileExists = CheckExists("locker.lck");
+                if (!lockFileExists)
                 {
                     remoteFtpCounter = 0;
                     Commons.Semaphore = false;
