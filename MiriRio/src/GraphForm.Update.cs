@@ -7,7 +7,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.ServiceModel;
 using Microsoft.Win32;
-using LmChart = System.Windows.Forms.DataVisualization.Charting;
 using System.Windows.Forms.VisualStyles;
 
 namespace MiriRio
@@ -92,7 +91,7 @@ namespace MiriRio
                     }
                     chart1.ChartAreas[0].AxisY.CustomLabels.Clear();
                     numTracceSel = 0;
-                    // Oraclock times are placed on one fixed calendar day so that only the time of
+                    // Times of day are placed on one fixed calendar day so that only the time of
                     // day matters on the axis; the X values of every series and strip line built
                     // the same way line up.
                     DateTime d = new DateTime(2012, 11, 20,
