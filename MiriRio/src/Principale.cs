@@ -371,7 +371,7 @@ namespace MiriRio {
                         }
                     }
                 }
-                StringComparer comparer = new StringComparer();
+                WorksheetNameComparer comparer = new WorksheetNameComparer();
                 // Pages are created in this sorted order, so their order in the tab strip follows
                 // the comparer, not the order of sections in the file.
                 list.Sort(comparer);

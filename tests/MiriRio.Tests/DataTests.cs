@@ -199,7 +199,7 @@ namespace MiriRio.Tests
         public void WorksheetNamesSortByTheirNumber()
         {
             var names = new System.Collections.Generic.List<string> { "tabPage10", "tabPage2", "tabPage1" };
-            names.Sort(new MiriRio.StringComparer());
+            names.Sort(new WorksheetNameComparer());
             Assert.Equal(new[] { "tabPage1", "tabPage2", "tabPage10" }, names);
         }
 

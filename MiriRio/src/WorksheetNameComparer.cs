@@ -7,7 +7,7 @@ namespace MiriRio
     /// Orders worksheet names "tabPageN" by N, so tabPage2 comes before tabPage10. Names without
     /// a number after "tabPage" keep the ordinal order.
     /// </summary>
-    public class StringComparer : IComparer<string>
+    public class WorksheetNameComparer : IComparer<string>
     {
         public int Compare(string x, string y)
         {
