@@ -101,7 +101,7 @@ namespace MiriRio
         public int FindBestLap(List<Lap> lista)
         {
             int index = 0;
-            int result = 86400000;
+            int result = Commons.MSPERDAY;
             int lapNUmber = 0;
             String driverName = "";
             

@@ -25,8 +25,8 @@ namespace MiriRio {
        /// These arrays are indexed directly by car number, so only numbers 0 to 209 are valid and
        /// number 0 is never filled by Open.
        /// </summary>
-       private short[] nGiriMacchina = new short[210];
-       public System.Collections.Generic.List<Lap>[] GiriMacchina = new System.Collections.Generic.List<Lap>[210];
+       private short[] nGiriMacchina = new short[Commons.MAXCARNUM];
+       public System.Collections.Generic.List<Lap>[] GiriMacchina = new System.Collections.Generic.List<Lap>[Commons.MAXCARNUM];
 
        public System.Collections.Generic.List<Lap> ClassificaAttuale = new System.Collections.Generic.List<Lap>();
        public System.Collections.Generic.List<Lap> ClassificaFinalePrevista = new System.Collections.Generic.List<Lap>();
@@ -34,8 +34,8 @@ namespace MiriRio {
        public System.Collections.Generic.List<Lap> listaPrevista = new System.Collections.Generic.List<Lap>();
        public System.Collections.Generic.List<Lap> listaLast = new System.Collections.Generic.List<Lap>();
 
-       public int[] rt = new int[210];
-       public int[] rt2 = new int[210];
+       public int[] rt = new int[Commons.MAXCARNUM];
+       public int[] rt2 = new int[Commons.MAXCARNUM];
 
        private System.Random rnd = new System.Random();
        public System.Collections.Generic.List<Lap> listaFinale = new System.Collections.Generic.List<Lap>();
@@ -46,7 +46,7 @@ namespace MiriRio {
        public int count = 0;
 
        public LapList() {
-           for (int i = 0; i < 210; i++) {
+           for (int i = 0; i < Commons.MAXCARNUM; i++) {
                GiriMacchina[i] = new System.Collections.Generic.List<Lap>();
                if (i < Commons.MAXNUMVETT)
                    listaLast.Add(null);
@@ -54,7 +54,7 @@ namespace MiriRio {
        }
 
        public LapList(string fileName, SetUp setup) {
-           for (int i = 0; i < 210; i++) {
+           for (int i = 0; i < Commons.MAXCARNUM; i++) {
                GiriMacchina[i] = new System.Collections.Generic.List<Lap>();
                if (i < Commons.MAXNUMVETT)
                    listaLast.Add(null);
@@ -222,7 +222,7 @@ namespace MiriRio {
        /// </summary>
        public LapList(string fileName, SetUp setup, bool qualy) {
            int i = 0;
-           for (; i < 210; i++) {
+           for (; i < Commons.MAXCARNUM; i++) {
                GiriMacchina[i] = new System.Collections.Generic.List<Lap>();
                if (i < Commons.MAXNUMVETT)
                    listaLast.Add(null);
@@ -400,7 +400,7 @@ namespace MiriRio {
 
            // Per-car lap counters and running race times are cleared here, which gives each load a
            // fresh cumulative rebuild.
-           for (int i = 0; i < 210; i++) {
+           for (int i = 0; i < Commons.MAXCARNUM; i++) {
                nGiriMacchina[i] = 0;
                rt[i] = 0;
            }
@@ -416,8 +416,8 @@ namespace MiriRio {
                    System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
 
                    Commons.bestAssoluto = Commons.MSPERDAY;
-                   float[] FuelInCar = new float[210];
-                   for (short i = 0; i < 210; i++) {
+                   float[] FuelInCar = new float[Commons.MAXCARNUM];
+                   for (short i = 0; i < Commons.MAXCARNUM; i++) {
                        SetupElement test = set.FindByNumberList(i);
                        if (test != null) {
                            // Starting fuel is the full tank minus one wet lap's consumption scaled
@@ -491,12 +491,12 @@ namespace MiriRio {
 
                        #region Elaborations
                        //riempimento del numero di giri
-                       if (lap.CarNumber < 210 && lap.CarNumber > 0)
+                       if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0)
                            nGiriMacchina[lap.CarNumber]++;
                        // The lap number read from the file is replaced by a per-car counter, so
                        // LapNumber always equals the car's position in GiriMacchina plus one.
                        // bestLapLap above still holds the lap number from the file.
-                       if (lap.CarNumber < 210 && lap.CarNumber > 0)
+                       if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0)
                            lap.LapNumber = nGiriMacchina[lap.CarNumber];
 
                        //Modifyes the ToD using the race delta
@@ -507,9 +507,9 @@ namespace MiriRio {
                            lap.ToDFL = lap.ToDFL - Commons.MSPERDAY;
                        }
                        //Modifies the race time *BUGFIX*
-                       if (lap.CarNumber < 210 && lap.CarNumber > 0)
+                       if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0)
                            lap.CarRaceTime = rt[lap.CarNumber] + lap.LapTime;
-                       if (lap.CarNumber < 210 && lap.CarNumber > 0)
+                       if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0)
                            rt[lap.CarNumber] = lap.CarRaceTime;
 
                        lap.Flag = br.ReadByte();
@@ -527,7 +527,7 @@ namespace MiriRio {
 
                        ListaGiri.Add(lap);
 
-                       if (lap.CarNumber < 210 && lap.CarNumber > 0) {
+                       if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0) {
                            //Calculates the instant fuel used by all cars
                            if ((lap.Flag & 4) / 4 == 0) {
                                if (posC != null)
@@ -715,9 +715,9 @@ namespace MiriRio {
                    lap.ToDFL = Commons.oraPartenza + lap.CarRaceTime;
 
                    //Modifies the race time *BUGFIX*
-                   if (lap.CarNumber < 210 && lap.CarNumber > 0)
+                   if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0)
                        lap.CarRaceTime = rt2[lap.CarNumber] + lap.LapTime;
-                   if (lap.CarNumber < 210 && lap.CarNumber > 0)
+                   if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0)
                        rt2[lap.CarNumber] = lap.CarRaceTime;
 
                    lap.Flag = br.ReadByte();
@@ -737,7 +737,7 @@ namespace MiriRio {
                            first = false;
                    }
 
-                   if (lap.CarNumber < 210 && lap.CarNumber > 0) {
+                   if (lap.CarNumber < Commons.MAXCARNUM && lap.CarNumber > 0) {
                        lap.FuelInNow = 0f;
                        lap.Previsto = false;
                    }

@@ -54,7 +54,7 @@ namespace MiriRio.Tests
         /// <summary>A lap time point of a chart, in ms.</summary>
         internal static int Ms(double y)
         {
-            return (int)Math.Round((y - Day) * 86400000);
+            return (int)Math.Round((y - Day) * Commons.MSPERDAY);
         }
 
         internal static void Call(object o, string method, params object[] args)
