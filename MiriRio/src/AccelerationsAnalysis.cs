@@ -1907,7 +1907,7 @@ namespace MiriRio
                         }
                     }
                     else
-                        return (int)2;
+                        return 2;
                 }
             }
         }

@@ -346,7 +346,7 @@ namespace MiriRio
             }
 
             SettaControlli();
-            UpdateGrids((short)numeroAutoSelezionata, giri, setup, boxNew, true);
+            UpdateGrids(numeroAutoSelezionata, giri, setup, boxNew, true);
             // Saving is allowed only after construction has finished, so setup steps do not write
             // partial settings.
             SaveEnabled = true;
@@ -395,7 +395,7 @@ namespace MiriRio
             if (this.Name.Contains("LapList"))
                 DeselectMenuItems(menu, ((ToolStripMenuItem)sender).Name);
 
-            ToolStripItemCollection cItems = (ToolStripItemCollection)menu.DropDownItems;
+            ToolStripItemCollection cItems = menu.DropDownItems;
             if (this.Name.Contains("LapList"))
                 uncheckItems();
 
@@ -443,7 +443,7 @@ namespace MiriRio
             ToolStripDropDownButton menu = (ToolStripDropDownButton)((ToolStripMenuItem)sender).OwnerItem;
 
             DeselectMenuItems(menu, ((ToolStripMenuItem)sender).Name);
-            ToolStripItemCollection cItems = (ToolStripItemCollection)menu.DropDownItems;
+            ToolStripItemCollection cItems = menu.DropDownItems;
             // The index is shifted by one because item 0 is always "Leader": Leader gives -1, and
             // the first car entry gives 0.
             this.calcGapVS = Convert.ToInt16(cItems.IndexOf((ToolStripMenuItem)sender) - 1);
@@ -453,7 +453,7 @@ namespace MiriRio
                 // OldList is cleared so UpdateGrids rebuilds from scratch instead of diffing
                 // against rows computed for the previous reference car.
                 OldList = null;
-                UpdateGrids((short)numeroAutoSelezionata, giri, setup, box, true);
+                UpdateGrids(numeroAutoSelezionata, giri, setup, box, true);
             }
         }
 
@@ -755,7 +755,7 @@ namespace MiriRio
                         this.numeroAutoSelezionata = (short)auto;
                         this.dataGridView1.Rows.Clear();
                         this.dataGridView1.Visible = false;
-                        UpdateGrids((short)this.numeroAutoSelezionata, giri, setup, box, true);
+                        UpdateGrids(this.numeroAutoSelezionata, giri, setup, box, true);
                         dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                         dataGridView1.Visible = true;
 

@@ -476,7 +476,7 @@ namespace MiriRio
                     // A full day in milliseconds is the starting value, so the first real lap time
                     // always becomes the best.
                     if (this.Name.Equals("LapAnalisys"))
-                        BestTimeAssoluto = (int)Commons.MSPERDAY;
+                        BestTimeAssoluto = Commons.MSPERDAY;
 
                     if (this.Name.Contains("SectorsAnalisys"))
                     {
@@ -486,7 +486,7 @@ namespace MiriRio
                         for (int i = 0; i < Commons.NumSectors; i++)
                         {
                             if (i < BestSectorAssoluto.Length)
-                                BestSectorAssoluto[i] = (int)Commons.MSPERDAY;
+                                BestSectorAssoluto[i] = Commons.MSPERDAY;
                         }
                     }
 

@@ -460,12 +460,12 @@ namespace MiriRio
                                             chart1.Series[nomePlot].Points[tempIndex].IsEmpty = false;
                                         }
                                     }
-                                    else if (time == (int)0)
+                                    else if (time == 0)
                                     {
                                         IDPoint = chart1.Series[nomePlot].Points.AddXY(timeToPlot, timeToPlot2);
                                         chart1.Series[nomePlot].Points[tempIndex].IsEmpty = true;
                                     }
-                                    else if (time == (int)3599999)
+                                    else if (time == 3599999)
                                     {
                                         IDPoint = chart1.Series[nomePlot].Points.AddXY(timeToPlot, timeToPlot2);
                                         chart1.Series[nomePlot].Points[tempIndex].IsEmpty = true;

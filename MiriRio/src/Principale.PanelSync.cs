@@ -115,22 +115,22 @@ namespace MiriRio
             {
                 // Types are matched by their full name string, so renaming a class or moving it
                 // out of the MiriRio namespace silently stops its data from being saved.
-                if (c.GetType().ToString().ToString().Equals("MiriRio.GraphForm"))
+                if (c.GetType().ToString().Equals("MiriRio.GraphForm"))
                 {
                     // The save delegates run through Invoke on this form, so each chart or table
                     // saves on the UI thread even when salvaTabPage is called from elsewhere. The
                     // argument true is passed to every form type alike.
                     this.Invoke(((GraphForm)c).saveDelegate, new object[] { true });
                 }
-                else if (c.GetType().ToString().ToString().Equals("MiriRio.CarTable"))
+                else if (c.GetType().ToString().Equals("MiriRio.CarTable"))
                 {
                     this.Invoke(((CarTable)c).saveDelegate, new object[] { true });
                 }
-                else if (c.GetType().ToString().ToString().Equals("MiriRio.TrackMap"))
+                else if (c.GetType().ToString().Equals("MiriRio.TrackMap"))
                 {
                     this.Invoke(((TrackMap)c).saveDelegate, new object[] { true });
                 }
-                else if (c.GetType().ToString().ToString().Equals("MiriRio.RankingTable"))
+                else if (c.GetType().ToString().Equals("MiriRio.RankingTable"))
                 {
                     this.Invoke(((RankingTable)c).saveDelegate, new object[] { true });
                 }

@@ -921,7 +921,7 @@ namespace MiriRio
                 if (enablePitBoardToolStripMenuItem.Checked)
                     enablePitBoardToolStripMenuItem.PerformClick();
                 runningSettings = new LanSettings(true, this);
-                myCarNum = (short)runningSettings.myCar;
+                myCarNum = runningSettings.myCar;
                 PitBoardPanel panal = PitBoardPanel.getInstance(runningSettings, this);
                 panal.AggiornaIP(runningSettings.pitBoardIP, runningSettings.pitBoardPort, runningSettings);
                 panal.TopLevel = false;

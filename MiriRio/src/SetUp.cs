@@ -302,7 +302,7 @@ namespace MiriRio
                       Commons.NumSectors = numSettori;
                       //legge l'ora di partenza
                       bufferN = br.ReadBytes(4);
-                      OraStart = (Int32)BitConverter.ToInt32(bufferN, 0);
+                      OraStart = BitConverter.ToInt32(bufferN, 0);
                       Commons.oraPartenza = OraStart;
 
                         //Il file è versione Quattro
