@@ -687,7 +687,6 @@ namespace MiriRio
                 {
                     // In driver mode the label is "<number> <driver>". Everything after the first
                     // space is passed on as the driver name, spaces included.
-                    string driverName = splitted[1];
                     if (this.Mode == 0)
                     {
                         PlottaTraccePiloti(numero, splitted[1], compareBackup, setupCompare, true);

@@ -100,8 +100,6 @@ namespace MiriRio
 
                         int bl = new BestLap(CarNum, lapList).BestLaptime - weightCorrection;
 
-                        string standardBl = Commons.ToTimeStringComm(bl, "mm:ss.000");
-
                         // BestTimeAssoluto only ever goes down across calls. It becomes the floor
                         // of the Y axis for every trace drawn since.
                         if (bl < BestTimeAssoluto){ BestTimeAssoluto = bl; }
@@ -431,8 +429,6 @@ namespace MiriRio
                             int indexBestLapTime = new BestLap(CarNum, bufferplot).BestLaptimeLap;
                             int bl = new BestLap(CarNum, bufferplot).BestLaptime;
 
-                            string standardBl = Commons.ToTimeStringComm(bl, "mm:ss.000");
-
                             if (bl < BestTimeAssoluto) { BestTimeAssoluto = bl; }
 
                             foreach (Lap l in bufferplot)
@@ -644,8 +640,6 @@ namespace MiriRio
 
                             int indexBestLapTime = new BestLap(CarNum, bufferplot).BestLaptimeLap;
                             int bl = new BestLap(CarNum, bufferplot).BestLaptime;
-
-                            string standardBl = Commons.ToTimeStringComm(bl, "mm:ss.000");
 
                             if (bl < BestTimeAssoluto) { BestTimeAssoluto = bl; }
 

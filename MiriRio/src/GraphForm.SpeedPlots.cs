@@ -315,7 +315,6 @@ namespace MiriRio
                     chart1.ChartAreas[0].AxisX.ScaleView.Zoomable = true;
                     chart1.ChartAreas[0].AxisY.IsMarginVisible = false;
                     chart1.ChartAreas[0].AxisY.LabelStyle.Format = "F1";
-                    float minVfl = BestSpeedAssoluto;
                     chart1.ChartAreas[0].AxisY.Maximum = Double.NaN;
                     chart1.ChartAreas[0].AxisY.Minimum = Double.NaN;
 
