@@ -551,9 +551,9 @@ namespace MiriRio
                 {
                     // toolStripTextBox2 holds the minimum and toolStripTextBox1 holds the maximum.
                     // Both must hold numbers before the manual scale is applied again.
-                    AggiornaScalaManuale(Convert.ToDouble(toolStripTextBox2.Text), Convert.ToDouble(toolStripTextBox1.Text));
-                    minManVal = Convert.ToDouble(toolStripTextBox2.Text);
-                    maxManVal = Convert.ToDouble(toolStripTextBox1.Text);
+                    AggiornaScalaManuale(valoreMin, valoreMax);
+                    minManVal = valoreMin;
+                    maxManVal = valoreMax;
                     manualValuesToolStripMenuItem.Checked = true;
                 }
             }

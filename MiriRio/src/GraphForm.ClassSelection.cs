@@ -440,11 +440,11 @@ namespace MiriRio
                 double valoreMin, valoreMax;
                 if (!double.TryParse(toolStripTextBox2.Text, out valoreMin) || !double.TryParse(toolStripTextBox1.Text, out valoreMax))
                     return;
-                minManVal = Convert.ToDouble(toolStripTextBox2.Text);
-                maxManVal = Convert.ToDouble(toolStripTextBox1.Text);
+                minManVal = valoreMin;
+                maxManVal = valoreMax;
                 if (minManVal > 0 && maxManVal > 0)
                 {
-                    AggiornaScalaManuale(Convert.ToDouble(toolStripTextBox2.Text), Convert.ToDouble(toolStripTextBox1.Text));
+                    AggiornaScalaManuale(valoreMin, valoreMax);
                 }
             }
             else

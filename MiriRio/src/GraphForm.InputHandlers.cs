@@ -23,12 +23,12 @@ namespace MiriRio
                 // direct child of a ToolStripDropDownButton or this cast throws.
                 ToolStripDropDownButton menuPrec = (ToolStripDropDownButton)manualValuesToolStripMenuItem.OwnerItem;
                 DeselectMenuItems(menuPrec, manualValuesToolStripMenuItem.Name);
-                AggiornaScalaManuale(Convert.ToDouble(toolStripTextBox2.Text), Convert.ToDouble(toolStripTextBox1.Text));
+                AggiornaScalaManuale(minVal, maxVal);
                 // The values are stored even when AggiornaScalaManuale rejects them (minimum not
                 // positive, or minimum not below maximum), so minManVal and maxManVal can hold a
                 // pair that was never applied to the axis.
-                minManVal = Convert.ToDouble(toolStripTextBox2.Text);
-                maxManVal = Convert.ToDouble(toolStripTextBox1.Text);
+                minManVal = minVal;
+                maxManVal = maxVal;
                 string oldText = parentPage.Text;
                 // The asterisk marks the tab as modified. It is appended at most once, so repeated
                 // edits don't stack it.
@@ -470,8 +470,8 @@ namespace MiriRio
                 }
                 // numItem holds the averaging length and lenItem holds the start lap, even though
                 // the names suggest the reverse.
-                lunghezzaMedie = Convert.ToInt32(numItem.Text);
-                startMedie = Convert.ToInt32(lenItem.Text);
+                lunghezzaMedie = lenVal;
+                startMedie = startVal;
                 // The average needs at least 2 laps, and any lower value is forced up to 2.
                 if (lunghezzaMedie < 2)
                 {
