@@ -295,10 +295,11 @@ namespace MiriRio
                         float dv2 = (float)dv;
 
 
-                        // Flags are read from the sorted list, so "j - 1" is the previous entry in
-                        // speed order. Bit 0x1 on that entry is tested first, and only if it is
-                        // clear is bit 0x2 on the current lap checked.
-                        if (j > 0 && ((ent.ElementAt(j - 1).Flag & 0x00000001) == 1))
+                        // The pit flag (bit 0x1) is read from the lap before this one in race order,
+                        // taken from the unsorted list; only if it is clear is bit 0x2 on the
+                        // current lap checked.
+                        int k = lt.IndexOf(l);
+                        if (k > 0 && ((lt.ElementAt(k - 1).Flag & 0x00000001) == 1))
                         {
 
                             i = chart1.Series[nomePlot].Points.AddXY(j, dv2);

@@ -422,6 +422,14 @@ namespace MiriRio.Tests
 
                 Series sector1 = SeriesOf(g.Panel<GraphForm>("SectorsAnalisys0"), "12 Beta Motorsport");
                 Assert.Equal(new[] { 33000, 32000, 32000, 32000, 45000, 32500 }, sector1.Points.Select(p => Ms(p.YValues[0])));
+                // Top speeds sorted (laps 6 to 1) with in/out laps hidden: only lap 5, after the
+                // in-lap 4, is hidden, as the second point.
+                GraphForm sectors = g.Panel<GraphForm>("SectorsAnalisys0");
+                Gui.Get<ToolStripDropDownButton>(sectors, "menuSettori").DropDownItems[Commons.NumSectors].PerformClick();
+                Gui.Get<ToolStripMenuItem>(sectors, "HidePitStops").PerformClick();
+                Gui.Get<ToolStripItem>(sectors, "sortedItem").PerformClick();
+                g.Pump(200);
+                Assert.Equal(new[] { 1 }, SeriesOf(sectors, "12 Beta Motorsport").Points.Select((p, i) => p.IsEmpty ? i : -1).Where(i => i >= 0));
 
                 Series position7 = SeriesOf(g.Panel<GraphForm>("PositionAnalisys"), "7 Alpha Racing");
                 Assert.Equal(new double[] { 2, 2, 2, 1, 1, 1 }, position7.Points.Select(p => p.YValues[0]));
