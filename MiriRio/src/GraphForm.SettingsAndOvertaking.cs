@@ -836,7 +836,7 @@ namespace MiriRio
                                     {
                                         if ((tloc.ElementAt(j - 1).Flag & 0x01) != 0x01 && (lap.Flag & 0x02) != 0x02)
                                         {
-                                            dataPoints[index] = CurDate; doubleX[index] = CurDate.ToOADate(); doubleY[index] = listTot.NumeroSorpassi(CarNum, j);
+                                            dataPoints[index] = CurDate; doubleX[index] = CurDate.ToOADate(); doubleY[index] = listTot.NumeroSorpassiPilota(tloc, j);
                                             s.Points.AddXY(doubleY[index], dataPoints[index].ToOADate());
                                             index++;
                                         }

@@ -473,12 +473,24 @@ namespace MiriRio.Tests
                 g.Pump(200);
                 SelectAllTraces(g, graph);
                 Series bianchi = chart.Series.FindByName("12 Bianchi");
-                Assert.Equal(new[] { 111000, 98000 }, bianchi.Points.Select(p => Ms(p.YValues[0])));
+                Assert.Equal(new[] { 111000, 98000, 98000, 98000 }, bianchi.Points.Select(p => Ms(p.YValues[0])));
                 Gui.Get<ToolStripItem>(graph, "carsItem").PerformClick();
                 g.Pump(200);
                 SelectAllTraces(g, graph);
-                Assert.Equal(6, chart.Series.FindByName("12 Beta Motorsport").Points.Count);
-            }, Race);
+                Assert.Equal(8, chart.Series.FindByName("12 Beta Motorsport").Points.Count);
+
+                // A driver's overtakes are counted on his own laps: car 7 ends a lap during
+                // Bianchi's second (597 s, between 527 and 625 s) and none during his third.
+                g.Click("toolStripButton3");
+                GraphForm overtaking = g.Panel<GraphForm>("OvertakingAnalisys");
+                Gui.Get<ToolStripItem>(overtaking, "driversItem").PerformClick();
+                g.Pump(200);
+                SelectAllTraces(g, overtaking);
+                Assert.Equal(new double[] { 0, 1, 0 }, SeriesOf(overtaking, "12 Bianchi").Points.Select(p => p.XValue));
+            }, f => f.WriteSession("race", RaceFolder.RaceLaps().Concat(new[] {
+                new RaceFolder.LapRecord(12, "Bianchi", 33000, 32000, 33000),
+                new RaceFolder.LapRecord(7, "Rossi", 33000, 33000, 64000, Commons.INLAP),
+                new RaceFolder.LapRecord(12, "Bianchi", 33000, 32000, 33000) })));
         }
 
         [Fact]
