@@ -408,11 +408,12 @@ namespace MiriRio {
            // Nothing is loaded unless Commons.Semaphore is set. Without it the lap lists stay
            // empty and every standing comes back empty.
            if (Commons.Semaphore) {
+               System.IO.FileStream fs = null;
                try {
                    int hotIndex = 0;
                    System.IO.FileInfo f = new System.IO.FileInfo(fileName);
                    long numRecords = f.Length;
-                   System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                   fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                    System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
 
                    Commons.bestAssoluto = Commons.MSPERDAY;
@@ -631,6 +632,9 @@ namespace MiriRio {
                    br.Close();
                    fs.Close();
                } catch (System.Exception e) {//catch exception
+                   // The file is closed so that the next download can replace it.
+                   if (fs != null)
+                       fs.Close();
                }
                // count and the yellow/blue state come from ListaGiri. They are updated even if the
                // read failed part way. Blue follows bit 4, the same bit that marks wet laps.
@@ -658,10 +662,11 @@ namespace MiriRio {
            System.Collections.Generic.List<Lap> listTemp = new System.Collections.Generic.List<Lap>();
            bool first = true;
            long counter = 0;
+           System.IO.FileStream fs = null;
            try {
                System.IO.FileInfo f = new System.IO.FileInfo(fileName);
                long numRecords = f.Length;
-               System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+               fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
                while (counter < numRecords) {
 
@@ -747,6 +752,8 @@ namespace MiriRio {
                br.Close();
                fs.Close();
            } catch (System.Exception e) {//catch exception
+               if (fs != null)
+                   fs.Close();
            }
            return listTemp;
        }

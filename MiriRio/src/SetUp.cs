@@ -174,10 +174,10 @@ namespace MiriRio
             // Nothing is read unless this shared flag is set.
             if (Commons.Semaphore == true)
             {                
+                   FileStream binaryFile = null;//creiamo un filestream su disco in formato binario
                    try
                     {              
 
-                        FileStream binaryFile;//creiamo un filestream su disco in formato binario
                         binaryFile = new FileStream(fileName, FileMode.Open, FileAccess.Read);                   
                         BinaryReader br = new BinaryReader(binaryFile);//creiamo il binaryReader
                                                         
@@ -357,7 +357,10 @@ namespace MiriRio
                 }
                 catch (Exception)
                 {
-                                      
+                    // A short or unreadable file keeps what was read so far, but is closed so
+                    // that it can be written again.
+                    if (binaryFile != null)
+                        binaryFile.Close();
                 }
             }
           

@@ -17,6 +17,10 @@ namespace MiriRio.Tests
             using (new RaceFolder())
             {
                 Commons.CondizioneGara = "Dry";
+                // A short file, read as far as it goes, is left closed: the whole one is saved
+                // over it.
+                File.WriteAllBytes(@".\Live\SetUp.NS", new byte[1000]);
+                Assert.Empty(new SetUp(@".\Live\SetUp.NS").setupList);
                 RaceFolder.TwoCarSetUp().Save(@".\Live\SetUp.NS");
                 Assert.Equal(3552, new FileInfo(@".\Live\SetUp.NS").Length);
 
@@ -69,6 +73,9 @@ namespace MiriRio.Tests
                     new RaceFolder.LapRecord(12, "Bianchi", 32000, 33000, 33000, Commons.INLAP),
                     new RaceFolder.LapRecord(7, "Rossi", 33000, 34000, 34000),
                 });
+                // A record still being written is left out.
+                using (FileStream half = new FileStream(@".\Live\LapStruct.LMC", FileMode.Append))
+                    half.Write(new byte[50], 0, 50);
 
                 LapList giri = new LapList(@".\Live\LapStruct.LMC", setup, false);
 
@@ -85,6 +92,9 @@ namespace MiriRio.Tests
                 Assert.Equal(0, giri.Medie(giri.GiriMacchina[12].Take(1).ToList(), 12, "LapTime", "Dry", 1));
                 Assert.Equal(1, giri.TotPits(12));
                 Assert.Equal(new short[] { 12, 7 }, giri.ClassificaAttuale.Select(l => l.CarNumber));
+                // Both readers close the file, so the next download can replace it.
+                Assert.Equal(3, giri.Open(@".\Live\LapStruct.LMC", setup, 7).Count);
+                RaceFolder.WriteLaps(@".\Live\LapStruct.LMC", new RaceFolder.LapRecord[0]);
             }
         }
 
