@@ -89,8 +89,9 @@ namespace MiriRio {
                System.Collections.Generic.List<Lap> vigenti = new System.Collections.Generic.List<Lap>();
                listaMedieDry = new System.Collections.Hashtable();
                listaMedieWet = new System.Collections.Hashtable();
-               // listaPrevista gets all real laps followed by each car's predicted laps. The final
-               // ranking therefore sees actual and predicted laps together.
+               // listaPrevista is refilled with all real laps followed by each car's predicted laps.
+               // The final ranking therefore sees actual and predicted laps together.
+               listaPrevista.Clear();
                listaPrevista.AddRange(ListaGiri);
                foreach (Lap ultimoGiro in ClassificaAttuale) {
                    int mediaD = 0;
@@ -195,9 +196,8 @@ namespace MiriRio {
                                            }
                                        }
                                        lx.numPits = my_lt.numPits;
-                                       // The extra lap's race time uses the previous lap's time,
-                                       // not the average just set on lx.
-                                       lx.CarRaceTime = my_lt.CarRaceTime + my_lt.LapTime;
+                                       // The extra lap's race time adds the average just set on lx.
+                                       lx.CarRaceTime = my_lt.CarRaceTime + lx.LapTime;
                                        ultimoTempo[ultimoGiro.CarNumber] = lx;
                                        giroUltimo[ultimoGiro.CarNumber] = lx.LapNumber;
                                        listaPrevista.Add(lx);
@@ -341,8 +341,8 @@ namespace MiriRio {
                                                }
                                            }
                                            lx.numPits = my_lt.numPits;
-                                           lx.CarRaceTime = my_lt.CarRaceTime + my_lt.LapTime;
-                                           lx.ToDFL = my_lt.ToDFL + my_lt.LapTime;
+                                           lx.CarRaceTime = my_lt.CarRaceTime + lx.LapTime;
+                                           lx.ToDFL = my_lt.ToDFL + lx.LapTime;
                                            ultimoTempo[ultimoGiro.CarNumber] = lx;
                                            giroUltimo[ultimoGiro.CarNumber] = lx.LapNumber;
                                            listaPrevista.Add(lx);
@@ -370,8 +370,8 @@ namespace MiriRio {
                                                }
                                            }
                                            lx.numPits = my_lt.numPits;
-                                           lx.CarRaceTime = my_lt.CarRaceTime + my_lt.LapTime;
-                                           lx.ToDFL = my_lt.ToDFL + my_lt.LapTime;
+                                           lx.CarRaceTime = my_lt.CarRaceTime + lx.LapTime;
+                                           lx.ToDFL = my_lt.ToDFL + lx.LapTime;
                                            ultimoTempo[ultimoGiro.CarNumber] = lx;
                                            giroUltimo[ultimoGiro.CarNumber] = lx.LapNumber;
                                            listaPrevista.Add(lx);
@@ -1698,6 +1698,7 @@ namespace MiriRio {
        /// the global pit timings from Commons instead of the car's own setup values.
        /// </summary>
        public System.Collections.Generic.List<Lap> RicalcolaGiriFuturi(SetupElement s, int nuovaFineGara, System.Collections.Generic.List<Lap> GiriMacchina, int giroMedio) {
+           int deltaOut = 0;
            float vecchioFuel = 0f;
            float nuovoSerbatoio = 0f;
            byte flagged = 0;
@@ -1706,10 +1707,11 @@ namespace MiriRio {
            System.Collections.Generic.List<Lap> giriPrevisti = new System.Collections.Generic.List<Lap>();
            System.Collections.Generic.List<Lap> giriFatti = new System.Collections.Generic.List<Lap>();
            giriFatti.AddRange(GiriMacchina);
-           // LastPitIndex returns 0 when no pit exists, so the start index ultimoIndex - 2 would
-           // be negative. RemoveRange throws ArgumentOutOfRangeException in that case.
+           // LastPitIndex returns 0 when no pit exists; with no pit before the third lap nothing
+           // is removed.
            int ultimoIndex = LastPitIndex(GiriMacchina);
-           giriFatti.RemoveRange(ultimoIndex - 2, giriFatti.Count - ultimoIndex + 1);
+           if (ultimoIndex >= 2)
+               giriFatti.RemoveRange(ultimoIndex - 2, giriFatti.Count - ultimoIndex + 1);
 
            Lap giroAttuale = GiriMacchina.FindLast(o => o.LapNumber > 0);
            Lap vincente = ListaGiri.FindLast(o => o.LapNumber > 0 && o.CarNumber > 0);
@@ -1743,8 +1745,9 @@ namespace MiriRio {
                        nuovoSerbatoio = s.CapacitaSerbatoio;
                    int pitl = Commons.PitlaneDelta;
                    int tyre = Commons.TyreChangeTime;
-                   int tims = (int)((float)(nuovoSerbatoio - fuelAttuale) / Commons.FuelRigPerf);
-
+                   int tims = (int)(((nuovoSerbatoio - fuelAttuale) / Commons.FuelRigPerf) * 1000);
+                   // The stop's time is charged to the next lap, as in the other variant.
+                   deltaOut = pitl + tyre + tims;
 
                    fuelAttuale = nuovoSerbatoio;
                }
@@ -1761,8 +1764,8 @@ namespace MiriRio {
                    futureLap.FuelInNow = (float)System.Math.Round((float)(fuelAttuale - vecchioFuel), 2);
                    fuelAttuale = futureLap.FuelInNow;
                    if (flagged == 1) {
-                       if (vincente.CarRaceTime - currentTime < (giroMedio + Commons.TimeLostComingIn + DegradoGomme(s.Numero) + WeightEffect(s.Numero) + Traffico(s.ClasseVettura))) {
-                           futureLap.LapTime = giroMedio + Commons.TimeLostComingIn + DegradoGomme(s.Numero) +
+                       if (vincente.CarRaceTime - currentTime < (giroMedio + deltaOut + Commons.TimeLostComingIn + DegradoGomme(s.Numero) + WeightEffect(s.Numero) + Traffico(s.ClasseVettura))) {
+                           futureLap.LapTime = giroMedio + deltaOut + Commons.TimeLostComingIn + DegradoGomme(s.Numero) +
                                WeightEffect(s.Numero) + Traffico(s.ClasseVettura);
                        } else
                            futureLap.LapTime = vincente.CarRaceTime - currentTime;
@@ -1775,18 +1778,19 @@ namespace MiriRio {
                            nuovoSerbatoio = s.CapacitaSerbatoio;
                        int pitlaneTime = Commons.PitlaneDelta;
                        int changetyres = Commons.TyreChangeTime;
-                       int tims = (int)((float)(nuovoSerbatoio - fuelAttuale) / Commons.FuelRigPerf);
-
+                       int tims = (int)(((nuovoSerbatoio - fuelAttuale) / Commons.FuelRigPerf) * 1000);
+                       deltaOut = pitlaneTime + changetyres + tims;
 
                        fuelAttuale = nuovoSerbatoio;
                        flagged = 0;
                    } else {
-                       if (vincente.CarRaceTime - currentTime < giroMedio)
-                           futureLap.LapTime = giroMedio + Commons.TimeLostComingIn + DegradoGomme(s.Numero) + WeightEffect(s.Numero) + Traffico(s.ClasseVettura);
+                       if (vincente.CarRaceTime - currentTime < giroMedio + deltaOut)
+                           futureLap.LapTime = giroMedio + deltaOut + Commons.TimeLostComingIn + DegradoGomme(s.Numero) + WeightEffect(s.Numero) + Traffico(s.ClasseVettura);
                        else
                            futureLap.LapTime = vincente.CarRaceTime - currentTime;
                        futureLap.CarRaceTime = currentTime + futureLap.LapTime;
                        currentTime = futureLap.CarRaceTime;
+                       deltaOut = 0;
                    }
 
                    if ((fuelAttuale - vecchioFuel) < vecchioFuel) {
@@ -1923,9 +1927,10 @@ namespace MiriRio {
 
        #region SCANNER
        /// <summary>
-       /// This sorts both cars' stored lists in place, newest lap first, so later code sees
-       /// GiriMacchina reordered. It returns (gap in ms, lap difference, time of day, flag) per
-       /// lap, with signs flipped so that a car behind shows negative values.
+       /// This sorts both cars' stored lists in place by race time; sortRaceTime puts the newest
+       /// lap first and Reverse turns that back, so the lists end oldest first, as loaded. It
+       /// returns (gap in ms, lap difference, time of day, flag) per lap, with signs flipped so
+       /// that a car behind shows negative values.
        /// </summary>
        public System.Collections.Generic.List<System.Tuple<int, int, int, byte>> CalcolaDistacco(short carNum, short leader) {
            int i = 0;

@@ -130,6 +130,36 @@ namespace MiriRio.Tests
                 Assert.Equal(6, last.LapNumber);
                 Assert.Equal(600000, last.CarRaceTime);
                 Assert.Equal(0, last.numPits);
+
+                // Computing again starts over from the real laps.
+                int predicted = giri.listaPrevista.Count;
+                giri.CalculateAll(setup, false);
+                Assert.Equal(predicted, giri.listaPrevista.Count);
+
+                // Recalculating to a new end, for a car that has not pitted yet and for one whose
+                // last lap is an in-lap: its out-lap carries the pit lane, tyre and refuel times.
+                SetupElement car7 = setup.FindByNumberList(7);
+                Assert.Equal(2, giri.RicalcolaGiriFuturi(car7, 600000, giri.GiriMacchina[7], 0).Count);
+                giri.GiriMacchina[7][3].Flag = Commons.INLAP;
+                Commons.PitlaneDelta = 30000;
+                Commons.TyreChangeTime = 20000;
+                System.Collections.Generic.List<Lap> afterPit = giri.RicalcolaGiriFuturi(car7, 600000, giri.GiriMacchina[7], 0);
+                Commons.PitlaneDelta = 0;
+                Commons.TyreChangeTime = 0;
+                // 100 s + 30 s pit lane + 20 s tyres + 18.75 l refuelled at 1 l/s.
+                Assert.Equal(new[] { 168750, 100000 }, afterPit.Select(l => l.LapTime));
+
+                // A 600 s race: car 7 pits on lap 5 and its out-lap 6 ends before car 12's finish,
+                // so its extra lap 7 takes its 100 s average.
+                setup.DurataGara = 1f / 6;
+                setup.Save(@".\Live\SetUp.NS");
+                setup = new SetUp(@".\Live\SetUp.NS");
+                giri = new LapList(@".\Live\LapStruct.LMC", setup, false);
+                Lap outLap = giri.listaPrevista.Find(l => l.CarNumber == 7 && l.LapNumber == 6);
+                Assert.Equal(674851, outLap.CarRaceTime);
+                Lap extra = giri.ClassificaFinalePrevista[1];
+                Assert.Equal(7, extra.LapNumber);
+                Assert.Equal(new[] { outLap.CarRaceTime + 100000, outLap.ToDFL + 100000 }, new[] { extra.CarRaceTime, extra.ToDFL });
             }
         }
 
